@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CameraHack : MonoBehaviour
+{
+
+    void OnEnable()
+    {
+        GameObject cam = GameObject.Find("CameraUI").gameObject;
+        cam.GetComponent<Camera>().nearClipPlane = cam.GetComponent<Camera>().nearClipPlane+0.01f;
+    }
+
+    void Update()
+    {
+
+    }
+}

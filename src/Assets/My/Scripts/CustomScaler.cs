@@ -1,0 +1,64 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using TouchScript.Gestures;
+using TouchScript.Gestures.Simple;
+using UnityEngine;
+
+public class ZoomState
+{
+    public string State { get; set; }
+    public float Zoom { get; set; }
+}
+
+public class CustomScaler : MonoBehaviour
+{
+    ScaleGesture scaleGesture;
+    SimpleScaleGesture omg2;
+    ZoomState _currentState;
+    readonly Vector3 _incrScale = new Vector3(0.1f,0.1f,0);
+    IEnumerable<ZoomState> ZoomState
+    {
+        get
+        {
+            yield return new ZoomState()
+            {
+                State = "Small",
+                Zoom = 0.7f
+            };
+            yield return new ZoomState()
+            {
+                State = "Normal",
+                Zoom = 1f
+            };
+            yield return new ZoomState()
+            {
+                State = "Big",
+                Zoom = 1.6f
+            };
+            
+        }
+        
+    }
+
+    void OnEnable()
+    {
+        _currentState = ZoomState.ElementAt(1);
+        scaleGesture = GetComponent<ScaleGesture>();
+        scaleGesture.StateChanged += ScaleEvent;
+
+    }
+
+    void OnDisable()
+    {
+        scaleGesture.StateChanged -= ScaleEvent;
+    }
+
+    void ScaleEvent(object sender, GestureStateChangeEventArgs e)
+    {
+        transform.localScale += _incrScale;
+
+
+    }
+    
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WheelSign : MonoBehaviour
+{
+    public Sprite[] Sprites;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LevelIcon : MonoBehaviour
+{
+    public Sprite[] LevelIcons;
+
+
+}

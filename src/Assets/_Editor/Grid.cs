@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GridBase : MonoBehaviour {
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DefaultTileGenerator : MonoBehaviour
+{
+    private void Start () {
+    }
+
+    private void Update () {
+    }
+}

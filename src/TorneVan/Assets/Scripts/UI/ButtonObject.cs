@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonObject : MonoBehaviour {
+
+	public void OnClickSound()
+	{
+		AudioAssistant.Main.Shot("ClickButton", false);
+	}
+}
