@@ -9,7 +9,6 @@ using UnityEngine;
 using TouchScript;
 using TouchScript.Gestures;
 using UnityEngine.EventSystems;
-using AudioAssistant;
 
 
 public class Element:MonoBehaviour

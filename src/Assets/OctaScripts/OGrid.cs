@@ -1,5 +1,4 @@
 using UnityEngine;
-using OctaGridUISpace;
 using OctaGrid;
 
 namespace OctaGrid

@@ -1,4 +1,3 @@
-using TouchScript.Gestures.TransformGestures;
 using UnityEngine;
 using UnityEngine.UI;
 using Screen = UnityEngine.Screen;

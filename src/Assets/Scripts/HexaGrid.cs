@@ -1,4 +1,3 @@
-using Dragon;
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -18,6 +18,7 @@ public class LevelImporter : MonoBehaviour
     private XDocument doc;
     internal int Score1, Score2, Score3;
     internal List<int> ScoreThreshold = new List<int>();
+    public string LevelsUrl = "http://203.0.113.10/casual/Levels.xml";
 
     private void Awake()
     {
@@ -36,7 +37,7 @@ public class LevelImporter : MonoBehaviour
 
     private IEnumerator GetXMLFromWeb()
     {
-        var request = new WWW("http://203.0.113.10/casual/Levels.xml");
+        var request = new WWW(LevelsUrl);
         yield return request;
 
         if (request.error == null)

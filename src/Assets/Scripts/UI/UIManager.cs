@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ScoreModule;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.SceneManagement;

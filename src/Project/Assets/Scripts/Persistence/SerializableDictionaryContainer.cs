@@ -68,3 +68,7 @@ public class DictionaryContainerOfStringAndBool : SerializableDictionaryContaine
 [Serializable]
 public class DictionaryContainerOfStringAndString : SerializableDictionaryContainer<string, string>
 {}
+
+[Serializable]
+public class DictionaryStringTimedOffer : SerializableDictionaryContainer<string, DateTime>
+{}

@@ -1,0 +1,239 @@
+// The start: does the Unity player's part. It loads the scene, runs the engine loop and turns typed commands into the player's input.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using TouchScript;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string data = Path.Combine(Path.GetTempPath(), "MinesweeperUniverse");
+        string levelsUrl = null;
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            switch (args[i])
+            {
+                case "--seed": UnityEngine.Random.InitState(int.Parse(args[i + 1])); break;
+                case "--data": data = args[i + 1]; break;
+                case "--levels-url": levelsUrl = args[i + 1]; break;
+                default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
+            }
+        }
+        Directory.CreateDirectory(data);
+        Host.DataPath = data;
+        Scene.Build(levelsUrl);
+        Host.Run(1f);
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            if (line.Trim() == "quit")
+                break;
+            try
+            {
+                string answer = Player.Do(line);
+                if (answer.Length > 0)
+                    Console.WriteLine(answer);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
+        }
+        Host.Quit();
+        return 0;
+    }
+}
+
+/// <summary>The player's hand and eyes: one typed command at a time.</summary>
+public static class Player
+{
+    // How long the player takes between two commands, in game time.
+    private const float Pause = 0.2f;
+
+    public static string Do(string line)
+    {
+        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0)
+            return "";
+        switch (w[0])
+        {
+            case "click":
+                Click(string.Join(" ", w.Skip(1)));
+                break;
+            case "tap":
+                HostGestures.Tap(Tile(int.Parse(w[1]), int.Parse(w[2])));
+                break;
+            case "double":
+                HostGestures.DoubleTap(Tile(int.Parse(w[1]), int.Parse(w[2])));
+                break;
+            case "hold":
+                HostGestures.LongPress(Tile(int.Parse(w[1]), int.Parse(w[2])));
+                break;
+            case "swipe":
+                Swipe(w[1] == "left" ? -400f : 400f);
+                break;
+            case "pinch":
+                Pinch(w[1] == "in" ? -200f : 200f);
+                break;
+            case "drag":
+                Drag(float.Parse(w[1]), float.Parse(w[2]));
+                break;
+            case "key":
+                Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+                break;
+            case "wait":
+                Host.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+                return "";
+            case "show":
+                return Show();
+            default:
+                throw new ArgumentException("unknown command " + w[0]);
+        }
+        Host.Run(Pause);
+        return "";
+    }
+
+    /// <summary>Clicks the active button of that name, unless something lies over it.</summary>
+    public static void Click(string name)
+    {
+        Button button = Buttons().FirstOrDefault(b => b.name == name);
+        if (button == null)
+            throw new ArgumentException("no button " + name + " on the screen");
+        GameObject cover;
+        if (Scene.Covers.TryGetValue(button.gameObject, out cover) && cover.activeInHierarchy)
+            throw new ArgumentException(name + " is covered by " + cover.name);
+        button.onClick.Invoke();
+    }
+
+    private static IEnumerable<Button> Buttons()
+    {
+        return Host.Roots.SelectMany(r => r.GetComponentsInChildren<Button>())
+            .Where(b => b.gameObject.activeInHierarchy && b.enabled && b.interactable);
+    }
+
+    /// <summary>The tile at board index x, y of the board being played.</summary>
+    public static GameObject Tile(int x, int y)
+    {
+        Component[,] board = Board();
+        if (board == null || x < 0 || y < 0 || x >= board.GetLength(0) || y >= board.GetLength(1))
+            throw new ArgumentException("no tile " + x + " " + y);
+        return board[x, y].gameObject;
+    }
+
+    private static Component[,] Board()
+    {
+        switch (global::Main.Instance.LevelType)
+        {
+            case "hex": return HexaGrid.Grid.Elements;
+            case "romb": return RombGrid.Grid.Elements;
+            case "oct": return OctaGrid.Grid.Elements;
+            default: return ClassicGrid.Grid.Elements;
+        }
+    }
+
+    private static void Swipe(float dx)
+    {
+        Vector2 start = new Vector2(540f, 960f);
+        Host.SetTouches(new Touch { fingerId = 0, position = start, phase = TouchPhase.Began });
+        Host.Frame();
+        Host.SetTouches(new Touch { fingerId = 0, position = start + new Vector2(dx, 0f), deltaPosition = new Vector2(dx, 0f), phase = TouchPhase.Ended });
+        Host.Frame();
+        Host.SetTouches();
+    }
+
+    private static void Pinch(float spread)
+    {
+        Vector2 a = new Vector2(340f, 960f), b = new Vector2(740f, 960f), d = new Vector2(spread / 2f, 0f);
+        Host.SetTouches(new Touch { fingerId = 0, position = a, phase = TouchPhase.Began },
+            new Touch { fingerId = 1, position = b, phase = TouchPhase.Began });
+        Host.Frame();
+        Host.SetTouches(new Touch { fingerId = 0, position = a - d, deltaPosition = -d, phase = TouchPhase.Moved },
+            new Touch { fingerId = 1, position = b + d, deltaPosition = d, phase = TouchPhase.Moved });
+        Host.Frame();
+        Host.SetTouches(new Touch { fingerId = 0, position = a - d, phase = TouchPhase.Ended },
+            new Touch { fingerId = 1, position = b + d, phase = TouchPhase.Ended });
+        Host.Frame();
+        Host.SetTouches();
+        foreach (Component board in Scene.Scalers)
+            if (board.gameObject.activeInHierarchy)
+                HostGestures.Scale(board.gameObject, spread > 0 ? 1.2f : 0.8f);
+    }
+
+    private static void Drag(float dx, float dy)
+    {
+        Vector3 start = new Vector3(540f, 960f, 0f);
+        Host.SetMouse(start, true);
+        Host.Frame();
+        for (int i = 1; i <= 10; i++)
+        {
+            Host.SetMouse(start + new Vector3(dx * i / 10f, dy * i / 10f, 0f), true);
+            Host.Frame();
+        }
+        Host.SetMouse(start + new Vector3(dx, dy, 0f), false);
+        Host.Frame();
+    }
+
+    /// <summary>What the player sees: screens and popups, texts, level buttons, the board.</summary>
+    public static string Show()
+    {
+        StringBuilder s = new StringBuilder();
+        s.Append("screens:");
+        foreach (GameObject screen in Scene.Screens.Where(g => g.activeInHierarchy))
+            s.Append(" " + screen.name);
+        s.AppendLine();
+        foreach (Text text in Host.Roots.SelectMany(r => r.GetComponentsInChildren<Text>()))
+            if (text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text))
+                s.AppendLine(text.name + ": " + Regex.Replace(text.text, "<[^>]*>", "").Trim());
+        foreach (LevelButton level in Host.Roots.SelectMany(r => r.GetComponentsInChildren<LevelButton>()))
+            if (level.gameObject.activeInHierarchy)
+                s.AppendLine(level.name + ": " + string.Join(" ", level.GetComponentsInChildren<Transform>()
+                    .Where(t => t.gameObject.activeInHierarchy && t.childCount == 0 && t.parent != level.transform)
+                    .Select(t => t.parent.name == "Active" || t.name == "Active" ? "*" : t.name)
+                    .Where(n => n != "Inactive")));
+        Component[,] board = Board();
+        if (board != null && board.Length > 0 && board[0, 0] != null && board.Cast<Component>().Any(t => t.gameObject.activeInHierarchy))
+        {
+            s.AppendLine("board:");
+            for (int y = board.GetLength(1) - 1; y >= 0; y--)
+            {
+                for (int x = 0; x < board.GetLength(0); x++)
+                    s.Append(TileChar(board[x, y].gameObject));
+                s.AppendLine();
+            }
+        }
+        return s.ToString().TrimEnd();
+    }
+
+    /// <summary>A tile as one character, from its sprite and its coin and flag.</summary>
+    public static char TileChar(GameObject tile)
+    {
+        if (!tile.activeInHierarchy)
+            return ' ';
+        if (tile.transform.Find("Coin").gameObject.activeSelf)
+            return '$';
+        if (tile.transform.Find("Flag").gameObject.activeSelf)
+            return 'F';
+        Sprite sprite = tile.GetComponent<SpriteRenderer>().sprite;
+        if (sprite == null)
+            return ' ';
+        string name = sprite.name;
+        if (name.StartsWith("Empty"))
+            return name[name.Length - 1];
+        if (name.StartsWith("Mine"))
+            return '*';
+        if (name.StartsWith("Rock"))
+            return 'R';
+        if (name.StartsWith("Chest"))
+            return 'C';
+        if (name.StartsWith("Artifact"))
+            return 'A';
+        return '#';
+    }
+}

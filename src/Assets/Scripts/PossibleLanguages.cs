@@ -1,0 +1,12 @@
+public enum PossibleLanguages
+{
+	French,
+	Italian,
+	German,
+	Spanish,
+	Portuguese,
+	Turkish,
+	Polish,
+	Dutch,
+	Romanian
+}

@@ -1,0 +1,124 @@
+// Stand-in for the TouchScript plug-in's gestures: Gesture and its state, TapGesture, LongPressGesture, ScaleGesture, SimpleScaleGesture (touches come from TouchScript.HostGestures).
+using System;
+using UnityEngine;
+
+namespace TouchScript.Gestures
+{
+    public class GestureStateChangeEventArgs : EventArgs
+    {
+        public GestureStateChangeEventArgs(Gesture.GestureState state, Gesture.GestureState previousState)
+        {
+            State = state;
+            PreviousState = previousState;
+        }
+
+        public Gesture.GestureState State { get; private set; }
+        public Gesture.GestureState PreviousState { get; private set; }
+    }
+
+    public abstract class Gesture : MonoBehaviour
+    {
+        public enum GestureState
+        {
+            Possible,
+            Began,
+            Changed,
+            Ended,
+            Cancelled,
+            Failed,
+            Recognized = Ended
+        }
+
+        // Event handlers and the current state are not serialized: a copy made by Instantiate starts without them.
+        [NonSerialized] private EventHandler<GestureStateChangeEventArgs> stateChanged;
+        [NonSerialized] private GestureState state = GestureState.Possible;
+        [SerializeField] private Gesture requireGestureToFail;
+
+        public event EventHandler<GestureStateChangeEventArgs> StateChanged
+        {
+            add { stateChanged += value; }
+            remove { stateChanged -= value; }
+        }
+
+        public GestureState State
+        {
+            get { return state; }
+        }
+
+        /// <summary>This gesture recognizes only once that gesture has failed.</summary>
+        public Gesture RequireGestureToFail
+        {
+            get { return requireGestureToFail; }
+            set { requireGestureToFail = value; }
+        }
+
+        // A gesture receives touches only while it is enabled on an active object.
+        internal bool ReceivesTouches
+        {
+            get { return this != null && isActiveAndEnabled; }
+        }
+
+        internal void SetState(GestureState value)
+        {
+            GestureState previous = state;
+            state = value;
+            if (stateChanged != null)
+                stateChanged(this, new GestureStateChangeEventArgs(value, previous));
+            if (value == GestureState.Recognized)
+                OnRecognized();
+        }
+
+        // Back to Possible once the touches are over, ready for the next ones.
+        internal void ResetState()
+        {
+            state = GestureState.Possible;
+        }
+
+        internal virtual void OnRecognized()
+        {
+        }
+    }
+
+    public class TapGesture : Gesture
+    {
+        [SerializeField] private int numberOfTapsRequired = 1;
+        [NonSerialized] private EventHandler<EventArgs> tapped;
+
+        public int NumberOfTapsRequired
+        {
+            get { return numberOfTapsRequired; }
+            set { numberOfTapsRequired = value > 0 ? value : 1; }
+        }
+
+        public event EventHandler<EventArgs> Tapped
+        {
+            add { tapped += value; }
+            remove { tapped -= value; }
+        }
+
+        internal override void OnRecognized()
+        {
+            if (tapped != null)
+                tapped(this, EventArgs.Empty);
+        }
+    }
+
+    public class LongPressGesture : Gesture
+    {
+    }
+
+    public class ScaleGesture : Gesture
+    {
+        /// <summary>Scale change since the previous state change (1 = unchanged).</summary>
+        public float LocalDeltaScale { get; internal set; } = 1f;
+    }
+}
+
+namespace TouchScript.Gestures.Simple
+{
+    public class SimpleScaleGesture : Gesture
+    {
+        /// <summary>Scale change since the previous state change (1 = unchanged).</summary>
+        public float LocalDeltaScale { get; internal set; } = 1f;
+    }
+}

@@ -1,0 +1,112 @@
+// Stand-in for the device touches TouchScript turns into gestures: the host taps, double taps, long presses or pinches an object.
+using System;
+using System.Collections.Generic;
+using TouchScript.Gestures;
+using TouchScript.Gestures.Simple;
+using UnityEngine;
+
+namespace TouchScript
+{
+    public static class HostGestures
+    {
+        /// <summary>One tap: the 1-tap TapGestures recognize; the gestures needing more taps fail first.</summary>
+        public static void Tap(GameObject target)
+        {
+            List<TapGesture> touched = Receiving(target.GetComponents<TapGesture>());
+            foreach (TapGesture g in touched)
+                if (g.NumberOfTapsRequired != 1 && g.ReceivesTouches)
+                    Fail(g);
+            foreach (TapGesture g in touched)
+                if (g.NumberOfTapsRequired == 1 && g.ReceivesTouches)
+                    Recognize(g);
+        }
+
+        /// <summary>Two quick taps: a 2-tap TapGesture that got both recognizes and takes the second tap;
+        /// a 1-tap TapGesture recognizes each tap it gets, unless it waits for that 2-tap gesture to fail.</summary>
+        public static void DoubleTap(GameObject target)
+        {
+            TapGesture[] taps = target.GetComponents<TapGesture>();
+            // Only the gestures receiving touches at the first tap can count two taps.
+            List<TapGesture> doubles = Receiving(taps).FindAll(g => g.NumberOfTapsRequired == 2);
+
+            // First tap.
+            foreach (TapGesture g in taps)
+                if (g.NumberOfTapsRequired == 1 && g.ReceivesTouches && !doubles.Contains(g.RequireGestureToFail as TapGesture))
+                    Recognize(g);
+
+            // Second tap: the handlers of the first one may have enabled or disabled gestures.
+            List<TapGesture> recognized = new List<TapGesture>();
+            foreach (TapGesture g in doubles)
+            {
+                if (g.ReceivesTouches)
+                {
+                    Recognize(g);
+                    recognized.Add(g);
+                }
+            }
+            foreach (TapGesture g in taps)
+                if (g.NumberOfTapsRequired != 1 && !recognized.Contains(g) && g.ReceivesTouches)
+                    Fail(g);
+            if (recognized.Count > 0)
+                return;
+            foreach (TapGesture g in taps)
+                if (g.NumberOfTapsRequired == 1 && g.ReceivesTouches)
+                    Recognize(g);
+        }
+
+        /// <summary>A touch held in place: each LongPressGesture recognizes.</summary>
+        public static void LongPress(GameObject target)
+        {
+            foreach (LongPressGesture g in Receiving(target.GetComponents<LongPressGesture>()))
+                if (g.ReceivesTouches)
+                    Recognize(g);
+        }
+
+        /// <summary>A pinch scaling by deltaScale (above 1 spreads, below 1 pinches): each scale gesture begins,
+        /// changes by deltaScale and ends.</summary>
+        public static void Scale(GameObject target, float deltaScale)
+        {
+            foreach (ScaleGesture g in Receiving(target.GetComponents<ScaleGesture>()))
+                Pinch(g, d => g.LocalDeltaScale = d, deltaScale);
+            foreach (SimpleScaleGesture g in Receiving(target.GetComponents<SimpleScaleGesture>()))
+                Pinch(g, d => g.LocalDeltaScale = d, deltaScale);
+        }
+
+        private static void Pinch(Gesture g, Action<float> setDelta, float deltaScale)
+        {
+            // A handler may disable the gesture at any step: it then gets no more of the pinch.
+            if (!g.ReceivesTouches)
+                return;
+            setDelta(1f);
+            g.SetState(Gesture.GestureState.Began);
+            if (g.ReceivesTouches)
+            {
+                setDelta(deltaScale);
+                g.SetState(Gesture.GestureState.Changed);
+            }
+            if (g.ReceivesTouches)
+            {
+                setDelta(1f);
+                g.SetState(Gesture.GestureState.Ended);
+            }
+            g.ResetState();
+        }
+
+        private static List<T> Receiving<T>(T[] gestures) where T : Gesture
+        {
+            return new List<T>(gestures).FindAll(g => g.ReceivesTouches);
+        }
+
+        private static void Recognize(Gesture g)
+        {
+            g.SetState(Gesture.GestureState.Recognized);
+            g.ResetState();
+        }
+
+        private static void Fail(Gesture g)
+        {
+            g.SetState(Gesture.GestureState.Failed);
+            g.ResetState();
+        }
+    }
+}

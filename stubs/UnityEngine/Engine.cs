@@ -1,0 +1,596 @@
+// Stand-in for Unity's player loop: messages by name, frames, coroutines, invokes and destruction (Unity does not run here).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class Engine
+    {
+        internal static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        internal static readonly List<Rigidbody2D> bodies = new List<Rigidbody2D>();
+        internal static readonly List<Camera> cameras = new List<Camera>();
+        internal static readonly List<Animator> animators = new List<Animator>();
+        internal static readonly List<Exception> exceptions = new List<Exception>();
+        private static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        private static readonly List<Invocation> invocations = new List<Invocation>();
+        private static readonly List<Object> pendingDestroy = new List<Object>();
+        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        internal static bool building;
+        private static bool deferDestroy;
+        internal static int frameCount;
+        internal static double time;
+        private static long invocationCount;
+
+        private sealed class Invocation
+        {
+            public MonoBehaviour owner;
+            public string methodName;
+            public double time;
+            public long order;
+        }
+
+        // By reference: Unity's Equals makes every destroyed object equal to null and to each other.
+        internal static void RemoveReference<T>(List<T> list, T item) where T : class
+        {
+            int index = list.FindIndex(x => ReferenceEquals(x, item));
+            if (index >= 0)
+            {
+                list.RemoveAt(index);
+            }
+        }
+
+        internal static void Register(GameObject go)
+        {
+            objects.Add(go);
+        }
+
+        internal static void Register(Component component)
+        {
+            if (component is MonoBehaviour behaviour)
+            {
+                behaviours.Add(behaviour);
+            }
+            else if (component is Rigidbody2D body)
+            {
+                bodies.Add(body);
+            }
+        }
+
+        // The classes holding the engine's own bookkeeping; a component's own fields are declared below them.
+        internal static bool IsEngineBase(Type type)
+        {
+            return type == typeof(MonoBehaviour) || type == typeof(Behaviour) || type == typeof(Component) || type == typeof(Object) || type == typeof(object);
+        }
+
+        // Brings one component's messages in line with its state: Awake on first activation, then OnEnable/OnDisable.
+        internal static void Sync(Component component)
+        {
+            GameObject go = component.go;
+            if (component.destroyed || building || go.IsPrefab)
+            {
+                return;
+            }
+            MonoBehaviour behaviour = component as MonoBehaviour;
+            if (!component.awoken && go.activeInHierarchy)
+            {
+                component.awoken = true;
+                if (!(behaviour is null))
+                {
+                    Send(behaviour, "Awake");
+                }
+                if (component.destroyed)
+                {
+                    return;
+                }
+            }
+            bool active = go.activeInHierarchy;
+            bool shouldBeEnabled = active && component.awoken && component.EnabledFlag;
+            if (shouldBeEnabled && !component.enabledSent)
+            {
+                component.enabledSent = true;
+                component.EngineEnabled(true);
+                if (!(behaviour is null))
+                {
+                    Send(behaviour, "OnEnable");
+                }
+            }
+            else if (!shouldBeEnabled && component.enabledSent)
+            {
+                component.enabledSent = false;
+                component.EngineEnabled(false);
+                if (!(behaviour is null))
+                {
+                    Send(behaviour, "OnDisable");
+                }
+            }
+            if (!active && !(behaviour is null) && coroutines.Count > 0)
+            {
+                StopCoroutines(behaviour, c => true);
+            }
+        }
+
+        // After an object's active state or parent changed: parent first, then its children.
+        internal static void Activate(GameObject go)
+        {
+            foreach (Component component in go.components.ToArray())
+            {
+                Sync(component);
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                Activate(child.go);
+            }
+        }
+
+        internal static MethodInfo FindMethod(Type type, string name)
+        {
+            if (methods.TryGetValue((type, name), out MethodInfo cached))
+            {
+                return cached;
+            }
+            MethodInfo found = null;
+            for (Type t = type; found == null && !IsEngineBase(t); t = t.BaseType)
+            {
+                found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            }
+            methods[(type, name)] = found;
+            return found;
+        }
+
+        // Every script on the object with that method gets the call; false when none has it.
+        internal static bool SendMessage(GameObject go, string methodName)
+        {
+            bool received = false;
+            foreach (Component component in go.components.ToArray())
+            {
+                MethodInfo method = component is MonoBehaviour behaviour && !component.destroyed ? FindMethod(behaviour.GetType(), methodName) : null;
+                if (method != null)
+                {
+                    received = true;
+                    Call((MonoBehaviour)component, method);
+                }
+            }
+            return received;
+        }
+
+        internal static void Send(MonoBehaviour behaviour, string message)
+        {
+            MethodInfo method = FindMethod(behaviour.GetType(), message);
+            if (method != null)
+            {
+                Call(behaviour, method);
+            }
+        }
+
+        // Like Unity, an exception in a message is logged and the loop goes on.
+        private static object Call(MonoBehaviour behaviour, MethodInfo method)
+        {
+            try
+            {
+                return method.Invoke(behaviour, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Report(e.InnerException ?? e);
+                return null;
+            }
+        }
+
+        internal static void Report(Exception e)
+        {
+            exceptions.Add(e);
+            Console.Error.WriteLine(e);
+        }
+
+        internal static void Destroy(Object obj)
+        {
+            if (deferDestroy)
+            {
+                if (pendingDestroy.FindIndex(x => ReferenceEquals(x, obj)) < 0)
+                {
+                    pendingDestroy.Add(obj);
+                }
+                return;
+            }
+            if (obj.destroyed)
+            {
+                return;
+            }
+            if (obj is GameObject go)
+            {
+                go.transform.AttachTo(null);
+                DestroyTree(go);
+            }
+            else if (obj is Transform)
+            {
+                Debug.LogError("Destroying the Transform component of '" + obj.name + "' is not permitted; destroy the GameObject instead.");
+            }
+            else if (obj is Component component)
+            {
+                DestroyComponent(component);
+                RemoveReference(component.go.components, component);
+            }
+            else
+            {
+                obj.destroyed = true;
+            }
+        }
+
+        private static void DestroyTree(GameObject go)
+        {
+            foreach (Component component in go.components.ToArray())
+            {
+                DestroyComponent(component);
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                DestroyTree(child.go);
+            }
+            go.destroyed = true;
+            RemoveReference(objects, go);
+        }
+
+        private static void DestroyComponent(Component component)
+        {
+            MonoBehaviour behaviour = component as MonoBehaviour;
+            if (component.enabledSent)
+            {
+                component.enabledSent = false;
+                component.EngineEnabled(false);
+                if (!(behaviour is null))
+                {
+                    Send(behaviour, "OnDisable");
+                }
+            }
+            if (!(behaviour is null))
+            {
+                if (component.awoken)
+                {
+                    Send(behaviour, "OnDestroy");
+                }
+                StopCoroutines(behaviour, c => true);
+                CancelInvocations(behaviour, null);
+                RemoveReference(behaviours, behaviour);
+            }
+            if (component is Rigidbody2D body)
+            {
+                RemoveReference(bodies, body);
+            }
+            component.destroyed = true;
+        }
+
+        private static void FlushDestroys()
+        {
+            while (pendingDestroy.Count > 0)
+            {
+                Object obj = pendingDestroy[0];
+                pendingDestroy.RemoveAt(0);
+                Destroy(obj);
+            }
+        }
+
+        private static bool InScene(GameObject go)
+        {
+            return !go.destroyed && !go.IsPrefab && go.activeInHierarchy;
+        }
+
+        internal static IEnumerable<Object> FindObjects(Type type)
+        {
+            for (int i = 0; i < objects.Count; i++)
+            {
+                GameObject go = objects[i];
+                if (!InScene(go))
+                {
+                    continue;
+                }
+                if (type == typeof(GameObject))
+                {
+                    yield return go;
+                    continue;
+                }
+                foreach (Component component in go.components.ToArray())
+                {
+                    if (type.IsInstanceOfType(component) && !component.destroyed)
+                    {
+                        yield return component;
+                    }
+                }
+            }
+        }
+
+        internal static GameObject FindGameObject(string path)
+        {
+            bool fromRoot = path.StartsWith("/");
+            string[] parts = path.Trim('/').Split('/');
+            foreach (GameObject go in objects)
+            {
+                if (!InScene(go))
+                {
+                    continue;
+                }
+                Transform t = go.transform;
+                bool matches = true;
+                for (int i = parts.Length - 1; i >= 0 && matches; i--)
+                {
+                    matches = !(t is null) && t.go.name == parts[i];
+                    t = t?.parentTransform;
+                }
+                if (matches && (!fromRoot || t is null))
+                {
+                    return go;
+                }
+            }
+            return null;
+        }
+
+        internal static void AddInvocation(MonoBehaviour owner, string methodName, float delay)
+        {
+            invocations.Add(new Invocation { owner = owner, methodName = methodName, time = time + delay, order = ++invocationCount });
+        }
+
+        internal static void CancelInvocations(MonoBehaviour owner, string methodName)
+        {
+            invocations.RemoveAll(i => ReferenceEquals(i.owner, owner) && (methodName == null || i.methodName == methodName));
+        }
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        {
+            if (routine == null)
+            {
+                throw new NullReferenceException("routine is null");
+            }
+            if (!owner.go.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                return null;
+            }
+            Coroutine coroutine = new Coroutine(owner, routine, methodName);
+            coroutines.Add(coroutine);
+            Step(coroutine);
+            return coroutine;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+        {
+            foreach (Coroutine coroutine in coroutines)
+            {
+                if (!coroutine.done && ReferenceEquals(coroutine.owner, owner) && match(coroutine))
+                {
+                    coroutine.done = true;
+                }
+            }
+        }
+
+        // Runs a coroutine to its next yield and records what it waits for.
+        private static void Step(Coroutine coroutine)
+        {
+            if (coroutine.done)
+            {
+                return;
+            }
+            if (coroutine.owner.destroyed || !coroutine.owner.go.activeInHierarchy)
+            {
+                coroutine.done = true;
+                return;
+            }
+            bool more;
+            try
+            {
+                more = coroutine.routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Report(e);
+                more = false;
+            }
+            if (!more || coroutine.done)
+            {
+                Finish(coroutine);
+                return;
+            }
+            object yielded = coroutine.routine.Current;
+            coroutine.resumeFrame = frameCount + 1;
+            coroutine.resumeTime = 0;
+            coroutine.waitingFor = null;
+            coroutine.waitingForWww = null;
+            if (yielded is WaitForSeconds wait)
+            {
+                coroutine.resumeTime = time + wait.seconds - 1e-6;
+            }
+            else if (yielded is Coroutine other)
+            {
+                WaitFor(coroutine, other);
+            }
+            else if (yielded is IEnumerator nested)
+            {
+                WaitFor(coroutine, StartCoroutine(coroutine.owner, nested, null));
+            }
+            else if (yielded is WWW www)
+            {
+                coroutine.waitingForWww = www;
+            }
+        }
+
+        private static void WaitFor(Coroutine coroutine, Coroutine other)
+        {
+            if (!(other is null) && !other.done)
+            {
+                coroutine.waitingFor = other;
+                other.waiter = coroutine;
+            }
+        }
+
+        // A coroutine waiting for this one goes on at once, as in Unity.
+        private static void Finish(Coroutine coroutine)
+        {
+            coroutine.done = true;
+            Coroutine waiter = coroutine.waiter;
+            coroutine.waiter = null;
+            if (!(waiter is null) && ReferenceEquals(waiter.waitingFor, coroutine))
+            {
+                waiter.waitingFor = null;
+                Step(waiter);
+            }
+        }
+
+        internal static void BeginScene()
+        {
+            building = true;
+        }
+
+        internal static void EndScene()
+        {
+            building = false;
+            deferDestroy = true;
+            try
+            {
+                foreach (GameObject go in objects.ToArray())
+                {
+                    if (!go.destroyed && !go.IsPrefab)
+                    {
+                        foreach (Component component in go.components.ToArray())
+                        {
+                            Sync(component);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                deferDestroy = false;
+            }
+            FlushDestroys();
+        }
+
+        internal static void Frame(float seconds)
+        {
+            if (building)
+            {
+                throw new InvalidOperationException("Frame() between BeginScene() and EndScene().");
+            }
+            deferDestroy = true;
+            try
+            {
+                frameCount++;
+                time += seconds;
+                Time.deltaTime = seconds;
+                Time.unscaledDeltaTime = seconds;
+                foreach (Rigidbody2D body in bodies.ToArray())
+                {
+                    if (!body.destroyed && InScene(body.go))
+                    {
+                        body.Step(seconds);
+                    }
+                }
+                MonoBehaviour[] snapshot = behaviours.ToArray();
+                foreach (MonoBehaviour behaviour in snapshot)
+                {
+                    if (!behaviour.destroyed && behaviour.enabledSent && !behaviour.started)
+                    {
+                        behaviour.started = true;
+                        MethodInfo start = FindMethod(behaviour.GetType(), "Start");
+                        if (start != null && Call(behaviour, start) is IEnumerator routine)
+                        {
+                            StartCoroutine(behaviour, routine, null);
+                        }
+                    }
+                }
+                SendToRunning(snapshot, "Update");
+                foreach (Coroutine coroutine in coroutines.ToArray())
+                {
+                    if (!coroutine.done && !(coroutine.waitingForWww is null) && frameCount >= coroutine.resumeFrame)
+                    {
+                        coroutine.waitingForWww.WaitUntilDone();
+                    }
+                    if (coroutine.Ready)
+                    {
+                        Step(coroutine);
+                    }
+                }
+                coroutines.RemoveAll(c => c.done);
+                RunInvocations();
+                foreach (Animator animator in animators.ToArray())
+                {
+                    if (!animator.destroyed && animator.enabledSent)
+                    {
+                        animator.Step(seconds);
+                    }
+                }
+                SendToRunning(snapshot, "LateUpdate");
+            }
+            finally
+            {
+                deferDestroy = false;
+            }
+            FlushDestroys();
+            Input.EndFrame();
+        }
+
+        private static void SendToRunning(MonoBehaviour[] snapshot, string message)
+        {
+            foreach (MonoBehaviour behaviour in snapshot)
+            {
+                if (!behaviour.destroyed && behaviour.enabledSent && behaviour.started)
+                {
+                    Send(behaviour, message);
+                }
+            }
+        }
+
+        // Invokes run even on an inactive object, as in Unity; destroying the object cancels them.
+        private static void RunInvocations()
+        {
+            List<Invocation> due = invocations.FindAll(i => i.time <= time + 1e-6);
+            due.Sort((a, b) => a.time != b.time ? a.time.CompareTo(b.time) : a.order.CompareTo(b.order));
+            foreach (Invocation invocation in due)
+            {
+                if (invocations.Remove(invocation) && !invocation.owner.destroyed)
+                {
+                    Call(invocation.owner, FindMethod(invocation.owner.GetType(), invocation.methodName));
+                }
+            }
+        }
+
+        internal static void Quit()
+        {
+            foreach (MonoBehaviour behaviour in behaviours.ToArray())
+            {
+                if (!behaviour.destroyed && InScene(behaviour.go))
+                {
+                    Send(behaviour, "OnApplicationQuit");
+                }
+            }
+        }
+
+        // Everything goes, without messages.
+        internal static void Unload()
+        {
+            foreach (GameObject go in objects)
+            {
+                foreach (Component component in go.components)
+                {
+                    component.destroyed = true;
+                }
+                go.destroyed = true;
+            }
+            objects.Clear();
+            behaviours.Clear();
+            bodies.Clear();
+            cameras.Clear();
+            animators.Clear();
+            coroutines.Clear();
+            invocations.Clear();
+            pendingDestroy.Clear();
+            exceptions.Clear();
+            building = false;
+            deferDestroy = false;
+            frameCount = 0;
+            time = 0;
+            Time.deltaTime = 0f;
+            Time.unscaledDeltaTime = 0f;
+        }
+    }
+}
