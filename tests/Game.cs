@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[CollectionDefinition("Scene", DisableParallelization = true)]
+public class SceneCollection
+{
+}
+
+/// <summary>The game launched from the example's scene in a data folder of its own, as a player starts it.</summary>
+public sealed class Game : IDisposable
+{
+    public readonly string Data;
+
+    public Game(bool tutorialDone = true, int seed = 1)
+    {
+        Data = Directory.CreateTempSubdirectory("msu").FullName;
+        Host.Unload();
+        Host.DataPath = Data;
+        if (tutorialDone)
+        {
+            PersistenceManager save = PersistenceManager.Instance;
+            save.GameData.TutorialDone = true;
+            save.GameData.TutorialLevel = 4;
+            save.SaveGameData();
+            Host.Unload();
+        }
+        UnityEngine.Random.InitState(seed);
+        Launch();
+    }
+
+    public Main Main
+    {
+        get { return global::Main.Instance; }
+    }
+
+    /// <summary>The player's commands, one after the other; answers what the last one printed.</summary>
+    public string Do(params string[] commands)
+    {
+        string answer = "";
+        foreach (string command in commands)
+            answer = Player.Do(command);
+        return answer;
+    }
+
+    /// <summary>Quits and launches again on the same data folder.</summary>
+    public void Relaunch()
+    {
+        Host.Quit();
+        Host.Unload();
+        Launch();
+    }
+
+    private void Launch()
+    {
+        Host.DataPath = Data;
+        Scene.Build();
+        Host.Run(1f);
+    }
+
+    public void Dispose()
+    {
+        Host.Unload();
+        Directory.Delete(Data, true);
+    }
+}
