@@ -55,7 +55,7 @@ public static class Program
 public static class Player
 {
     // How long the player takes between two commands, in game time.
-    private const float Pause = 0.2f;
+    private const float Pause = 0.15f;
 
     public static string Do(string line)
     {
@@ -193,10 +193,9 @@ public static class Player
                 s.AppendLine(text.name + ": " + Regex.Replace(text.text, "<[^>]*>", "").Trim());
         foreach (LevelButton level in Host.Roots.SelectMany(r => r.GetComponentsInChildren<LevelButton>()))
             if (level.gameObject.activeInHierarchy)
-                s.AppendLine(level.name + ": " + string.Join(" ", level.GetComponentsInChildren<Transform>()
-                    .Where(t => t.gameObject.activeInHierarchy && t.childCount == 0 && t.parent != level.transform)
-                    .Select(t => t.parent.name == "Active" || t.name == "Active" ? "*" : t.name)
-                    .Where(n => n != "Inactive")));
+                s.AppendLine(level.name + ": " + string.Join(" ", level.GetComponentsInChildren<Image>()
+                    .Where(i => i.gameObject.activeInHierarchy && i.gameObject != level.gameObject && !i.name.EndsWith("ctive"))
+                    .Select(i => i.name)) + " " + new string('*', level.GetComponentsInChildren<Image>().Count(i => i.name == "Active" && i.gameObject.activeInHierarchy)));
         Component[,] board = Board();
         if (board != null && board.Length > 0 && board[0, 0] != null && board.Cast<Component>().Any(t => t.gameObject.activeInHierarchy))
         {
@@ -211,14 +210,16 @@ public static class Player
         return s.ToString().TrimEnd();
     }
 
-    /// <summary>A tile as one character, from its sprite and its coin and flag.</summary>
+    /// <summary>A tile as one character, from its sprite, its coin and the flag its animator shows.</summary>
     public static char TileChar(GameObject tile)
     {
         if (!tile.activeInHierarchy)
             return ' ';
         if (tile.transform.Find("Coin").gameObject.activeSelf)
             return '$';
-        if (tile.transform.Find("Flag").gameObject.activeSelf)
+        Animator flag = tile.GetComponent<Animator>();
+        AnimatorStateInfo state = flag.GetCurrentAnimatorStateInfo(0);
+        if (flag.enabled && (state.IsName("Flag") || state.IsName("IdleFlag") || state.IsName("FlagRomb") || state.IsName("IdleFlagRomb")))
             return 'F';
         Sprite sprite = tile.GetComponent<SpriteRenderer>().sprite;
         if (sprite == null)

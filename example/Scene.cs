@@ -336,7 +336,7 @@ public static class Scene
         GameObject button = Btn("Level" + n, map, calls.ToArray()).gameObject;
         button.AddComponent<LevelButton>().LevelNr = n;
         GameObject type = Go("LevelType", button);
-        foreach (string icon in new[] { "Square", "Hexagon", "Romb", "Octagon" })
+        foreach (string icon in new[] { "Square", "Hexagon", "Romb" })
             Picture(icon, type);
         GameObject modes = Go("LevelMode", button);
         foreach (string icon in new[] { "Classic", "Chest", "Flag", "Artifact", "Reveal" })

@@ -25,8 +25,7 @@ namespace UnityEngine
             {
                 if (!sprites.TryGetValue(path, out Sprite placeholder))
                 {
-                    placeholder = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
-                    placeholder.name = Path.GetFileName(path);
+                    placeholder = new Sprite { name = Path.GetFileName(path) };
                     sprites[path] = placeholder;
                 }
                 return placeholder;
@@ -103,15 +102,12 @@ namespace UnityEngine
         }
     }
 
+    // Nothing is drawn: a sprite is its name.
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
-        public Rect rect { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite();
         }
     }
 

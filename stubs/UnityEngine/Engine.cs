@@ -565,9 +565,19 @@ namespace UnityEngine
             }
         }
 
-        // Everything goes, without messages.
+        // Like Unity closing the scene: OnDisable and OnDestroy on its objects; then everything goes, prefabs too,
+        // with the handlers that destroyed objects left on static events (as a new process would start).
         internal static void Unload()
         {
+            building = false;
+            deferDestroy = false;
+            foreach (GameObject go in objects.ToArray())
+            {
+                if (!go.destroyed && !go.isPrefab && go.transform.parentTransform is null)
+                {
+                    DestroyTree(go);
+                }
+            }
             foreach (GameObject go in objects)
             {
                 foreach (Component component in go.components)
@@ -591,6 +601,37 @@ namespace UnityEngine
             time = 0;
             Time.deltaTime = 0f;
             Time.unscaledDeltaTime = 0f;
+            ForgetHandlers();
+        }
+
+        private static void ForgetHandlers()
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly.IsDynamic || Array.FindIndex(assembly.GetReferencedAssemblies(), n => n.Name == "UnityEngine") < 0)
+                {
+                    continue;
+                }
+                foreach (Type type in assembly.GetTypes())
+                {
+                    foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (type.ContainsGenericParameters || field.IsInitOnly || !(field.GetValue(null) is Delegate handlers))
+                        {
+                            continue;
+                        }
+                        Delegate kept = null;
+                        foreach (Delegate handler in handlers.GetInvocationList())
+                        {
+                            if (!(handler.Target is Object target && target.destroyed))
+                            {
+                                kept = Delegate.Combine(kept, handler);
+                            }
+                        }
+                        field.SetValue(null, kept);
+                    }
+                }
+            }
         }
     }
 }

@@ -278,7 +278,7 @@ namespace UnityEngine
         Impulse = 1
     }
 
-    // Only rotation about z is simulated: angular velocity (degrees a second) with Unity's angular drag.
+    // Only rotation about z is simulated (inertia 1): angular velocity in degrees a second, slowed by Unity's angular drag.
     public sealed class Rigidbody2D : Component
     {
         private const float SleepAngularVelocity = 2f;
@@ -287,8 +287,6 @@ namespace UnityEngine
         public float angularVelocity { get; set; }
 
         public float angularDrag { get; set; } = 0.05f;
-
-        public float inertia { get; set; } = 1f;
 
         public bool freezeRotation
         {
@@ -309,7 +307,7 @@ namespace UnityEngine
             {
                 return;
             }
-            float change = torque / inertia * Mathf.Rad2Deg;
+            float change = torque * Mathf.Rad2Deg;
             angularVelocity += mode == ForceMode2D.Impulse ? change : change * Time.deltaTime;
         }
 

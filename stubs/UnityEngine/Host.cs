@@ -28,7 +28,8 @@ namespace UnityEngine
             Engine.EndScene();
         }
 
-        /// <summary>The object becomes a prefab asset: out of the scene, no messages; Instantiate makes scene copies.</summary>
+        /// <summary>The object (made between BeginScene and EndScene) becomes a prefab asset: out of the scene, no messages;
+        /// it keeps its activeSelf, and Instantiate makes scene copies of it.</summary>
         public static void MakePrefab(GameObject go)
         {
             go.transform.AttachTo(null);
@@ -109,7 +110,7 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        /// <summary>Destroys everything (scene, prefabs, DontDestroyOnLoad) without messages and resets the engine's state.</summary>
+        /// <summary>Closes the scene (OnDisable, OnDestroy), destroys everything (prefabs, DontDestroyOnLoad too) and resets the engine's state.</summary>
         public static void Unload()
         {
             Engine.Unload();

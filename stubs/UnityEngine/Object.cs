@@ -120,16 +120,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> result = new List<T>();
-            foreach (Object found in Engine.FindObjects(typeof(T)))
-            {
-                result.Add((T)found);
-            }
-            return result.ToArray();
-        }
     }
 
     // Instantiate: a copy of the object tree and of its components' fields, references inside the tree pointing at the copies.

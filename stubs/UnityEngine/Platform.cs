@@ -10,13 +10,10 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
         WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        Android = 11
     }
 
     public enum SystemLanguage
@@ -30,9 +27,6 @@ namespace UnityEngine
     public enum ScreenOrientation
     {
         Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
         AutoRotation = 5
     }
 
@@ -102,7 +96,6 @@ namespace UnityEngine
         private sealed class Stored
         {
             public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -121,10 +114,6 @@ namespace UnityEngine
                     {
                         Stored stored = JsonSerializer.Deserialize<Stored>(File.ReadAllText(FilePath));
                         foreach (KeyValuePair<string, int> pair in stored.Ints)
-                        {
-                            values[pair.Key] = pair.Value;
-                        }
-                        foreach (KeyValuePair<string, float> pair in stored.Floats)
                         {
                             values[pair.Key] = pair.Value;
                         }
@@ -177,10 +166,6 @@ namespace UnityEngine
                 if (pair.Value is int i)
                 {
                     stored.Ints[pair.Key] = i;
-                }
-                else if (pair.Value is float f)
-                {
-                    stored.Floats[pair.Key] = f;
                 }
                 else
                 {

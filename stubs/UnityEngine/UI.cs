@@ -117,7 +117,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 
-    // Setting the value clamps it (and rounds it for whole numbers) and tells onValueChanged when it changed.
+    // Setting the value clamps it and tells onValueChanged when it changed.
     public class Slider : Selectable
     {
         public class SliderEvent : UnityEvent<float>
@@ -127,7 +127,6 @@ namespace UnityEngine.UI
         private float minValueField;
         private float maxValueField = 1f;
         private float valueField;
-        private bool wholeNumbersField;
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
@@ -151,16 +150,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public bool wholeNumbers
-        {
-            get { return wholeNumbersField; }
-            set
-            {
-                wholeNumbersField = value;
-                Set(valueField);
-            }
-        }
-
         public float value
         {
             get { return valueField; }
@@ -170,10 +159,6 @@ namespace UnityEngine.UI
         private void Set(float input)
         {
             float newValue = Mathf.Clamp(input, minValueField, maxValueField);
-            if (wholeNumbersField)
-            {
-                newValue = (float)Math.Round(newValue, MidpointRounding.ToEven);
-            }
             if (valueField == newValue)
             {
                 return;
