@@ -195,7 +195,7 @@ public static class Player
             if (level.gameObject.activeInHierarchy)
                 s.AppendLine(level.name + ": " + string.Join(" ", level.GetComponentsInChildren<Image>()
                     .Where(i => i.gameObject.activeInHierarchy && i.gameObject != level.gameObject && !i.name.EndsWith("ctive"))
-                    .Select(i => i.name)) + " " + new string('*', level.GetComponentsInChildren<Image>().Count(i => i.name == "Active" && i.gameObject.activeInHierarchy)));
+                    .Select(i => i.name).Concat(new[] { new string('*', level.GetComponentsInChildren<Image>().Count(i => i.name == "Active" && i.gameObject.activeInHierarchy)) })).TrimEnd());
         Component[,] board = Board();
         if (board != null && board.Length > 0 && board[0, 0] != null && board.Cast<Component>().Any(t => t.gameObject.activeInHierarchy))
         {

@@ -64,7 +64,7 @@ public class SquareGameTests
             PersistenceManager.Instance.SaveProgress();
             game.Relaunch();
             string map = game.Do("click OpenWorld1", "show");
-            Assert.Contains("Level1: Square Classic \n", map);
+            Assert.Contains("Level1: Square Classic\n", map);
             Assert.Contains("Level5: Hexagon Chest **\n", map);
             Assert.Contains("TotalStarsWorld1: 2/35", map);
             Assert.Contains("TotalCoinsLevelSelect: 0", map);

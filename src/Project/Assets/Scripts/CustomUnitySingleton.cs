@@ -6,7 +6,7 @@ using UnityEngine;
 public class CustomUnitySingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
     #region Fields
-    private static T _instance;
+    protected static T _instance;
 
     public static T Instance
     {
