@@ -15,6 +15,7 @@ public static class Program
     {
         string data = Path.Combine(Path.GetTempPath(), "MinesweeperUniverse");
         string levelsUrl = null;
+        SystemLanguage language = SystemLanguage.English;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             switch (args[i])
@@ -22,11 +23,13 @@ public static class Program
                 case "--seed": UnityEngine.Random.InitState(int.Parse(args[i + 1])); break;
                 case "--data": data = args[i + 1]; break;
                 case "--levels-url": levelsUrl = args[i + 1]; break;
+                case "--language": language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[i + 1]); break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         }
         Directory.CreateDirectory(data);
         Host.DataPath = data;
+        Host.Language = language;
         Scene.Build(levelsUrl);
         Host.Run(1f);
 
@@ -85,6 +88,14 @@ public static class Player
             case "drag":
                 Drag(float.Parse(w[1]), float.Parse(w[2]));
                 break;
+            case "slide":
+                Control<Slider>(w[1]).value = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture);
+                break;
+            case "type":
+                InputField field = Control<InputField>(w[1]);
+                field.text = string.Join(" ", w.Skip(2));
+                field.onEndEdit.Invoke(field.text);
+                break;
             case "key":
                 Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
                 break;
@@ -110,6 +121,16 @@ public static class Player
         if (Scene.Covers.TryGetValue(button.gameObject, out cover) && cover.activeInHierarchy)
             throw new ArgumentException(name + " is covered by " + cover.name);
         button.onClick.Invoke();
+    }
+
+    /// <summary>The active slider or input field of that name.</summary>
+    private static T Control<T>(string name) where T : Selectable
+    {
+        T control = Host.Roots.SelectMany(r => r.GetComponentsInChildren<T>())
+            .FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy && c.interactable);
+        if (control == null)
+            throw new ArgumentException("no " + typeof(T).Name + " " + name + " on the screen");
+        return control;
     }
 
     private static IEnumerable<Button> Buttons()
@@ -196,6 +217,19 @@ public static class Player
                 s.AppendLine(level.name + ": " + string.Join(" ", level.GetComponentsInChildren<Image>()
                     .Where(i => i.gameObject.activeInHierarchy && i.gameObject != level.gameObject && !i.name.EndsWith("ctive"))
                     .Select(i => i.name)) + " " + new string('*', level.GetComponentsInChildren<Image>().Count(i => i.name == "Active" && i.gameObject.activeInHierarchy)));
+        string[] sounds = Host.Roots.SelectMany(r => r.GetComponentsInChildren<AudioSource>())
+            .Where(a => a.isPlaying && !a.mute).Select(a => a.clip.name).ToArray();
+        if (sounds.Length > 0)
+            s.AppendLine("sound: " + string.Join(" ", sounds));
+        GameBorder border = Host.Roots.SelectMany(r => r.GetComponentsInChildren<GameBorder>()).FirstOrDefault();
+        if (border != null)
+        {
+            Transform camera = Camera.main.transform;
+            float scale = Scene.Scalers.First(b => b.gameObject.activeInHierarchy).transform.localScale.x;
+            s.AppendLine(FormattableString.Invariant($"view: zoom {Camera.main.orthographicSize:0.##} at {camera.position.x:0.##},{camera.position.y:0.##} scale {scale:0.##} ")
+                + string.Join(" ", border.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name))
+                + " " + SpriteOf(border.transform.parent, "Background") + " " + SpriteOf(border.transform.parent, "ExtraSquare"));
+        }
         Component[,] board = Board();
         if (board != null && board.Length > 0 && board[0, 0] != null && board.Cast<Component>().Any(t => t.gameObject.activeInHierarchy))
         {
@@ -208,6 +242,12 @@ public static class Player
             }
         }
         return s.ToString().TrimEnd();
+    }
+
+    private static string SpriteOf(Transform screen, string name)
+    {
+        Sprite sprite = screen.Find(name).GetComponent<SpriteRenderer>().sprite;
+        return sprite == null ? "-" : sprite.name;
     }
 
     /// <summary>A tile as one character, from its sprite, its coin and the flag its animator shows.</summary>

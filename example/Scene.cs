@@ -32,6 +32,7 @@ public static class Scene
     private static LevelImporter _importer;
     private static TutorialHandler _tutorial;
     private static GameObject _worldMap, _levelSelect, _gameUI, _uiManager, _shop;
+    private static ExtraSquare _extra;
 
     public static void Build(string levelsUrl = null)
     {
@@ -68,6 +69,7 @@ public static class Scene
 
         Audio();
         Billing();
+        Scores();
         Pools();
 
         CameraPan pan = camera.AddComponent<CameraPan>();
@@ -84,6 +86,7 @@ public static class Scene
         GameUI();
         Popups();
         Tutorial();
+        CreditsPage();
 
         _levels.LevelSelect = _levelSelect;
         _levels.GameUI = _gameUI;
@@ -118,6 +121,7 @@ public static class Scene
             "ClickTileStardust", "ClickTileRadar", "ClickTileChestReveal", "AllArtifactsRevealed", "WheelSpin",
             "WheelDisplay", "ClickButton" };
         List<GameSounds> groups = single.Select(id => Group(id, 1)).ToList();
+        groups.Single(g => g.Id == "ExplosionGood").SecondsLock = 0.1f;
         groups.Add(Group("ClickTileFlag", 2));
         groups.Add(Group("WheelResult", 2));
         groups.Add(Group("EndGame", 2));
@@ -136,6 +140,20 @@ public static class Scene
         {
             Id = id,
             Sounds = Enumerable.Range(0, count).Select(i => new Sound { Audio = Clip(id + i, 0.5f), OverlapAmount = 2 }).ToArray()
+        };
+    }
+
+    // The sign-in services' achievements and leaderboards, by their names in the game.
+    private static void Scores()
+    {
+        MyScoreAndAchievments scores = Go("MyScoreAndAchievments").AddComponent<MyScoreAndAchievments>();
+        scores.Achievements = new List<CustomAchievementTemplate>
+        {
+            new CustomAchievementTemplate { Name = "FirstWin", GoogleId = "achievement_first_win", AppleId = "first_win" }
+        };
+        scores.Leaderboards = new List<CustomAchievementTemplate>
+        {
+            new CustomAchievementTemplate { Name = "Score", GoogleId = "leaderboard_score", AppleId = "score" }
         };
     }
 
@@ -333,6 +351,7 @@ public static class Scene
             case "reveal": calls.Add(() => _main.TutorialReveal()); break;
             case "flags": calls.Add(() => _main.TutorialFlag()); break;
         }
+        calls.Add(() => _extra.Switch((n - 1) / 17 + 1));
         GameObject button = Btn("Level" + n, map, calls.ToArray()).gameObject;
         button.AddComponent<LevelButton>().LevelNr = n;
         GameObject type = Go("LevelType", button);
@@ -360,6 +379,7 @@ public static class Scene
         Label("Amount", _gameUI);
         Picture("LevelIcon", _gameUI);
         _levels.PauseButton = Btn("PauseButton", _gameUI, () => _main.OpenPause()).gameObject;
+        _gameUI.AddComponent<CameraHack>();
         _main.ShieldGo = Go("Shield", _gameUI, false);
         _main.ShieldGo.AddComponent<Animator>();
 
@@ -405,6 +425,11 @@ public static class Scene
         GameObject background = Go("Background", _gameUI);
         background.AddComponent<SpriteRenderer>();
         background.AddComponent<BackgroundRenderer>().Bg = Arts("Background", 4);
+        background.AddComponent<AssetImporter>();
+        GameObject extra = Go("ExtraSquare", _gameUI);
+        extra.AddComponent<SpriteRenderer>();
+        _extra = extra.AddComponent<ExtraSquare>();
+        _extra.ExtraSprites = Arts("ExtraSquare", 4);
     }
 
     // The popups the UIManager opens, and the settings panel.
@@ -455,6 +480,9 @@ public static class Scene
         _ui.BombsCount = Label("BombsCount", settings);
         _ui.EmptyCount = Label("EmptyCount", settings);
         Btn("Restart", settings, () => _ui.Restart(), () => settings.SetActive(false));
+        LevelFactory factory = _main.GetComponent<LevelFactory>();
+        Go("LevelName", settings).AddComponent<InputField>().onEndEdit.AddListener(level => factory.SetLevel(level));
+        Btn("SaveLevel", settings, () => factory.GenerateMatrix());
         Btn("SettingsButton", _gameUI, () => _main.ActivateSettingsPanel());
     }
 
@@ -611,6 +639,39 @@ public static class Scene
         help.ShadowFull = shadowFull;
         Btn(name + "Next", popup, () => help.SwitchText());
         return popup;
+    }
+
+    // The credits page on the world map: its title and the rules in the player's language, sound, feedback and links.
+    private static void CreditsPage()
+    {
+        GameObject page = Screen("CreditsPage", _worldMap, false);
+        Animation animation = page.AddComponent<Animation>();
+        animation.AddClip(new AnimationClip("CreditsShow", 0.3f), "CreditsShow");
+        animation.AddClip(new AnimationClip("CreditsHide", 0.3f), "CreditsHide");
+        CPanel panel = page.AddComponent<CPanel>();
+        panel.show = "CreditsShow";
+        panel.hide = "CreditsHide";
+        MyLocalisation title = Label("CreditsTitle", page).gameObject.AddComponent<MyLocalisation>();
+        title.English = "Credits";
+        title.French = "Crédits";
+        title.Italian = "Riconoscimenti";
+        title.German = "Mitwirkende";
+        title.Spanish = "Créditos";
+        title.Portuguese = "Créditos";
+        title.Turkish = "Emeği geçenler";
+        title.Polish = "Twórcy";
+        title.Dutch = "Makers";
+        title.Romanian = "Credite";
+        Label("RulesText", page).gameObject.AddComponent<Credits>();
+        EmailForm email = page.AddComponent<EmailForm>();
+        ExternalLinks links = page.AddComponent<ExternalLinks>();
+        Btn("MuteButton", page, () => AudioAssistant.Main.MuteButton());
+        Btn("FeedbackButton", page, () => email.SendEmail());
+        Btn("RateButton", page, () => email.RateUs());
+        Btn("FacebookButton", page, () => email.FacebookShare());
+        Btn("MoreGamesButton", page, () => links.MoreGames());
+        Btn("CloseCredits", page, () => panel.SetActive(false));
+        Btn("CreditsButton", _worldMap, () => panel.SetActive(true));
     }
 
     // Building blocks.

@@ -186,6 +186,18 @@ namespace UnityEngine.UI
         }
     }
 
+    // The player's typing ends in onEndEdit with the text.
+    public class InputField : Selectable
+    {
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
+        public string text { get; set; } = "";
+
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+    }
+
     public class ScrollRect : MonoBehaviour
     {
         public RectTransform content { get; set; }
