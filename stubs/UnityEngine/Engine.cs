@@ -219,8 +219,10 @@ namespace UnityEngine
             }
         }
 
+        // As in Unity, the whole tree is disabled before any of it is destroyed.
         private static void DestroyTree(GameObject go)
         {
+            DisableTree(go);
             foreach (Component component in go.components.ToArray())
             {
                 DestroyComponent(component);
@@ -233,18 +235,35 @@ namespace UnityEngine
             RemoveReference(objects, go);
         }
 
-        private static void DestroyComponent(Component component)
+        private static void DisableTree(GameObject go)
         {
-            MonoBehaviour behaviour = component as MonoBehaviour;
+            foreach (Component component in go.components.ToArray())
+            {
+                Disable(component);
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                DisableTree(child.go);
+            }
+        }
+
+        private static void Disable(Component component)
+        {
             if (component.enabledSent)
             {
                 component.enabledSent = false;
                 component.EngineEnabled(false);
-                if (!(behaviour is null))
+                if (component is MonoBehaviour behaviour)
                 {
                     Send(behaviour, "OnDisable");
                 }
             }
+        }
+
+        private static void DestroyComponent(Component component)
+        {
+            MonoBehaviour behaviour = component as MonoBehaviour;
+            Disable(component);
             if (!(behaviour is null))
             {
                 if (component.awoken)
