@@ -316,10 +316,21 @@ public static class Scene
                 LevelButton(map, n, (string)levels.Root.Element("Level" + n).Element("GameMode"));
         }
         Transform world1 = _levelSelect.transform.Find("World1");
-        select.HandLevelOne = Go("HandLevelOne", world1.gameObject, false);
+        select.HandLevelOne = TutorialStart("HandLevelOne", world1.gameObject, 1, () => _main.LevelOnePhase1());
         select.GlowLevelOne = Go("GlowLevelOne", world1.gameObject, false);
-        select.GlowLevelTwo = Go("GlowLevelTwo", world1.gameObject, false);
-        select.GlowLevelThree = Go("GlowLevelThree", world1.gameObject, false);
+        select.GlowLevelTwo = TutorialStart("GlowLevelTwo", world1.gameObject, 2, () => _main.LevelTwoPhase1());
+        select.GlowLevelThree = TutorialStart("GlowLevelThree", world1.gameObject, 3, () => _main.LevelThreePhase1());
+    }
+
+    // A tutorial hand or glow over a level button: it starts that level and its first tutorial step.
+    private static GameObject TutorialStart(string name, GameObject world, int n, UnityAction phase)
+    {
+        string level = n.ToString();
+        GameObject cover = Btn(name, world, () => _levels.CloseLevelSelect(), () => _levels.StartGameUI(), () => _popups.PickLevel(level),
+            () => _main.ResetTutorial(), phase).gameObject;
+        cover.SetActive(false);
+        Covers[world.transform.Find("Level" + n).gameObject] = cover;
+        return cover;
     }
 
     private static void LevelButton(GameObject map, int n, string mode)
@@ -442,7 +453,6 @@ public static class Scene
         _ui.PopupDoneAll = Screen("PopupDoneAll", _uiManager, false);
         Btn("CloseDoneAll", _ui.PopupDoneAll, () => _ui.PopupDoneAll.SetActive(false));
         _ui.Fireworks = Go("Fireworks", _uiManager, false);
-        _ui.Tutorial = Go("TutorialPanel", _uiManager, false);
 
         GameObject settings = Screen("SettingsPanel", _uiManager, false);
         _main.SettingsPanel = settings;
@@ -574,6 +584,8 @@ public static class Scene
         _tutorial.Shadow = Go("Shadow", root, false);
         _tutorial.TutorialGrill = Screen("TutorialGrill", root, false);
         _tutorial.TutorialText = Label("TutorialText", _tutorial.TutorialGrill);
+        Btn("CloseTutorialGrill", _tutorial.TutorialGrill, () => _main.CloseTutPopup());
+        _ui.Tutorial = _tutorial.TutorialGrill;
         _tutorial.CanvasShadow1 = Go("CanvasShadow1", root, false);
         _tutorial.CanvasShadow2 = Go("CanvasShadow2", root, false);
         _tutorial.Misc = Go("Misc", root);
@@ -583,7 +595,15 @@ public static class Scene
         _tutorial.HandTapUI = Go("HandTapUI", root, false);
         _tutorial.FinalScreen = Screen("FinalScreen", root, false);
         Btn("CloseFinalScreen", _tutorial.FinalScreen, () => _tutorial.FinalScreen.SetActive(false));
-        _tutorial.HandsUI = Enumerable.Range(1, 5).Select(i => Go("HandUI" + i, root, false)).ToList();
+        PowerupManager powers = _main.ManagerPowerup;
+        _tutorial.HandsUI = new List<GameObject>
+        {
+            Go("HandUI1", powers.Shield.gameObject, false),
+            Hand("HandUI2", powers.Radar, () => _main.LevelTwoPhase4()),
+            Hand("HandUI3", powers.Vertical, () => _main.LevelThreePhase2()),
+            Hand("HandUI4", powers.Horizontal, () => _main.LevelThreePhase4()),
+            Hand("HandUI5", powers.Square, () => _main.LevelThreePhase6())
+        };
 
         GameObject shadow = Go("HelpShadow", root, false);
         GameObject shadowFull = Go("HelpShadowFull", root, false);
@@ -599,6 +619,15 @@ public static class Scene
             _tutorial.FlagGame, _tutorial.RevealGame, _tutorial.ChestGame, _tutorial.ArtifactGame,
             _tutorial.DailyGame, _tutorial.QuickGame, _tutorial.PowerupsReward
         };
+    }
+
+    // A tutorial hand over a power-up button: it takes the press and moves the tutorial on.
+    private static GameObject Hand(string name, ButtonPowerup power, UnityAction phase)
+    {
+        GameObject hand = Btn(name, power.gameObject, () => power.Activate(), phase).gameObject;
+        hand.SetActive(false);
+        Covers[power.gameObject] = hand;
+        return hand;
     }
 
     private static GameObject Help(string name, string mode, GameObject root, GameObject shadow, GameObject shadowFull)

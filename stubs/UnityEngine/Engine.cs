@@ -616,7 +616,7 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (type.ContainsGenericParameters || field.IsInitOnly || !(field.GetValue(null) is Delegate handlers))
+                        if (type.ContainsGenericParameters || field.IsInitOnly || !typeof(Delegate).IsAssignableFrom(field.FieldType) || !(field.GetValue(null) is Delegate handlers))
                         {
                             continue;
                         }
