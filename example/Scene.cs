@@ -240,7 +240,8 @@ public static class Scene
         _worldMap.AddComponent<SwipeDetector>().minSwipeDistX = 100f;
         _worldMap.AddComponent<GateSelect>();
         WorldSwitcher switcher = _worldMap.AddComponent<WorldSwitcher>();
-        GateUI gateUI = _worldMap.AddComponent<GateUI>();
+        // Off the map: the stars that unlock a world are counted while the level select hides the map.
+        GateUI gateUI = Go("GateUI").AddComponent<GateUI>();
         Gate gate = _worldMap.AddComponent<Gate>();
         WorldBuy buy = _worldMap.AddComponent<WorldBuy>();
         Go("MapImage", _worldMap);
@@ -493,7 +494,8 @@ public static class Scene
     // The shop: category buttons, the coins, power-ups and packs pages, its scrollbar.
     private static GameObject Shop()
     {
-        GameObject shop = Screen("Shop Panel", _uiManager, false);
+        // Not under the UIManager: buying a world opens it from the map, before any level has shown the UIManager.
+        GameObject shop = Screen("Shop Panel", null, false);
         GameObject categories = Go("Categories", shop);
         ShopToggleGroup group = categories.AddComponent<ShopToggleGroup>();
         foreach (string name in new[] { "CoinsCategory", "PowerupsCategory", "PacksCategory" })
@@ -509,7 +511,7 @@ public static class Scene
         ShopPageManager pages = pagesGo.AddComponent<ShopPageManager>();
         pages.ShopGroup = group;
 
-        GameObject coins = Go("CoinsPage", pagesGo, false);
+        GameObject coins = Screen("CoinsPage", pagesGo, false);
         coins.AddComponent<RectTransform>();
         CoinsManager coinsManager = coins.AddComponent<CoinsManager>();
         for (int i = 0; i < 4; i++)
@@ -521,7 +523,7 @@ public static class Scene
         ShopElement video = videoGo.AddComponent<ShopElement>();
         Btn("WatchVideo", videoGo, () => video.WatchVide());
 
-        GameObject powerups = Go("PowerupsPage", pagesGo, false);
+        GameObject powerups = Screen("PowerupsPage", pagesGo, false);
         powerups.AddComponent<RectTransform>();
         ShopPower(powerups, "Shield", (e, n) => e.BuyShield(n));
         ShopPower(powerups, "Radar", (e, n) => e.BuyRadar(n));
@@ -529,7 +531,7 @@ public static class Scene
         ShopPower(powerups, "Horizontal", (e, n) => e.BuyHorizontal(n));
         ShopPower(powerups, "Square", (e, n) => e.BuySquare(n));
 
-        GameObject packs = Go("PacksPage", pagesGo, false);
+        GameObject packs = Screen("PacksPage", pagesGo, false);
         packs.AddComponent<RectTransform>();
         ShopPackButtons(packs, "Detonator", (p, n) => p.BuyPackDetonator(n));
         ShopPackButtons(packs, "Explorer", (p, n) => p.BuyPackExplorer(n));

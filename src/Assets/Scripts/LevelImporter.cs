@@ -133,6 +133,7 @@ public class LevelImporter : MonoBehaviour
         else
         {
             Main.Instance.CurrentLevel = int.Parse(level);
+            Main.Instance.QuickPlayName = null;
         }
         
         if (Application.platform == RuntimePlatform.Android)
