@@ -266,7 +266,6 @@ public static class Scene
         Cloud cloud = Go("Cloud", _worldMap).AddComponent<Cloud>();
         cloud.WorldMap = _worldMap.transform;
         Label("TotalStarsMap", _worldMap);
-        Label("TotalCoinsMap", _worldMap);
 
         switcher.Worlds = new GameObject[4];
         switcher.Gates = new GameObject[3];
