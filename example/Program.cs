@@ -202,8 +202,9 @@ public static class Player
             s.AppendLine("board:");
             for (int y = board.GetLength(1) - 1; y >= 0; y--)
             {
+                // a romb board's cut-off cells hold the pooled tile that a later cell took again
                 for (int x = 0; x < board.GetLength(0); x++)
-                    s.Append(TileChar(board[x, y].gameObject));
+                    s.Append(board[x, y] is ElementRomb romb && romb.Index != new Vector2(x, y) ? ' ' : TileChar(board[x, y].gameObject));
                 s.AppendLine();
             }
         }

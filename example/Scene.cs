@@ -186,6 +186,7 @@ public static class Scene
             e.PressedTexturesRomb = Arts("PressedRomb", 3);
             e.BasicTiles = Arts("CoveredOct", 3);
             e.BasicTilesRomb = Arts("CoveredRomb", 3);
+            e.DefaultTextureRomb = Art("CoveredRomb0");
             e.MineTexture = Art("MineOct");
             e.MineTextureRomb = Art("MineRomb");
             e.RockTexture = Art("RockRomb");
@@ -199,6 +200,17 @@ public static class Scene
             e.FlagGameObject = t.Find("Flag").gameObject;
             e.ExplosionDeath = t.Find("ExplosionDeath").gameObject;
             e.ExplosionDefuse = t.Find("ExplosionDefuse").gameObject;
+        }));
+        Pool("TilesOct", "TilePoolOct", Tile<ElementOctagon>("ElementOctagon", (e, t) =>
+        {
+            e.EmptyTextures = Arts("EmptyOct", 5);
+            e.BasicTiles = Arts("CoveredOct", 3);
+            e.MineTexture = Art("MineOct");
+            e.RockTexture = Art("RockOct");
+            e.ChestTexture = Art("ChestOct");
+            e.ArtifactTexture = Art("ArtifactOct");
+            e.Coin = t.Find("Coin").gameObject;
+            e.FlagGameObject = t.Find("Flag").gameObject;
         }));
     }
 
@@ -509,7 +521,7 @@ public static class Scene
         ShopPageManager pages = pagesGo.AddComponent<ShopPageManager>();
         pages.ShopGroup = group;
 
-        GameObject coins = Go("CoinsPage", pagesGo, false);
+        GameObject coins = Screen("CoinsPage", pagesGo, false);
         coins.AddComponent<RectTransform>();
         CoinsManager coinsManager = coins.AddComponent<CoinsManager>();
         for (int i = 0; i < 4; i++)
@@ -521,7 +533,7 @@ public static class Scene
         ShopElement video = videoGo.AddComponent<ShopElement>();
         Btn("WatchVideo", videoGo, () => video.WatchVide());
 
-        GameObject powerups = Go("PowerupsPage", pagesGo, false);
+        GameObject powerups = Screen("PowerupsPage", pagesGo, false);
         powerups.AddComponent<RectTransform>();
         ShopPower(powerups, "Shield", (e, n) => e.BuyShield(n));
         ShopPower(powerups, "Radar", (e, n) => e.BuyRadar(n));
@@ -529,7 +541,7 @@ public static class Scene
         ShopPower(powerups, "Horizontal", (e, n) => e.BuyHorizontal(n));
         ShopPower(powerups, "Square", (e, n) => e.BuySquare(n));
 
-        GameObject packs = Go("PacksPage", pagesGo, false);
+        GameObject packs = Screen("PacksPage", pagesGo, false);
         packs.AddComponent<RectTransform>();
         ShopPackButtons(packs, "Detonator", (p, n) => p.BuyPackDetonator(n));
         ShopPackButtons(packs, "Explorer", (p, n) => p.BuyPackExplorer(n));

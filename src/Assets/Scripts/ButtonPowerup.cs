@@ -129,15 +129,19 @@ public class ButtonPowerup : MonoBehaviour
         {
             case "Button (2)":
                 Main.Instance.RadarCount++;
+                Main.Instance.Radar = false;
                 break;
             case "Button (3)":
                 Main.Instance.VerticalCount++;
+                Main.Instance.Vertical = false;
                 break;
             case "Button (4)":
                 Main.Instance.HorizontalCount++;
+                Main.Instance.Horizontal = false;
                 break;
             case "Button (5)":
                 Main.Instance.SquareCount++;
+                Main.Instance.Square = false;
                 break;
             default:
                 break;
@@ -170,7 +174,7 @@ public class ButtonPowerup : MonoBehaviour
 
         if (_active)
         {
-            if (!Main.Instance.GetTutorial() && Main.Instance.CurrentLevel < 5)
+            if (!(Main.Instance.GetTutorial() && Main.Instance.CurrentLevel < 5))
                 Cancel();
             return;
         }

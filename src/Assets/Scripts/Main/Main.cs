@@ -41,6 +41,7 @@ public class Main : CustomUnitySingleton<Main>
     private ObjectPool _poolDefault;
     private ObjectPool _poolHex;
     private ObjectPool _poolRombogon;
+    private ObjectPool _poolOct;
     public List<Level> LevelsList;
     internal int CurrentLevel;
     internal int WorldNumber;
@@ -266,6 +267,9 @@ public class Main : CustomUnitySingleton<Main>
             case "romb":
                 _tilePool = _poolRombogon;
                 break;
+            case "oct":
+                _tilePool = _poolOct;
+                break;
             default:
                 _tilePool = _poolDefault;
                 break;
@@ -278,6 +282,7 @@ public class Main : CustomUnitySingleton<Main>
         _poolDefault = GameObject.Find("TilePool").GetComponent<ObjectPool>();
         _poolHex = GameObject.Find("TilePoolHex").GetComponent<ObjectPool>();
         _poolRombogon = GameObject.Find("TilePoolRomb").GetComponent<ObjectPool>();
+        _poolOct = GameObject.Find("TilePoolOct").GetComponent<ObjectPool>();
     }
 
     public void DeactivatePools()
@@ -285,6 +290,7 @@ public class Main : CustomUnitySingleton<Main>
         _poolDefault.gameObject.transform.parent.gameObject.SetActive(false);
         _poolHex.gameObject.transform.parent.gameObject.SetActive(false);
         _poolRombogon.gameObject.transform.parent.gameObject.SetActive(false);
+        _poolOct.gameObject.transform.parent.gameObject.SetActive(false);
     }
 
     public void ActivateCollectPhase()
