@@ -90,7 +90,7 @@ public class SquareGameTests
     [Fact]
     public void The_first_tap_is_never_a_mine_and_an_empty_tile_opens_its_area()
     {
-        using (Game game = new Game())
+        using (Game game = new Game(seed: 2))
         {
             game.Do("click OpenWorld1", "click Level2", "click PlayButton");
             Element mine = Board.Tiles.First(t => t.Mine);
