@@ -204,6 +204,7 @@ public static class Scene
             e.PressedTexturesRomb = Arts("PressedRomb", 3);
             e.BasicTiles = Arts("CoveredOct", 3);
             e.BasicTilesRomb = Arts("CoveredRomb", 3);
+            e.DefaultTextureRomb = Art("CoveredRomb0");
             e.MineTexture = Art("MineOct");
             e.MineTextureRomb = Art("MineRomb");
             e.RockTexture = Art("RockRomb");
@@ -217,6 +218,17 @@ public static class Scene
             e.FlagGameObject = t.Find("Flag").gameObject;
             e.ExplosionDeath = t.Find("ExplosionDeath").gameObject;
             e.ExplosionDefuse = t.Find("ExplosionDefuse").gameObject;
+        }));
+        Pool("TilesOct", "TilePoolOct", Tile<ElementOctagon>("ElementOctagon", (e, t) =>
+        {
+            e.EmptyTextures = Arts("EmptyOct", 5);
+            e.BasicTiles = Arts("CoveredOct", 3);
+            e.MineTexture = Art("MineOct");
+            e.RockTexture = Art("RockOct");
+            e.ChestTexture = Art("ChestOct");
+            e.ArtifactTexture = Art("ArtifactOct");
+            e.Coin = t.Find("Coin").gameObject;
+            e.FlagGameObject = t.Find("Flag").gameObject;
         }));
     }
 
