@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -59,9 +60,12 @@ public sealed class Game : IDisposable
         Host.Run(1f);
     }
 
+    /// <summary>Closes the game; a script that threw during the test (Unity would only log it) fails it.</summary>
     public void Dispose()
     {
+        List<Exception> thrown = new List<Exception>(Host.Exceptions);
         Host.Unload();
         Directory.Delete(Data, true);
+        Assert.Empty(thrown);
     }
 }
