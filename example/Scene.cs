@@ -72,7 +72,7 @@ public static class Scene
         Scores();
         Pools();
 
-        CameraPan pan = camera.AddComponent<CameraPan>();
+        camera.AddComponent<CameraPan>();
         PinchCamera pinch = camera.AddComponent<PinchCamera>();
         pinch.selectedCamera = mainCamera;
 
