@@ -184,7 +184,7 @@ public static class Player
         Host.SetTouches();
         foreach (Component board in Scene.Scalers)
             if (board.gameObject.activeInHierarchy)
-                HostGestures.Scale(board.gameObject, spread > 0 ? 1.2f : 0.8f);
+                HostGestures.Scale(board.gameObject);
     }
 
     private static void Drag(float dx, float dy)

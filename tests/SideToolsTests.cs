@@ -61,7 +61,7 @@ public class SideToolsTests
                 return t.Result.Request.Url.AbsolutePath;
             });
             game.Do("click OpenWorld1", "click Level16", "click PlayButton");
-            AssetImporter importer = UnityEngine.Object.FindObjectOfType<AssetImporter>();
+            AssetImporter importer = (AssetImporter)UnityEngine.Object.FindObjectOfType(typeof(AssetImporter));
             SpriteRenderer picture = importer.GetComponent<SpriteRenderer>();
 
             importer.setPicture("Background3", false);

@@ -6,14 +6,12 @@ namespace TouchScript.Gestures
 {
     public class GestureStateChangeEventArgs : EventArgs
     {
-        public GestureStateChangeEventArgs(Gesture.GestureState state, Gesture.GestureState previousState)
+        public GestureStateChangeEventArgs(Gesture.GestureState state)
         {
             State = state;
-            PreviousState = previousState;
         }
 
         public Gesture.GestureState State { get; private set; }
-        public Gesture.GestureState PreviousState { get; private set; }
     }
 
     public abstract class Gesture : MonoBehaviour
@@ -29,20 +27,14 @@ namespace TouchScript.Gestures
             Recognized = Ended
         }
 
-        // Event handlers and the current state are not serialized: a copy made by Instantiate starts without them.
+        // Event handlers are not serialized: a copy made by Instantiate starts without them.
         [NonSerialized] private EventHandler<GestureStateChangeEventArgs> stateChanged;
-        [NonSerialized] private GestureState state = GestureState.Possible;
         [SerializeField] private Gesture requireGestureToFail;
 
         public event EventHandler<GestureStateChangeEventArgs> StateChanged
         {
             add { stateChanged += value; }
             remove { stateChanged -= value; }
-        }
-
-        public GestureState State
-        {
-            get { return state; }
         }
 
         /// <summary>This gesture recognizes only once that gesture has failed.</summary>
@@ -60,18 +52,10 @@ namespace TouchScript.Gestures
 
         internal void SetState(GestureState value)
         {
-            GestureState previous = state;
-            state = value;
             if (stateChanged != null)
-                stateChanged(this, new GestureStateChangeEventArgs(value, previous));
+                stateChanged(this, new GestureStateChangeEventArgs(value));
             if (value == GestureState.Recognized)
                 OnRecognized();
-        }
-
-        // Back to Possible once the touches are over, ready for the next ones.
-        internal void ResetState()
-        {
-            state = GestureState.Possible;
         }
 
         internal virtual void OnRecognized()
@@ -109,8 +93,6 @@ namespace TouchScript.Gestures
 
     public class ScaleGesture : Gesture
     {
-        /// <summary>Scale change since the previous state change (1 = unchanged).</summary>
-        public float LocalDeltaScale { get; internal set; } = 1f;
     }
 }
 
@@ -118,7 +100,5 @@ namespace TouchScript.Gestures.Simple
 {
     public class SimpleScaleGesture : Gesture
     {
-        /// <summary>Scale change since the previous state change (1 = unchanged).</summary>
-        public float LocalDeltaScale { get; internal set; } = 1f;
     }
 }

@@ -1,8 +1,6 @@
 // Stand-in for the device touches TouchScript turns into gestures: the host taps, double taps, long presses or pinches an object.
-using System;
 using System.Collections.Generic;
 using TouchScript.Gestures;
-using TouchScript.Gestures.Simple;
 using UnityEngine;
 
 namespace TouchScript
@@ -62,34 +60,20 @@ namespace TouchScript
                     Recognize(g);
         }
 
-        /// <summary>A pinch scaling by deltaScale (above 1 spreads, below 1 pinches): each scale gesture begins,
-        /// changes by deltaScale and ends.</summary>
-        public static void Scale(GameObject target, float deltaScale)
+        /// <summary>A pinch: each ScaleGesture begins, changes and ends.</summary>
+        public static void Scale(GameObject target)
         {
             foreach (ScaleGesture g in Receiving(target.GetComponents<ScaleGesture>()))
-                Pinch(g, d => g.LocalDeltaScale = d, deltaScale);
-            foreach (SimpleScaleGesture g in Receiving(target.GetComponents<SimpleScaleGesture>()))
-                Pinch(g, d => g.LocalDeltaScale = d, deltaScale);
-        }
-
-        private static void Pinch(Gesture g, Action<float> setDelta, float deltaScale)
-        {
-            // A handler may disable the gesture at any step: it then gets no more of the pinch.
-            if (!g.ReceivesTouches)
-                return;
-            setDelta(1f);
-            g.SetState(Gesture.GestureState.Began);
-            if (g.ReceivesTouches)
             {
-                setDelta(deltaScale);
-                g.SetState(Gesture.GestureState.Changed);
+                // A handler may disable the gesture at any step: it then gets no more of the pinch.
+                if (!g.ReceivesTouches)
+                    continue;
+                g.SetState(Gesture.GestureState.Began);
+                if (g.ReceivesTouches)
+                    g.SetState(Gesture.GestureState.Changed);
+                if (g.ReceivesTouches)
+                    g.SetState(Gesture.GestureState.Ended);
             }
-            if (g.ReceivesTouches)
-            {
-                setDelta(1f);
-                g.SetState(Gesture.GestureState.Ended);
-            }
-            g.ResetState();
         }
 
         private static List<T> Receiving<T>(T[] gestures) where T : Gesture
@@ -100,13 +84,11 @@ namespace TouchScript
         private static void Recognize(Gesture g)
         {
             g.SetState(Gesture.GestureState.Recognized);
-            g.ResetState();
         }
 
         private static void Fail(Gesture g)
         {
             g.SetState(Gesture.GestureState.Failed);
-            g.ResetState();
         }
     }
 }

@@ -111,10 +111,9 @@ namespace UnityEngine
         }
     }
 
+    // Nothing is drawn: a shader value is not kept.
     public class Material : Object
     {
-        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-
         internal Material(string name)
         {
             this.name = name;
@@ -122,7 +121,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value)
         {
-            floats[name] = value;
         }
     }
 

@@ -31,7 +31,6 @@ namespace UnityEngine
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
@@ -121,26 +120,15 @@ namespace UnityEngine
             return by == 0f ? 0f : value / by;
         }
 
-        public int childCount => children.Count;
-
         public Transform GetChild(int index)
         {
             return children[index];
         }
 
-        // A child by name, or a path of names ("Child/Grandchild"); inactive children too.
+        // A child by name; inactive children too.
         public Transform Find(string n)
         {
-            Transform current = this;
-            foreach (string part in n.Split('/'))
-            {
-                current = current.children.Find(child => child.go.name == part);
-                if (current is null)
-                {
-                    return null;
-                }
-            }
-            return current;
+            return children.Find(child => child.go.name == n);
         }
 
         public IEnumerator GetEnumerator()
@@ -194,8 +182,6 @@ namespace UnityEngine
                 localRotationValue = parentTransform is null ? world : Quaternion.Normalized(Quaternion.Inverse(parentTransform.rotation) * world);
             }
         }
-
-        public Vector3 eulerAngles => rotation.eulerAngles;
 
         // Moves along the object's own axes.
         public void Translate(float x, float y, float z)

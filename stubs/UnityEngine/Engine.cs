@@ -296,53 +296,26 @@ namespace UnityEngine
             return !go.destroyed && !go.IsPrefab && go.activeInHierarchy;
         }
 
-        internal static IEnumerable<Object> FindObjects(Type type)
+        // The game looks up its scripts only.
+        internal static Component FindObject(Type type)
         {
-            for (int i = 0; i < objects.Count; i++)
+            foreach (GameObject go in objects)
             {
-                GameObject go = objects[i];
-                if (!InScene(go))
+                if (InScene(go))
                 {
-                    continue;
-                }
-                if (type == typeof(GameObject))
-                {
-                    yield return go;
-                    continue;
-                }
-                foreach (Component component in go.components.ToArray())
-                {
-                    if (type.IsInstanceOfType(component) && !component.destroyed)
+                    Component found = go.GetComponent(type);
+                    if (!(found is null))
                     {
-                        yield return component;
+                        return found;
                     }
                 }
             }
+            return null;
         }
 
-        internal static GameObject FindGameObject(string path)
+        internal static GameObject FindGameObject(string name)
         {
-            bool fromRoot = path.StartsWith("/");
-            string[] parts = path.Trim('/').Split('/');
-            foreach (GameObject go in objects)
-            {
-                if (!InScene(go))
-                {
-                    continue;
-                }
-                Transform t = go.transform;
-                bool matches = true;
-                for (int i = parts.Length - 1; i >= 0 && matches; i--)
-                {
-                    matches = !(t is null) && t.go.name == parts[i];
-                    t = t?.parentTransform;
-                }
-                if (matches && (!fromRoot || t is null))
-                {
-                    return go;
-                }
-            }
-            return null;
+            return objects.Find(go => InScene(go) && go.name == name);
         }
 
         internal static void AddInvocation(MonoBehaviour owner, string methodName, float delay)

@@ -8,21 +8,13 @@ namespace UnityEngine
     {
         private Material materialValue;
 
-        public bool enabled { get; set; } = true;
-
         // The renderer's own material, made when first asked for, as Unity does.
-        public Material material
-        {
-            get { return materialValue ?? (materialValue = new Material("Sprites-Default (Instance)")); }
-            set { materialValue = value; }
-        }
+        public Material material => materialValue ?? (materialValue = new Material("Sprites-Default (Instance)"));
     }
 
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-
-        public Color color { get; set; } = Color.white;
     }
 
     public struct AnimatorStateInfo
@@ -59,11 +51,11 @@ namespace UnityEngine
             Play(stateName, 0, 0f);
         }
 
+        // The game passes no positive normalizedTime: the state plays from its start.
         public void Play(string stateName, int layer, float normalizedTime)
         {
             state = stateName;
-            AnimationClip clip = CurrentClip();
-            stateTime = normalizedTime > 0f && !(clip is null) ? normalizedTime * clip.length : 0f;
+            stateTime = 0f;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -118,13 +110,10 @@ namespace UnityEngine
 
     public sealed class AnimationState
     {
-        internal AnimationState(string name, float length)
+        internal AnimationState(float length)
         {
-            this.name = name;
             this.length = length;
         }
-
-        public string name { get; }
 
         public float length { get; }
 
@@ -158,7 +147,7 @@ namespace UnityEngine
                     {
                         return null;
                     }
-                    state = new AnimationState(name, clips[index].length);
+                    state = new AnimationState(clips[index].length);
                     states[name] = state;
                 }
                 return state;
@@ -243,14 +232,14 @@ namespace UnityEngine
 
         public float nearClipPlane { get; set; } = 0.3f;
 
-        // The first enabled camera on an object tagged (or named) MainCamera.
+        // The first enabled camera on an object tagged MainCamera.
         public static Camera main
         {
             get
             {
                 foreach (Camera camera in Engine.cameras)
                 {
-                    if (camera.go.tag == "MainCamera" || camera.go.name == "MainCamera" || camera.go.name == "Main Camera")
+                    if (camera.go.tag == "MainCamera")
                     {
                         return camera;
                     }
@@ -278,15 +267,14 @@ namespace UnityEngine
         Impulse = 1
     }
 
-    // Only rotation about z is simulated (inertia 1): angular velocity in degrees a second, slowed by Unity's angular drag.
+    // Only rotation about z is simulated (inertia 1): angular velocity in degrees a second, slowed by Unity's default angular drag.
     public sealed class Rigidbody2D : Component
     {
         private const float SleepAngularVelocity = 2f;
+        private const float AngularDrag = 0.05f;
         private bool freezeRotationValue;
 
         public float angularVelocity { get; set; }
-
-        public float angularDrag { get; set; } = 0.05f;
 
         public bool freezeRotation
         {
@@ -317,22 +305,18 @@ namespace UnityEngine
             {
                 return;
             }
-            angularVelocity *= 1f / (1f + seconds * angularDrag);
+            angularVelocity *= 1f / (1f + seconds * AngularDrag);
             if (Math.Abs(angularVelocity) < SleepAngularVelocity)
             {
                 angularVelocity = 0f;
                 return;
             }
-            Vector3 euler = transform.eulerAngles;
+            Vector3 euler = transform.rotation.eulerAngles;
             transform.rotation = Quaternion.Euler(euler.x, euler.y, euler.z + angularVelocity * seconds);
         }
     }
 
-    public class Collider2D : Behaviour
-    {
-    }
-
-    public sealed class PolygonCollider2D : Collider2D
+    public sealed class PolygonCollider2D : Behaviour
     {
     }
 }

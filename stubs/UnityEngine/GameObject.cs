@@ -11,29 +11,13 @@ namespace UnityEngine
         internal bool isPrefab;
         private string objectTag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name) : this(name, Type.EmptyTypes)
-        {
-        }
-
-        // Passing typeof(RectTransform) gives the object a RectTransform instead of a Transform, as Unity does.
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
-            Transform transform = Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
+            Transform transform = new Transform();
             transform.go = this;
-            this.components.Add(transform);
+            components.Add(transform);
             Engine.Register(this);
-            foreach (Type type in components)
-            {
-                if (!typeof(Transform).IsAssignableFrom(type))
-                {
-                    AddComponent(type);
-                }
-            }
         }
 
         public Transform transform => (Transform)components[0];
@@ -205,7 +189,7 @@ namespace UnityEngine
             }
         }
 
-        // An active scene object by name, or by path ("Parent/Child"; a leading "/" means from a root).
+        // An active scene object by name.
         public static GameObject Find(string name)
         {
             return Engine.FindGameObject(name);

@@ -6,15 +6,14 @@ namespace UnityEngine
 {
     /// <summary>
     /// What the Unity player does around the game's scripts, driven by the example program and the tests.
-    /// A UI object gets its RectTransform with <c>new GameObject(name, typeof(RectTransform))</c> or
-    /// <c>AddComponent&lt;RectTransform&gt;()</c>, as in Unity.
+    /// A UI object gets its RectTransform with <c>AddComponent&lt;RectTransform&gt;()</c>, as in Unity.
     /// </summary>
     public static class Host
     {
         private static string dataPath = Path.Combine(Path.GetTempPath(), "MinesweeperUniverse");
 
         /// <summary>Game time of one frame (default 1/30 s).</summary>
-        public static float FrameSeconds { get; set; } = 1f / 30f;
+        public static float FrameSeconds { get; } = 1f / 30f;
 
         /// <summary>Until EndScene, objects and components get no messages: the scene is being loaded.</summary>
         public static void BeginScene()
@@ -70,9 +69,6 @@ namespace UnityEngine
             Input.SetMouse(position, buttonDown);
         }
 
-        /// <summary>What EventSystem.current.IsPointerOverGameObject() answers.</summary>
-        public static bool PointerOverUI { get; set; }
-
         /// <summary>Application.persistentDataPath; PlayerPrefs are read again from there.</summary>
         public static string DataPath
         {
@@ -88,14 +84,7 @@ namespace UnityEngine
         public static SystemLanguage Language { get; set; } = SystemLanguage.English;
 
         /// <summary>Application.version.</summary>
-        public static string Version { get; set; } = "1.0";
-
-        /// <summary>Screen.width and Screen.height (default 1080 x 1920).</summary>
-        public static void SetScreen(int width, int height)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
+        public static string Version { get; } = "1.0";
 
         /// <summary>The last address given to Application.OpenURL.</summary>
         public static string LastOpenedUrl { get; internal set; }
@@ -117,7 +106,6 @@ namespace UnityEngine
             Input.Reset();
             PlayerPrefs.Forget();
             EventSystems.EventSystem.current = null;
-            PointerOverUI = false;
             Language = SystemLanguage.English;
             LastOpenedUrl = null;
             Screen.Reset();

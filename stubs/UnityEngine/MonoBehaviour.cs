@@ -22,11 +22,6 @@ namespace UnityEngine
             Engine.AddInvocation(this, methodName, time);
         }
 
-        public void CancelInvoke()
-        {
-            Engine.CancelInvocations(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             Engine.CancelInvocations(this, methodName);
@@ -53,28 +48,15 @@ namespace UnityEngine
             Engine.StopCoroutines(this, c => ReferenceEquals(c.routine, routine));
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            Engine.StopCoroutines(this, c => ReferenceEquals(c, routine));
-        }
-
         // Stops the coroutines started by this name.
         public void StopCoroutine(string methodName)
         {
             Engine.StopCoroutines(this, c => c.methodName == methodName);
         }
 
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this, c => true);
-        }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -84,7 +66,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;

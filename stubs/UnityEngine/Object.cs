@@ -70,28 +70,14 @@ namespace UnityEngine
             return IsAlive(o);
         }
 
+        // The game instantiates prefab GameObjects only.
         public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original);
-        }
-
-        public static Object Instantiate(Object original)
         {
             if (!IsAlive(original))
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
-            if (original is GameObject go)
-            {
-                return Cloner.CloneTree(go, null);
-            }
-            if (original is Component component)
-            {
-                Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-                Cloner.CloneTree(component.gameObject, map);
-                return map[component];
-            }
-            return Cloner.CloneAsset(original);
+            return (T)(Object)Cloner.CloneTree((GameObject)(Object)original);
         }
 
         public static void Destroy(Object obj)
@@ -107,27 +93,18 @@ namespace UnityEngine
         {
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
         public static Object FindObjectOfType(Type type)
         {
-            foreach (Object found in Engine.FindObjects(type))
-            {
-                return found;
-            }
-            return null;
+            return Engine.FindObject(type);
         }
     }
 
     // Instantiate: a copy of the object tree and of its components' fields, references inside the tree pointing at the copies.
     internal static class Cloner
     {
-        public static GameObject CloneTree(GameObject original, Dictionary<Object, Object> map)
+        public static GameObject CloneTree(GameObject original)
         {
-            map = map ?? new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject root = CopyObjects(original, null, map);
             root.name = original.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
@@ -149,7 +126,11 @@ namespace UnityEngine
 
         private static GameObject CopyObjects(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
+            GameObject copy = new GameObject(source.name);
+            if (source.transform is RectTransform)
+            {
+                copy.AddComponent<RectTransform>();
+            }
             copy.tag = source.tag;
             copy.activeSelfFlag = source.activeSelfFlag;
             map[source] = copy;
@@ -184,17 +165,6 @@ namespace UnityEngine
             }
         }
 
-        public static Object CloneAsset(Object original)
-        {
-            Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-            for (Type type = original.GetType(); type != typeof(Object); type = type.BaseType)
-            {
-                CopyDeclaredFields(type, original, copy, null);
-            }
-            copy.name = original.name + "(Clone)";
-            return copy;
-        }
-
         private static void CopyDeclaredFields(Type type, object source, object target, Dictionary<Object, Object> map)
         {
             foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -211,7 +181,7 @@ namespace UnityEngine
         {
             if (value is Object unityObject)
             {
-                return map != null && map.TryGetValue(unityObject, out Object mapped) ? mapped : value;
+                return map.TryGetValue(unityObject, out Object mapped) ? mapped : value;
             }
             if (value is Array array)
             {
@@ -255,13 +225,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute
     {
-        public readonly float min;
-        public readonly float max;
-
         public RangeAttribute(float min, float max)
         {
-            this.min = min;
-            this.max = max;
         }
     }
 }

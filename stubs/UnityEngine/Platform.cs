@@ -69,16 +69,14 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; internal set; } = 1080;
+        public static int width { get; } = 1080;
 
-        public static int height { get; internal set; } = 1920;
+        public static int height { get; } = 1920;
 
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
 
         internal static void Reset()
         {
-            width = 1080;
-            height = 1920;
             orientation = ScreenOrientation.Portrait;
         }
     }

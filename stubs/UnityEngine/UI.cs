@@ -24,16 +24,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         public void Invoke()
         {
             foreach (UnityAction listener in listeners.ToArray())
@@ -57,16 +47,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
         }
 
         public void Invoke(T0 arg0)
@@ -210,14 +190,14 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    // IsPointerOverGameObject() answers what the host says (Host.PointerOverUI).
+    // The host's taps reach tiles through their gestures and buttons through onClick: no pointer is ever over the UI.
     public class EventSystem : MonoBehaviour
     {
         public static EventSystem current { get; set; }
 
         public bool IsPointerOverGameObject()
         {
-            return Host.PointerOverUI;
+            return false;
         }
 
         internal override void EngineEnabled(bool enabled)
