@@ -52,7 +52,8 @@ public class GooglePlayConnection : MonoBehaviour
         }
     }
 
-    public static GPConnectionState state { get; private set; }
+    /// <summary>Never connected: there are no Google Play services on this host.</summary>
+    public static GPConnectionState state { get; }
 
     public static event Action<GooglePlayConnectionResult> ActionConnectionResultReceived;
 
@@ -64,11 +65,7 @@ public class GooglePlayConnection : MonoBehaviour
 
     public void connect()
     {
-        if (state == GPConnectionState.STATE_CONNECTED || state == GPConnectionState.STATE_CONNECTING)
-            return;
-        state = GPConnectionState.STATE_CONNECTING;
         // There are no Google Play services on this host: the attempt fails.
-        state = GPConnectionState.STATE_DISCONNECTED;
         if (ActionConnectionResultReceived != null)
             ActionConnectionResultReceived(new GooglePlayConnectionResult(GP_ConnectionResultCode.SERVICE_MISSING));
     }

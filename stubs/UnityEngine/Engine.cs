@@ -587,8 +587,6 @@ namespace UnityEngine
             invocations.Clear();
             pendingDestroy.Clear();
             exceptions.Clear();
-            building = false;
-            deferDestroy = false;
             frameCount = 0;
             time = 0;
             Time.deltaTime = 0f;

@@ -4,17 +4,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Renderer : Component
+    public sealed class SpriteRenderer : Component
     {
         private Material materialValue;
 
+        public Sprite sprite { get; set; }
+
         // The renderer's own material, made when first asked for, as Unity does.
         public Material material => materialValue ?? (materialValue = new Material("Sprites-Default (Instance)"));
-    }
-
-    public sealed class SpriteRenderer : Renderer
-    {
-        public Sprite sprite { get; set; }
     }
 
     public struct AnimatorStateInfo

@@ -124,15 +124,10 @@ namespace UnityEngine
             return result.ToArray();
         }
 
+        // Depth first, this object first; only active objects.
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
-        }
-
-        // Depth first, this object first; only active objects unless includeInactive.
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] found = GetComponentsInChildren<T>(includeInactive);
+            T[] found = GetComponentsInChildren<T>(false);
             return found.Length > 0 ? found[0] : default(T);
         }
 
@@ -141,6 +136,7 @@ namespace UnityEngine
             return GetComponentsInChildren<T>(false);
         }
 
+        // Depth first, this object first; only active objects unless includeInactive.
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> result = new List<T>();
