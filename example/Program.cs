@@ -238,7 +238,7 @@ public static class Player
             {
                 // a romb board's cut-off cells hold the pooled tile that a later cell took again
                 for (int x = 0; x < board.GetLength(0); x++)
-                    s.Append(board[x, y] is ElementRomb romb && romb.Index != new Vector2(x, y) ? ' ' : TileChar(board[x, y].gameObject));
+                    s.Append(board[x, y] is ElementRomb romb && (romb.Index.x != x || romb.Index.y != y) ? ' ' : TileChar(board[x, y].gameObject));
                 s.AppendLine();
             }
         }
