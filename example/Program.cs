@@ -16,8 +16,13 @@ public static class Program
         string data = Path.Combine(Path.GetTempPath(), "MinesweeperUniverse");
         string levelsUrl = null;
         SystemLanguage language = SystemLanguage.English;
-        for (int i = 0; i + 1 < args.Length; i += 2)
+        for (int i = 0; i < args.Length; i += 2)
         {
+            if (i + 1 == args.Length)
+            {
+                Console.Error.WriteLine("option " + args[i] + " needs a value");
+                return 2;
+            }
             switch (args[i])
             {
                 case "--seed": UnityEngine.Random.InitState(int.Parse(args[i + 1])); break;
@@ -27,11 +32,8 @@ public static class Program
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         }
-        Directory.CreateDirectory(data);
-        Host.DataPath = data;
         Host.Language = language;
-        Scene.Build(levelsUrl);
-        Host.Run(1f);
+        Launch(data, levelsUrl);
 
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -51,6 +53,15 @@ public static class Program
         }
         Host.Quit();
         return 0;
+    }
+
+    /// <summary>The player's start: the phone's data folder, the scene loaded, its first second of frames.</summary>
+    public static void Launch(string data, string levelsUrl = null)
+    {
+        Directory.CreateDirectory(data);
+        Host.DataPath = data;
+        Scene.Build(levelsUrl);
+        Host.Run(1f);
     }
 }
 
@@ -114,41 +125,46 @@ public static class Player
     /// <summary>Clicks the active button of that name, unless something lies over it.</summary>
     public static void Click(string name)
     {
-        Button button = Buttons().FirstOrDefault(b => b.name == name);
-        if (button == null)
-            throw new ArgumentException("no button " + name + " on the screen");
+        Button button = Control<Button>(name);
         GameObject cover;
         if (Scene.Covers.TryGetValue(button.gameObject, out cover) && cover.activeInHierarchy)
             throw new ArgumentException(name + " is covered by " + cover.name);
         button.onClick.Invoke();
     }
 
-    /// <summary>The active slider or input field of that name.</summary>
+    /// <summary>The active button, slider or input field of that name.</summary>
     private static T Control<T>(string name) where T : Selectable
     {
         T control = Host.Roots.SelectMany(r => r.GetComponentsInChildren<T>())
-            .FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy && c.interactable);
+            .FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy && c.enabled && c.interactable);
         if (control == null)
             throw new ArgumentException("no " + typeof(T).Name + " " + name + " on the screen");
         return control;
-    }
-
-    private static IEnumerable<Button> Buttons()
-    {
-        return Host.Roots.SelectMany(r => r.GetComponentsInChildren<Button>())
-            .Where(b => b.gameObject.activeInHierarchy && b.enabled && b.interactable);
     }
 
     /// <summary>The tile at board index x, y of the board being played.</summary>
     public static GameObject Tile(int x, int y)
     {
         Component[,] board = Board();
-        if (board == null || x < 0 || y < 0 || x >= board.GetLength(0) || y >= board.GetLength(1))
+        if (board == null || x < 0 || y < 0 || x >= board.GetLength(0) || y >= board.GetLength(1) || !Holds(board, x, y))
             throw new ArgumentException("no tile " + x + " " + y);
         return board[x, y].gameObject;
     }
 
-    private static Component[,] Board()
+    // A romb board's cut-off cells hold the pooled tile that a later cell took again.
+    private static bool Holds(Component[,] board, int x, int y)
+    {
+        return !(board[x, y] is ElementRomb romb && (romb.Index.x != x || romb.Index.y != y));
+    }
+
+    /// <summary>The parent of the tiles in play, which pinching scales.</summary>
+    private static Transform Scaled()
+    {
+        return Board()[0, 0].transform.parent.parent;
+    }
+
+    /// <summary>The board being played, its tiles by index.</summary>
+    public static Component[,] Board()
     {
         switch (global::Main.Instance.LevelType)
         {
@@ -182,9 +198,8 @@ public static class Player
             new Touch { fingerId = 1, position = b + d, phase = TouchPhase.Ended });
         Host.Frame();
         Host.SetTouches();
-        foreach (Component board in Scene.Scalers)
-            if (board.gameObject.activeInHierarchy)
-                HostGestures.Scale(board.gameObject);
+        if (Board()[0, 0] != null)
+            HostGestures.Scale(Scaled().gameObject);
     }
 
     private static void Drag(float dx, float dy)
@@ -225,7 +240,7 @@ public static class Player
         if (border != null)
         {
             Transform camera = Camera.main.transform;
-            float scale = Scene.Scalers.First(b => b.gameObject.activeInHierarchy).transform.localScale.x;
+            float scale = Scaled().localScale.x;
             s.AppendLine(FormattableString.Invariant($"view: zoom {Camera.main.orthographicSize:0.##} at {camera.position.x:0.##},{camera.position.y:0.##} scale {scale:0.##} ")
                 + string.Join(" ", border.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name))
                 + " " + SpriteOf(border.transform.parent, "Background") + " " + SpriteOf(border.transform.parent, "ExtraSquare"));
@@ -236,9 +251,8 @@ public static class Player
             s.AppendLine("board:");
             for (int y = board.GetLength(1) - 1; y >= 0; y--)
             {
-                // a romb board's cut-off cells hold the pooled tile that a later cell took again
                 for (int x = 0; x < board.GetLength(0); x++)
-                    s.Append(board[x, y] is ElementRomb romb && (romb.Index.x != x || romb.Index.y != y) ? ' ' : TileChar(board[x, y].gameObject));
+                    s.Append(Holds(board, x, y) ? TileChar(board[x, y].gameObject) : ' ');
                 s.AppendLine();
             }
         }

@@ -17,13 +17,9 @@ public static class Scene
     public static readonly List<GameObject> Screens = new List<GameObject>();
     /// <summary>Buttons and what lies over them while it is active (a locked world's gate).</summary>
     public static readonly Dictionary<GameObject, GameObject> Covers = new Dictionary<GameObject, GameObject>();
-    /// <summary>The boards a pinch scales.</summary>
-    public static readonly List<Component> Scalers = new List<Component>();
 
-    public static string BundledLevels
-    {
-        get { return new Uri(Path.Combine(AppContext.BaseDirectory, "Resources", "Levels.xml")).AbsoluteUri; }
-    }
+    // The level list shipped in the output's Resources.
+    private static readonly string BundledLevels = Path.Combine(AppContext.BaseDirectory, "Resources", "Levels.xml");
 
     private static Main _main;
     private static UIManager _ui;
@@ -38,7 +34,6 @@ public static class Scene
     {
         Screens.Clear();
         Covers.Clear();
-        Scalers.Clear();
         Host.BeginScene();
 
         Go("EventSystem").AddComponent<EventSystem>();
@@ -61,7 +56,7 @@ public static class Scene
         _main.LevelsList = new List<Level>();
         _main.MainCamera = camera;
         _importer = mainGo.AddComponent<LevelImporter>();
-        _importer.LevelsUrl = levelsUrl ?? BundledLevels;
+        _importer.LevelsUrl = levelsUrl ?? new Uri(BundledLevels).AbsoluteUri;
         _popups = mainGo.AddComponent<PopupManager>();
         mainGo.AddComponent<CustomTimer>();
         mainGo.AddComponent<LevelFactory>();
@@ -168,7 +163,7 @@ public static class Scene
     // The tile pools, one a board type, each under a parent that is scaled by pinching.
     private static void Pools()
     {
-        Pool("Tiles", "TilePool", Tile<Element>("Element", (e, t) =>
+        Pool("Tiles", "TilePool", Tile<Element>("Element", e =>
         {
             e.EmptyTextures = Arts("Empty", 9);
             e.PressedTextures = Arts("Pressed", 3);
@@ -177,12 +172,8 @@ public static class Scene
             e.RockTexture = Arts("Rock", 4);
             e.ChestTexture = Art("Chest");
             e.ArtifactTexture = Art("Artifact");
-            e.Coin = t.Find("Coin").gameObject;
-            e.FlagGameObject = t.Find("Flag").gameObject;
-            e.ExplosionDeath = t.Find("ExplosionDeath").gameObject;
-            e.ExplosionDefuse = t.Find("ExplosionDefuse").gameObject;
         }));
-        Pool("TilesHex", "TilePoolHex", Tile<ElementHex>("ElementHex", (e, t) =>
+        Pool("TilesHex", "TilePoolHex", Tile<ElementHex>("ElementHex", e =>
         {
             e.EmptyTextures = Arts("EmptyHex", 7);
             e.PressedTextures = Arts("PressedHex", 3);
@@ -191,12 +182,8 @@ public static class Scene
             e.RockTexture = Arts("RockHex", 4);
             e.ChestTexture = Art("ChestHex");
             e.ArtifactTexture = Art("ArtifactHex");
-            e.Coin = t.Find("Coin").gameObject;
-            e.FlagGameObject = t.Find("Flag").gameObject;
-            e.ExplosionDeath = t.Find("ExplosionDeath").gameObject;
-            e.ExplosionDefuse = t.Find("ExplosionDefuse").gameObject;
         }));
-        Pool("TilesRomb", "TilePoolRomb", Tile<ElementRomb>("ElementRomb", (e, t) =>
+        Pool("TilesRomb", "TilePoolRomb", Tile<ElementRomb>("ElementRomb", e =>
         {
             e.EmptyTextures = Arts("EmptyOct", 9);
             e.EmptyTexturesRomb = Arts("EmptyRomb", 9);
@@ -212,14 +199,10 @@ public static class Scene
             e.ChestTextureRomb = Art("ChestRomb");
             e.ArtifactTexture = Art("ArtifactOct");
             e.ArtifactTextureRomb = Art("ArtifactRomb");
-            e.RombCollider = t.gameObject.AddComponent<PolygonCollider2D>();
-            e.OctogonCollider = t.gameObject.AddComponent<PolygonCollider2D>();
-            e.Coin = t.Find("Coin").gameObject;
-            e.FlagGameObject = t.Find("Flag").gameObject;
-            e.ExplosionDeath = t.Find("ExplosionDeath").gameObject;
-            e.ExplosionDefuse = t.Find("ExplosionDefuse").gameObject;
+            e.RombCollider = e.gameObject.AddComponent<PolygonCollider2D>();
+            e.OctogonCollider = e.gameObject.AddComponent<PolygonCollider2D>();
         }));
-        Pool("TilesOct", "TilePoolOct", Tile<ElementOctagon>("ElementOctagon", (e, t) =>
+        Pool("TilesOct", "TilePoolOct", Tile<ElementOctagon>("ElementOctagon", e =>
         {
             e.EmptyTextures = Arts("EmptyOct", 5);
             e.BasicTiles = Arts("CoveredOct", 3);
@@ -227,8 +210,6 @@ public static class Scene
             e.RockTexture = Art("RockOct");
             e.ChestTexture = Art("ChestOct");
             e.ArtifactTexture = Art("ArtifactOct");
-            e.Coin = t.Find("Coin").gameObject;
-            e.FlagGameObject = t.Find("Flag").gameObject;
         }));
     }
 
@@ -236,7 +217,7 @@ public static class Scene
     {
         GameObject parent = Go(parentName);
         parent.AddComponent<ScaleGesture>();
-        Scalers.Add(parent.AddComponent<CustomScaler>());
+        parent.AddComponent<CustomScaler>();
         parent.AddComponent<ScaleLimiter>();
         ObjectPool pool = Go(poolName, parent).AddComponent<ObjectPool>();
         pool.ObjectPoolGameObject = prefab;
@@ -244,7 +225,7 @@ public static class Scene
     }
 
     /// <summary>A tile prefab: two TapGestures (1 and 2 taps), a LongPressGesture, its art and the Coin, Flag and explosion children.</summary>
-    private static GameObject Tile<T>(string name, Action<T, Transform> fill) where T : Component
+    private static GameObject Tile<T>(string name, Action<T> fill) where T : Component
     {
         GameObject tile = Go(name);
         tile.AddComponent<SpriteRenderer>();
@@ -252,13 +233,18 @@ public static class Scene
         tile.AddComponent<TapGesture>().NumberOfTapsRequired = 1;
         tile.AddComponent<TapGesture>().NumberOfTapsRequired = 2;
         tile.AddComponent<LongPressGesture>();
+        T script = tile.AddComponent<T>();
         GameObject coin = Go("Coin", tile, false);
         coin.AddComponent<SpriteRenderer>().sprite = Art("Coin");
         coin.AddComponent<Coin>();
-        Go("Flag", tile, false).AddComponent<SpriteRenderer>().sprite = Art("Flag");
-        Go("ExplosionDeath", tile, false);
-        Go("ExplosionDefuse", tile, false);
-        fill(tile.AddComponent<T>(), tile.transform);
+        Set(script, "Coin", coin);
+        GameObject flag = Go("Flag", tile, false);
+        flag.AddComponent<SpriteRenderer>().sprite = Art("Flag");
+        Set(script, "FlagGameObject", flag);
+        foreach (string explosion in new[] { "ExplosionDeath", "ExplosionDefuse" })
+            if (typeof(T).GetField(explosion) != null)
+                Set(script, explosion, Go(explosion, tile, false));
+        fill(script);
         Host.MakePrefab(tile);
         return tile;
     }
@@ -268,7 +254,7 @@ public static class Scene
     {
         _worldMap = Screen("WorldMap");
         _worldMap.AddComponent<SwipeDetector>().minSwipeDistX = 100f;
-        _worldMap.AddComponent<GateSelect>();
+        GateSelect gateSelect = _worldMap.AddComponent<GateSelect>();
         WorldSwitcher switcher = _worldMap.AddComponent<WorldSwitcher>();
         // Off the map: the stars that unlock a world are counted while the level select hides the map.
         GateUI gateUI = Go("GateUI").AddComponent<GateUI>();
@@ -286,6 +272,7 @@ public static class Scene
             int world = w;
             GameObject view = Go("WorldView" + w, _worldMap);
             switcher.Worlds[w - 1] = view;
+            Btn("GateSelect" + w, _worldMap, () => gateSelect.WorldSelect(world - 1));
             Picture("WorldImage" + w, view).gameObject.AddComponent<RectTransform>();
             Button open = Btn("OpenWorld" + w, view,
                 () => _levels.OpenLevelSelect(), () => _levels.OpenLevelScreen(world), () => _worldMap.SetActive(false));
@@ -326,7 +313,7 @@ public static class Scene
     // The level select: four level maps of 17 levels, stars, coins, the daily quest.
     private static void LevelSelect()
     {
-        XDocument levels = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources", "Levels.xml"));
+        XDocument levels = XDocument.Load(BundledLevels);
         _levelSelect = Screen("LevelSelect", null, false);
         LevelSelect select = _levelSelect.AddComponent<LevelSelect>();
         select.WorldSelectGO = _worldMap;
@@ -784,7 +771,7 @@ public static class Scene
         return AudioClip.Create(name, seconds);
     }
 
-    // An inspector field of a script set by name (the scripts keep some fields in numbered twins).
+    // An inspector field of a script set by name (numbered twins on some scripts, the same children on the tile scripts).
     private static void Set(object target, string field, GameObject value)
     {
         target.GetType().GetField(field).SetValue(target, value);

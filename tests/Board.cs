@@ -28,12 +28,4 @@ public static class Board
     {
         return "hold " + tile.Index.x + " " + tile.Index.y;
     }
-
-    /// <summary>Taps every covered safe tile, as a player who knows the board would.</summary>
-    public static void RevealSafe(Game game)
-    {
-        foreach (Element tile in Tiles.ToList())
-            if (!tile.Mine && !tile.Rock && !tile.Disabled && tile.IsCovered() && !global::Main.Instance.CollectPhase)
-                game.Do(Tap(tile));
-    }
 }

@@ -161,7 +161,7 @@ public class EconomyTests
         {
             game.Do("click QuickEasy", "click QuickGameNext", "click PlayButton");
             Assert.Equal(new[] { 8, 8 }, new[] { ClassicGrid.Grid.Width, ClassicGrid.Grid.Height });
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             game.Do("wait 8.5");
             Assert.Contains("PopupWinQuick", game.Do("show"));
             Assert.Equal(1, PersistenceManager.Instance.PlayerProgress.TotalCoins);
@@ -179,7 +179,7 @@ public class EconomyTests
             game.Do("click OpenWorld1");
             Assert.Contains("DailyGameText: Earn 3", PlayDaily(game));
             Assert.Equal(36, game.Main.CurrentLevel);
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             game.Do("wait 8.5");
             Assert.Contains("PopupWinQuick", game.Do("show"));
             Assert.Equal(3, game.Main.TotalCoins);
@@ -196,10 +196,10 @@ public class EconomyTests
         {
             DayLater(game);
             game.Do("click QuickEasy", "click QuickGameNext", "click PlayButton");
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             game.Do("wait 8.5", "click QuickContinueButton", "click BackToWorlds", "click OpenWorld1");
             PlayDaily(game);
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             game.Do("wait 8.5");
             Assert.Equal(1 + 3, game.Main.TotalCoins);
         }

@@ -55,9 +55,7 @@ public sealed class Game : IDisposable
 
     private void Launch()
     {
-        Host.DataPath = Data;
-        Scene.Build();
-        Host.Run(1f);
+        Program.Launch(Data);
     }
 
     /// <summary>Closes the game; a script that threw during the test (Unity would only log it) fails it.</summary>

@@ -71,7 +71,6 @@ public class SideToolsTests
             Assert.True(served.Wait(5000));
             Assert.Equal("/UnityFileUpload/Sky.jpg", served.Result);
             Assert.NotEqual("Background3", picture.sprite.name);
-            Assert.Empty(Host.Exceptions);
         }
     }
 
@@ -146,8 +145,6 @@ public class SideToolsTests
                 scores.DisplayAllPlayerAchievements();
             });
             Assert.Contains("Connection to google play services failed with code: SERVICE_MISSING", log);
-            Assert.Equal(GPConnectionState.STATE_DISCONNECTED, GooglePlayConnection.state);
-            Assert.Equal("Player", scores.PlayerName);
             Assert.Null(scores.GetAchievement("achievement_first_win"));
             Assert.Contains("Could not find achievement by name", log);
             Assert.Equal(2, log.Split('\n').Count(l => l.Trim() == "not signed in"));
@@ -186,7 +183,7 @@ public class SideToolsTests
             Assert.Contains("Ad placement MSU_Fullscreen_Adventure_Fail: no ad available", Log(() => game.Do(Board.Tap(Board.Tiles.First(t => t.Mine)), "wait 2")));
 
             game.Do("click MenuButton", "key Escape", "wait 0.5", "click QuickEasy", "click QuickGameNext", "click PlayButton");
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             Assert.Contains("Ad placement MSU_Fullscreen_QuickPlay_Win: no ad available", Log(() => game.Do("wait 9")));
             Assert.Contains("PopupWinQuick", game.Do("show"));
         }

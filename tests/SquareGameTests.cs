@@ -28,9 +28,7 @@ public class SquareGameTests
         {
             Host.Unload();
             File.Delete(Path.Combine(game.Data, "Levels.xml"));
-            Host.DataPath = game.Data;
-            Scene.Build("http://127.0.0.1:9/Levels.xml");
-            Host.Run(2f);
+            Program.Launch(game.Data, "http://127.0.0.1:9/Levels.xml");
             Assert.Equal(68, global::Main.Instance.LevelsList.Count);
             Assert.True(File.Exists(Path.Combine(game.Data, "Levels.xml")));
         }
@@ -47,6 +45,9 @@ public class SquareGameTests
             Assert.Null(GameObject.Find("WorldName1"));
             game.Do("swipe right");
             Assert.Equal(1, game.Main.WorldNumber);
+            game.Do("click GateSelect3");
+            Assert.Equal(3, game.Main.WorldNumber);
+            game.Do("click GateSelect1");
             Assert.Throws<System.ArgumentException>(() => game.Do("swipe left", "click OpenWorld2"));
             game.Do("swipe right", "click OpenWorld1");
             Assert.StartsWith("screens: LevelSelect World1", game.Do("show"));
@@ -132,23 +133,18 @@ public class SquareGameTests
             game.Do(Board.Tap(Board.Tiles.First(t => !t.Mine && t.IsCovered())));
             Element number = Board.Tiles.First(t => !t.IsCovered() && !t.Mine && !t.Empty
                 && ClassicGrid.Grid.AdjacentMines((int)t.Index.x, (int)t.Index.y) > 0
-                && Neighbours(t).Any(n => n.IsCovered() && !n.Mine));
+                && Tiles.Around(t).Cast<Element>().Any(n => n.IsCovered() && !n.Mine));
             int x = (int)number.Index.x, y = (int)number.Index.y;
 
             game.Do("double " + x + " " + y);
-            Assert.Contains(Neighbours(number), n => n.GetComponent<SpriteRenderer>().sprite.name.StartsWith("Pressed"));
+            Assert.Contains(Tiles.Around(number), n => n.GetComponent<SpriteRenderer>().sprite.name.StartsWith("Pressed"));
             game.Do("wait 0.5");
 
-            foreach (Element mine in Neighbours(number).Where(n => n.Mine))
+            foreach (Element mine in Tiles.Around(number).Cast<Element>().Where(n => n.Mine))
                 game.Do(Board.Hold(mine));
             game.Do("double " + x + " " + y);
-            Assert.All(Neighbours(number).Where(n => !n.Mine), n => Assert.False(n.IsCovered()));
+            Assert.All(Tiles.Around(number).Cast<Element>().Where(n => !n.Mine), n => Assert.False(n.IsCovered()));
         }
-    }
-
-    private static Element[] Neighbours(Element tile)
-    {
-        return Board.Tiles.Where(n => n != tile && System.Math.Abs(n.Index.x - tile.Index.x) <= 1 && System.Math.Abs(n.Index.y - tile.Index.y) <= 1).ToArray();
     }
 
     [Fact]
@@ -178,7 +174,7 @@ public class SquareGameTests
         using (Game game = new Game())
         {
             game.Do("click OpenWorld1", "click Level2", "click PlayButton");
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             Assert.True(game.Main.CollectPhase);
             Assert.Equal(5, Board.Tiles.Count(t => Player.TileChar(t.gameObject) == '$'));
             int score = ScoringSystem.TotalScore;

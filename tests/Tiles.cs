@@ -10,16 +10,7 @@ public static class Tiles
 
     public static Component[,] Elements
     {
-        get
-        {
-            switch (global::Main.Instance.LevelType)
-            {
-                case "hex": return HexaGrid.Grid.Elements;
-                case "romb": return RombGrid.Grid.Elements;
-                case "oct": return OctaGrid.Grid.Elements;
-                default: return ClassicGrid.Grid.Elements;
-            }
-        }
+        get { return Player.Board(); }
     }
 
     /// <summary>The tiles in play, each once (a romb board's cut-off cells share a pooled tile): rocks and holes left out.</summary>

@@ -18,7 +18,7 @@ public class TutorialTests
             game.Do("click HandLevelOne", "click PlayButton");
             Assert.Equal(new[] { "2 1", "3 2", "3 5" }, Mines());
             game.Do("tap 1 3", "hold 2 1", "wait 1");
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             Assert.Contains("TutorialText: " + MyLanguage.TapOnTheStardust(), game.Do("show"));
             foreach (Element mine in Board.Tiles.Where(t => t.Mine).ToList())
                 game.Do(Board.Tap(mine));
@@ -27,14 +27,14 @@ public class TutorialTests
             game.Do("wait 1", "click GlowLevelTwo", "click PlayButton");
             Assert.Equal(new[] { "1 1", "1 5", "1 7", "2 2", "3 3" }, Mines());
             game.Do("tap 3 5", "click Button (1)", "click HandUI2", "tap 2 2", "wait 4");
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             Assert.Contains("TutorialText: " + MyLanguage.TapOnVerticalPowerup(), game.Do("wait 6", "click ContinueButton", "show"));
 
             game.Do("wait 1", "click GlowLevelThree", "click PlayButton");
             Assert.Equal(10, Mines().Length);
             game.Do("click HandUI3", "tap 0 5", "wait 1", "click HandUI4", "tap 3 8", "wait 1", "click HandUI5", "tap 5 5", "wait 1");
             Assert.Equal(9, Board.Tiles.Count(t => t.Flag));
-            Board.RevealSafe(game);
+            Tiles.RevealSafe(game);
             Assert.StartsWith("screens: LevelSelect World1 FinalScreen", game.Do("wait 6", "click ContinueButton", "show"));
             Assert.Equal(new[] { 3, 3, 3 }, PersistenceManager.Instance.PlayerProgress.LevelsProgress.Take(3));
 
