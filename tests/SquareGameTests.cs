@@ -148,6 +148,18 @@ public class SquareGameTests
     }
 
     [Fact]
+    public void A_level_started_right_after_leaving_another_takes_taps()
+    {
+        using (Game game = new Game())
+        {
+            game.Do("click OpenWorld1", "click Level2", "click PlayButton", "key Escape", "click Level2", "click PlayButton", "wait 0.5");
+            Element tile = Board.Tiles.First(t => !t.Mine && t.IsCovered());
+            game.Do(Board.Tap(tile));
+            Assert.False(tile.IsCovered());
+        }
+    }
+
+    [Fact]
     public void A_mine_loses_and_restart_gives_a_fresh_board_of_the_same_size()
     {
         using (Game game = new Game())

@@ -71,7 +71,7 @@ public class HandleLevelSelect : MonoBehaviour
 
     public void InvokeCanClick()
     {
-        Main.Instance.CanClick = false;        
+        Main.Instance.CanClick = true;        
     }
 
     public void OpenLevelSelect()
