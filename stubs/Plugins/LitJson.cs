@@ -114,32 +114,22 @@ namespace LitJson
 
     public static class JsonMapper
     {
-        private static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
-
-        /// <summary>Reads JSON text into T: JsonData, an array of them, or any type by its public fields and properties.</summary>
+        /// <summary>Reads JSON text into T: the game reads an array of JsonData (a JSON null gives null).</summary>
         public static T ToObject<T>(string json)
         {
             using (JsonDocument doc = JsonDocument.Parse(json))
-                return (T)Read(doc.RootElement, typeof(T));
-        }
-
-        private static object Read(JsonElement e, Type type)
-        {
-            if (type == typeof(JsonData))
-                return JsonData.From(e);
-            if (type.IsArray && type.GetElementType() == typeof(JsonData))
             {
+                JsonElement e = doc.RootElement;
                 if (e.ValueKind == JsonValueKind.Null)
-                    return null;
+                    return default(T);
                 if (e.ValueKind != JsonValueKind.Array)
-                    throw new JsonException("Can't assign a JSON " + e.ValueKind.ToString().ToLowerInvariant() + " to " + type);
+                    throw new JsonException("Can't assign a JSON " + e.ValueKind.ToString().ToLowerInvariant() + " to " + typeof(T));
                 JsonData[] result = new JsonData[e.GetArrayLength()];
                 int i = 0;
                 foreach (JsonElement item in e.EnumerateArray())
                     result[i++] = JsonData.From(item);
-                return result;
+                return (T)(object)result;
             }
-            return e.Deserialize(type, Options);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace TouchScript
         /// <summary>One tap: the 1-tap TapGestures recognize; the gestures needing more taps fail first.</summary>
         public static void Tap(GameObject target)
         {
-            List<TapGesture> touched = Receiving(target.GetComponents<TapGesture>());
+            TapGesture[] touched = target.GetComponents<TapGesture>();
             foreach (TapGesture g in touched)
                 if (g.NumberOfTapsRequired != 1 && g.ReceivesTouches)
                     Fail(g);
@@ -25,7 +25,7 @@ namespace TouchScript
         {
             TapGesture[] taps = target.GetComponents<TapGesture>();
             // Only the gestures receiving touches at the first tap can count two taps.
-            List<TapGesture> doubles = Receiving(taps).FindAll(g => g.NumberOfTapsRequired == 2);
+            List<TapGesture> doubles = new List<TapGesture>(taps).FindAll(g => g.NumberOfTapsRequired == 2 && g.ReceivesTouches);
 
             // First tap.
             foreach (TapGesture g in taps)
@@ -55,7 +55,7 @@ namespace TouchScript
         /// <summary>A touch held in place: each LongPressGesture recognizes.</summary>
         public static void LongPress(GameObject target)
         {
-            foreach (LongPressGesture g in Receiving(target.GetComponents<LongPressGesture>()))
+            foreach (LongPressGesture g in target.GetComponents<LongPressGesture>())
                 if (g.ReceivesTouches)
                     Recognize(g);
         }
@@ -63,7 +63,7 @@ namespace TouchScript
         /// <summary>A pinch: each ScaleGesture begins, changes and ends.</summary>
         public static void Scale(GameObject target)
         {
-            foreach (ScaleGesture g in Receiving(target.GetComponents<ScaleGesture>()))
+            foreach (ScaleGesture g in target.GetComponents<ScaleGesture>())
             {
                 // A handler may disable the gesture at any step: it then gets no more of the pinch.
                 if (!g.ReceivesTouches)
@@ -74,11 +74,6 @@ namespace TouchScript
                 if (g.ReceivesTouches)
                     g.SetState(Gesture.GestureState.Ended);
             }
-        }
-
-        private static List<T> Receiving<T>(T[] gestures) where T : Gesture
-        {
-            return new List<T>(gestures).FindAll(g => g.ReceivesTouches);
         }
 
         private static void Recognize(Gesture g)

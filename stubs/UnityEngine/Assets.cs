@@ -71,35 +71,9 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public int width { get; private set; }
+        public int width { get; }
 
-        public int height { get; private set; }
-
-        // Reads the size from a PNG or JPEG; anything else gives Unity's 8 x 8 "?" image.
-        internal bool LoadImage(byte[] data)
-        {
-            if (data.Length >= 24 && data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
-            {
-                width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-                height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
-                return true;
-            }
-            for (int i = 2; data.Length > 1 && data[0] == 0xFF && data[1] == 0xD8 && i + 9 < data.Length;)
-            {
-                byte marker = data[i + 1];
-                int length = (data[i + 2] << 8) | data[i + 3];
-                if (marker >= 0xC0 && marker <= 0xC3)
-                {
-                    height = (data[i + 5] << 8) | data[i + 6];
-                    width = (data[i + 7] << 8) | data[i + 8];
-                    return true;
-                }
-                i += 2 + length;
-            }
-            width = 8;
-            height = 8;
-            return false;
-        }
+        public int height { get; }
     }
 
     // Nothing is drawn: a sprite is its name.
@@ -256,12 +230,9 @@ namespace UnityEngine
 
         public string text => done ? Encoding.UTF8.GetString(data) : "";
 
+        // Nothing is drawn: the image is not decoded, the texture keeps its size.
         public void LoadImageIntoTexture(Texture2D texture)
         {
-            if (done)
-            {
-                texture.LoadImage(data);
-            }
         }
     }
 }

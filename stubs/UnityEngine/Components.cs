@@ -148,7 +148,7 @@ namespace UnityEngine
             set { localScaleValue = value; }
         }
 
-        public Vector3 lossyScale => parentTransform is null ? localScaleValue : Vector3.Scale(parentTransform.lossyScale, localScaleValue);
+        internal Vector3 lossyScale => parentTransform is null ? localScaleValue : Vector3.Scale(parentTransform.lossyScale, localScaleValue);
 
         public Vector3 position
         {

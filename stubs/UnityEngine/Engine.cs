@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<Exception> exceptions = new List<Exception>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<Invocation> invocations = new List<Invocation>();
-        private static readonly List<Object> pendingDestroy = new List<Object>();
+        private static readonly List<GameObject> pendingDestroy = new List<GameObject>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static bool building;
         private static bool deferDestroy;
@@ -185,38 +185,22 @@ namespace UnityEngine
             Console.Error.WriteLine(e);
         }
 
-        internal static void Destroy(Object obj)
+        internal static void Destroy(GameObject go)
         {
             if (deferDestroy)
             {
-                if (pendingDestroy.FindIndex(x => ReferenceEquals(x, obj)) < 0)
+                if (pendingDestroy.FindIndex(x => ReferenceEquals(x, go)) < 0)
                 {
-                    pendingDestroy.Add(obj);
+                    pendingDestroy.Add(go);
                 }
                 return;
             }
-            if (obj.destroyed)
+            if (go.destroyed)
             {
                 return;
             }
-            if (obj is GameObject go)
-            {
-                go.transform.AttachTo(null);
-                DestroyTree(go);
-            }
-            else if (obj is Transform)
-            {
-                Debug.LogError("Destroying the Transform component of '" + obj.name + "' is not permitted; destroy the GameObject instead.");
-            }
-            else if (obj is Component component)
-            {
-                DestroyComponent(component);
-                RemoveReference(component.go.components, component);
-            }
-            else
-            {
-                obj.destroyed = true;
-            }
+            go.transform.AttachTo(null);
+            DestroyTree(go);
         }
 
         // As in Unity, the whole tree is disabled before any of it is destroyed.
@@ -285,9 +269,9 @@ namespace UnityEngine
         {
             while (pendingDestroy.Count > 0)
             {
-                Object obj = pendingDestroy[0];
+                GameObject go = pendingDestroy[0];
                 pendingDestroy.RemoveAt(0);
-                Destroy(obj);
+                Destroy(go);
             }
         }
 
@@ -380,51 +364,20 @@ namespace UnityEngine
             }
             if (!more || coroutine.done)
             {
-                Finish(coroutine);
+                coroutine.done = true;
                 return;
             }
             object yielded = coroutine.routine.Current;
             coroutine.resumeFrame = frameCount + 1;
             coroutine.resumeTime = 0;
-            coroutine.waitingFor = null;
             coroutine.waitingForWww = null;
             if (yielded is WaitForSeconds wait)
             {
                 coroutine.resumeTime = time + wait.seconds - 1e-6;
             }
-            else if (yielded is Coroutine other)
-            {
-                WaitFor(coroutine, other);
-            }
-            else if (yielded is IEnumerator nested)
-            {
-                WaitFor(coroutine, StartCoroutine(coroutine.owner, nested, null));
-            }
             else if (yielded is WWW www)
             {
                 coroutine.waitingForWww = www;
-            }
-        }
-
-        private static void WaitFor(Coroutine coroutine, Coroutine other)
-        {
-            if (!(other is null) && !other.done)
-            {
-                coroutine.waitingFor = other;
-                other.waiter = coroutine;
-            }
-        }
-
-        // A coroutine waiting for this one goes on at once, as in Unity.
-        private static void Finish(Coroutine coroutine)
-        {
-            coroutine.done = true;
-            Coroutine waiter = coroutine.waiter;
-            coroutine.waiter = null;
-            if (!(waiter is null) && ReferenceEquals(waiter.waitingFor, coroutine))
-            {
-                waiter.waitingFor = null;
-                Step(waiter);
             }
         }
 

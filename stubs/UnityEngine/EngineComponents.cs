@@ -271,7 +271,7 @@ namespace UnityEngine
         private const float AngularDrag = 0.05f;
         private bool freezeRotationValue;
 
-        public float angularVelocity { get; set; }
+        private float angularVelocity { get; set; }
 
         public bool freezeRotation
         {

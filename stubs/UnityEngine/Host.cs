@@ -12,8 +12,8 @@ namespace UnityEngine
     {
         private static string dataPath = Path.Combine(Path.GetTempPath(), "MinesweeperUniverse");
 
-        /// <summary>Game time of one frame (default 1/30 s).</summary>
-        public static float FrameSeconds { get; } = 1f / 30f;
+        // Game time of one frame.
+        private const float FrameSeconds = 1f / 30f;
 
         /// <summary>Until EndScene, objects and components get no messages: the scene is being loaded.</summary>
         public static void BeginScene()

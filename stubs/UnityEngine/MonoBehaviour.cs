@@ -74,8 +74,6 @@ namespace UnityEngine
         internal bool done;
         internal int resumeFrame;
         internal double resumeTime;
-        internal Coroutine waitingFor;
-        internal Coroutine waiter;
         internal WWW waitingForWww;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -88,7 +86,6 @@ namespace UnityEngine
         internal bool Ready => !done
             && Engine.frameCount >= resumeFrame
             && Engine.time >= resumeTime
-            && (waitingFor is null || waitingFor.done)
             && (waitingForWww is null || waitingForWww.isDone);
     }
 }

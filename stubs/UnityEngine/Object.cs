@@ -80,11 +80,12 @@ namespace UnityEngine
             return (T)(Object)Cloner.CloneTree((GameObject)(Object)original);
         }
 
+        // The game destroys GameObjects only.
         public static void Destroy(Object obj)
         {
             if (IsAlive(obj))
             {
-                Engine.Destroy(obj);
+                Engine.Destroy((GameObject)obj);
             }
         }
 

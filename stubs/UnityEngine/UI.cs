@@ -240,7 +240,7 @@ namespace UnityEngine.Analytics
 namespace UnityEngine.SceneManagement
 {
     // The game only names this namespace; the host builds the one scene (Host.BeginScene/EndScene).
-    public static class SceneManager
+    internal static class SceneManager
     {
     }
 }
