@@ -206,6 +206,15 @@ public class SquareGameTests
             game.Relaunch();
             Assert.Equal(stars, PersistenceManager.Instance.PlayerProgress.LevelsProgress[1]);
             Assert.Equal(stars, PersistenceManager.Instance.PlayerProgress.TotalCoins);
+
+            // A worse replay (the coins left to time out) keeps the best stars and pays nothing.
+            game.Do("click OpenWorld1", "click Level2", "click PlayButton");
+            Tiles.RevealSafe(game);
+            game.Do("wait 8", "click SpinButton", "wait 7.5");
+            Assert.Contains("LevelCoins: :  0", game.Do("click ClaimButton", "show"));
+            Assert.Contains("Level2: Square Classic ***\n", game.Do("click ContinueButton", "show"));
+            game.Relaunch();
+            Assert.Equal(new[] { stars, stars }, new[] { PersistenceManager.Instance.PlayerProgress.LevelsProgress[1], PersistenceManager.Instance.PlayerProgress.TotalCoins });
         }
     }
 }

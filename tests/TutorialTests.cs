@@ -140,6 +140,11 @@ public class TutorialTests
                 Assert.DoesNotContain(" " + popup, game.Do("show").Split('\n')[0]);
                 game.Do("wait 0.5");
                 Assert.True(game.Main.CanClick);
+                if (popup == "DailyGame")
+                    continue;
+                // Started again in the same launch, the help opens on its first page.
+                game.Do(popup == "QuickGame" ? new[] { "key Escape", "key Escape" } : new[] { "key Escape" });
+                Assert.Contains(popup + "Text: " + texts[0].Trim(), game.Do(commands.Last(), "show"));
             }
             game.Do("key Escape", "click Level4", "key Escape");
             Assert.DoesNotContain("ChestGame", game.Do("show"));

@@ -222,7 +222,6 @@ public class UIManager : MonoBehaviour {
 			} else {
 				LevelCoins.text = "<color=#763502FF> :  " + 0 + "</color>";
 			}
-			StarsList [CustomUnitySingleton<Main>.Instance.CurrentLevel - 1] = CheckStarNumbers (ScoringSystem.TotalScore);
 			if (CustomUnitySingletonPersistent<PersistenceManager>.Instance.PlayerProgress.LevelsProgress [CustomUnitySingleton<Main>.Instance.CurrentLevel - 1] < CheckStarNumbers (ScoringSystem.TotalScore)) {
 			CustomUnitySingletonPersistent<PersistenceManager>.Instance.PlayerProgress.LevelsProgress [CustomUnitySingleton<Main>.Instance.CurrentLevel - 1] = CheckStarNumbers (ScoringSystem.TotalScore);
 			}		

@@ -42,8 +42,8 @@ public class TutorialGamemodes : MonoBehaviour
                 }
                 else
                 {
-                    _currentPage = -1;
                     gameObject.SetActive(false);
+                    _currentPage = -1;
                     ShadowFull.SetActive(false);
                     Shadow.SetActive(false);
                     Invoke("EnableTap",.3f);
@@ -97,8 +97,8 @@ public class TutorialGamemodes : MonoBehaviour
                 }
                 else
                 {
-                    _currentPage = -1;
                     gameObject.SetActive(false);
+                    _currentPage = -1;
                     ShadowFull.SetActive(false);
                     Invoke("EnableTap", .3f);
                     Shadow.SetActive(false);
@@ -121,8 +121,8 @@ public class TutorialGamemodes : MonoBehaviour
                 }
                 else
                 {
-                    _currentPage = -1;
                     gameObject.SetActive(false);
+                    _currentPage = -1;
                     ShadowFull.SetActive(false);
                     Shadow.SetActive(false);
                     Invoke("EnableTap", .3f);
@@ -139,8 +139,8 @@ public class TutorialGamemodes : MonoBehaviour
                 }
                 else
                 {
-                    _currentPage = -1;
                     gameObject.SetActive(false);
+                    _currentPage = -1;
                     ShadowFull.SetActive(false);
                     Shadow.SetActive(false);
                     Invoke("EnableTap", .3f);
@@ -157,8 +157,8 @@ public class TutorialGamemodes : MonoBehaviour
                 }
                 else
                 {
-                    _currentPage = -1;
                     gameObject.SetActive(false);
+                    _currentPage = -1;
                     ShadowFull.SetActive(false);
                     Shadow.SetActive(false);
                     Invoke("EnableTap", .3f);
