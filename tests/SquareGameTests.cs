@@ -215,6 +215,20 @@ public class SquareGameTests
             Assert.Contains("Level2: Square Classic ***\n", game.Do("click ContinueButton", "show"));
             game.Relaunch();
             Assert.Equal(new[] { stars, stars }, new[] { PersistenceManager.Instance.PlayerProgress.LevelsProgress[1], PersistenceManager.Instance.PlayerProgress.TotalCoins });
+
+            // A win below a best that is below the level's maximum pays nothing either (level 60 scores 1 star without its coins).
+            for (int i = 0; i < 59; i++)
+                PersistenceManager.Instance.PlayerProgress.LevelsProgress[i] = 3;
+            PersistenceManager.Instance.PlayerProgress.LevelsProgress[59] = 2;
+            PersistenceManager.Instance.PlayerProgress.WorldsUnlocked[3] = true;
+            PersistenceManager.Instance.SaveProgress();
+            game.Relaunch();
+            game.Do("click GateSelect4", "click OpenWorld4", "click Level60", "click RevealGameNext", "click RevealGameNext", "click RevealGameNext", "click PlayButton");
+            Tiles.RevealSafe(game);
+            game.Do("wait 8", "click SpinButton", "wait 7.5");
+            Assert.Contains("LevelCoins: :  0", game.Do("click ClaimButton", "show"));
+            Assert.Equal(stars, game.Main.TotalCoins);
+            Assert.Contains("Level60: Square Reveal **\n", game.Do("click ContinueButton", "show"));
         }
     }
 }

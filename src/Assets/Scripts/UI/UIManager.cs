@@ -215,7 +215,7 @@ public class UIManager : MonoBehaviour {
 
 			PopupWin.SetActive (true);
 			//Coins
-			if (CustomUnitySingleton<Main>.Instance.StarsNumber > StarsList [CustomUnitySingleton<Main>.Instance.CurrentLevel - 1]) {
+			if (CheckStarNumbers (ScoringSystem.TotalScore) > StarsList [CustomUnitySingleton<Main>.Instance.CurrentLevel - 1]) {
 				LevelCoins.text = "<color=#763502FF> :  " + CheckStarNumbers (ScoringSystem.TotalScore) + "</color>";
 				CustomUnitySingleton<Main>.Instance.TotalCoins += CheckStarNumbers (ScoringSystem.TotalScore) - StarsList [CustomUnitySingleton<Main>.Instance.CurrentLevel - 1];
 				CustomUnitySingleton<Main>.Instance.UpdateCoins ();
