@@ -157,7 +157,8 @@ public class SideToolsTests
         using (Game game = new Game())
         {
             game.Do("click CreditsButton", "click FeedbackButton");
-            Assert.StartsWith("mailto:support@mail.example?subject=Feedback - MINESWEEPER UNIVERSE&body=Thank you for supporting us.", Host.LastOpenedUrl);
+            Assert.StartsWith("mailto:support@mail.example?subject=Feedback%20-%20MINESWEEPER%20UNIVERSE&body=Thank%20you%20for%20supporting%20us.", Host.LastOpenedUrl);
+            Assert.True(Uri.IsWellFormedUriString(Host.LastOpenedUrl, UriKind.Absolute));
             game.Do("click RateButton");
             Assert.Equal("market://details?id=com.example.minesweeper", Host.LastOpenedUrl);
             game.Do("click FacebookButton");

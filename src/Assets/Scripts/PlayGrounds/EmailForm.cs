@@ -7,7 +7,7 @@ public class EmailForm : MonoBehaviour
 	public void SendEmail()
 	{
 		#if UNITY_IOS || UNITY_ANDROID
-		Application.OpenURL ("mailto:support@mail.example?subject=Feedback - MINESWEEPER UNIVERSE&body=" + MyLanguage.EmailForm());
+		Application.OpenURL ("mailto:support@mail.example?subject=Feedback%20-%20MINESWEEPER%20UNIVERSE&body=" + System.Uri.EscapeDataString (System.Uri.UnescapeDataString (MyLanguage.EmailForm())));
 		#endif
 	}
 
