@@ -146,8 +146,7 @@ public class SideToolsTests
             });
             Assert.Contains("Connection to google play services failed with code: SERVICE_MISSING", log);
             Assert.Null(scores.GetAchievement("achievement_first_win"));
-            Assert.Contains("Could not find achievement by name", log);
-            Assert.Equal(2, log.Split('\n').Count(l => l.Trim() == "not signed in"));
+            Assert.Equal(3, log.Split('\n').Count(l => l.Trim() == "not signed in"));
         }
     }
 

@@ -104,7 +104,7 @@ public class MyScoreAndAchievments : CustomUnitySingletonPersistent<MyScoreAndAc
     private void OnAchievementsUpdatedGoogle(GP_GamesResult obj)
     {        
         // If achievement has been unlocked.
-        if (obj.isSuccess && GetAchievement(obj.achievementId).state == GPAchievementState.STATE_UNLOCKED)
+        if (obj.isSuccess && GetAchievement(obj.achievementId) != null && GetAchievement(obj.achievementId).state == GPAchievementState.STATE_UNLOCKED)
         {
             // Track this achievement.
             MyAnalytics.Instance.TrackUnlockAchievement(obj.achievementId);
@@ -302,7 +302,7 @@ public class MyScoreAndAchievments : CustomUnitySingletonPersistent<MyScoreAndAc
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            if (!GooglePlayConnection.Instance.isActiveAndEnabled)
+            if (!GooglePlayConnection.Instance.isInitialized)
             {
                 Debug.Log("not signed in");
                 return;
@@ -346,7 +346,7 @@ public class MyScoreAndAchievments : CustomUnitySingletonPersistent<MyScoreAndAc
 
     private void RevealHiddenAchievement(string achievName)
     {
-        if (!GooglePlayConnection.Instance.isActiveAndEnabled)
+        if (!GooglePlayConnection.Instance.isInitialized)
         {
             Debug.Log("not signed in");
             return;
