@@ -35,10 +35,10 @@ public class RateThisApp : CustomUnitySingletonPersistent<RateThisApp>
                         break;
 
                     case AndroidDialogResult.RATED:
+                        PlayerPrefs.SetInt("Rated", 1);
                         break;
 
                     case AndroidDialogResult.REMIND:
-                        PlayerPrefs.SetInt("Rated", 1);
                         break;
 
                     case AndroidDialogResult.YES:
@@ -67,10 +67,10 @@ public class RateThisApp : CustomUnitySingletonPersistent<RateThisApp>
 					break;
 					
 				case IOSDialogResult.RATED:
+					PlayerPrefs.SetInt("Rated", 1);
 					break;
 
 				case IOSDialogResult.REMIND:
-					PlayerPrefs.SetInt("Rated", 1);
 					break;
 					
 				case IOSDialogResult.YES:
