@@ -37,9 +37,10 @@ public class AudioObject : MonoBehaviour
 	
 	private IEnumerator FrameDelay ()
 	{
+		Sound sound = _currSound;
 		_audioAssistant.LockSound(_currSound);
 		yield return new WaitForSeconds(_currSound.SoundLock);
-		_audioAssistant.UnlockSound(_currSound);
+		_audioAssistant.UnlockSound(sound);
 		
 	}
 
@@ -73,7 +74,7 @@ public class AudioObject : MonoBehaviour
 
 
 		if (sound.SoundLock != 0f) {
-			StartCoroutine("FrameDelay");
+			_audioAssistant.StartCoroutine(FrameDelay());
 		}
 		
 	}
@@ -86,6 +87,7 @@ public class AudioObject : MonoBehaviour
 			_audioSource.Stop();
 			
 			gameObject.SetActive(false);
+			_currSound.IsPlaying = false;
 		} else {
 			StartCoroutine("FadeOut");
 		}
