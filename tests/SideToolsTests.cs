@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -105,7 +106,7 @@ public class SideToolsTests
         using (Game game = new Game())
         {
             ConnectionSettings.Instance.DataContainer = Container("Worlds", "[{\"Name\":\"Grass\",\"Stars\":0,\"Price\":50.5,\"Big\":3000000000},"
-                + "{\"Name\":\"Grass\",\"Stars\":35},{\"Name\":\"\",\"Stars\":1},{\"Name\":\"Sand\",\"Stars\":70}]");
+                + "{\"Name\":\"Grass\",\"Stars\":35,\"Price\":\"7.25\"},{\"Name\":\"\",\"Stars\":1},{\"Name\":\"Sand\",\"Stars\":70}]");
             SheetsDataContainer.Instance.ComputeSpreadSheetList();
             Dictionary<string, List<object>> rows = new Dictionary<string, List<object>>();
             SheetsDataContainer.GenerateSheetDictionaryRows("Worlds", rows);
@@ -114,10 +115,13 @@ public class SideToolsTests
             List<float> prices = new List<float>();
             List<long> big = new List<long>();
             List<string> names = new List<string> { "stale" };
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             SheetsDataContainer.GetColumnData("Worlds", "Price", prices);
+            CultureInfo.CurrentCulture = culture;
             SheetsDataContainer.GetColumnData("Worlds", "Big", big);
             SheetsDataContainer.GetColumnData("Nowhere", "Name", names);
-            Assert.Equal(new[] { 50.5f }, prices);
+            Assert.Equal(new[] { 50.5f, 7.25f }, prices);
             Assert.Equal(new[] { 3000000000L }, big);
             Assert.Empty(names);
             Assert.Null(SheetsDataContainer.GetElement("Worlds", "Sand", "Price"));

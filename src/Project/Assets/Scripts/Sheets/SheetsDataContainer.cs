@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -194,7 +195,7 @@ public class SheetsDataContainer : ScriptableObject
             {
                 if (worksheet[i].Keys.Contains(key))
                 {
-                    list.Add(float.Parse(worksheet[i][key].ToString()));
+                    list.Add(float.Parse(worksheet[i][key].ToString().Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)));
                 }
             }
         }
