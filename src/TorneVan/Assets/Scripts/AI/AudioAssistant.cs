@@ -18,6 +18,7 @@ public class AudioAssistant : MonoBehaviour {
 	public bool mute;
 
 	private string currentTrack;
+	private IEnumerator _crossFade;
 	
 	private bool _muteSfx = false;
 
@@ -46,6 +47,7 @@ public class AudioAssistant : MonoBehaviour {
 			catch (Exception)
 			{
 				Debug.LogError("<color=green><b>AudioAssistantError</b></color>: The key \""+gameSound.Id+"\" already exists");
+				continue;
 			}
 			
 			_audioData.Add(gameSound.Id,gameSound.Sounds);
@@ -92,12 +94,17 @@ public class AudioAssistant : MonoBehaviour {
 				break;
 		}
 
-		StartCoroutine(Main.CrossFade(music));
+		if (_crossFade != null) {
+			StopCoroutine(_crossFade);
+		}
+		_crossFade = Main.CrossFade(music);
+		StartCoroutine(_crossFade);
 	}
 
 	IEnumerator CrossFade (AudioClip to)
 	{
 		if (_music.clip != null && to && to.name == _music.clip.name) {
+			_music.volume = GetVolume (to);
 			yield break;
 		}
 		
