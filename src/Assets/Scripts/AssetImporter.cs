@@ -47,6 +47,11 @@ public class AssetImporter : MonoBehaviour {
         Texture2D texture = new Texture2D(1, 1);
         WWW www = new WWW(url);
         yield return www;
+        if (www.error != null)
+        {
+            Debug.LogError("Could not load picture " + url + ": " + www.error);
+            yield break;
+        }
         www.LoadImageIntoTexture(texture);
 
         Sprite image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(.5f, .5f));
