@@ -197,6 +197,9 @@ public class SquareGameTests
             game.Do("wait 3.5");
             Assert.Contains("PopupWheel", game.Do("show"));
             game.Do("click SpinButton", "wait 7.5");
+            // Once stopped, the wheel neither spins again nor grants another prize.
+            string stopped = game.Do("wait 2", "show");
+            Assert.Equal(stopped, game.Do("key L", "wait 7.5", "show"));
             string win = game.Do("click ClaimButton", "show");
             Assert.Contains("PopupWin", win);
             int stars = PersistenceManager.Instance.PlayerProgress.LevelsProgress[1];

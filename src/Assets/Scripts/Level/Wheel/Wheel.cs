@@ -44,9 +44,9 @@ public class Wheel : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
-        if (Input.GetKey(KeyCode.L) && !_isSpinning) StartSpin();
+        if (Input.GetKey(KeyCode.L) && !_isSpinning && _canSpin) StartSpin();
 
-        if (!_isSpinning && Input.touches.Length > 0)
+        if (!_isSpinning && _canSpin && Input.touches.Length > 0)
         {
             var myTouch = Input.GetTouch(0);
 
@@ -97,11 +97,11 @@ public class Wheel : MonoBehaviour
         _isSpinning = false;
         SpinButton.SetActive(false);
         ClaimButton.SetActive(true);
+        CustomUnitySingleton<Main>.Instance.CoinsReward = 0;
 
         if (CustomUnitySingleton<MyApptrAdds>.Instance.CanShowRVA())
         {
             ReturnPrize();
-            CustomUnitySingleton<Main>.Instance.CoinsReward = 0;
             DoubleButton.SetActive(true);
         }
         else
