@@ -199,7 +199,7 @@ public static class Player
         Host.Frame();
         Host.SetTouches();
         if (Board()[0, 0] != null)
-            HostGestures.Scale(Scaled().gameObject);
+            HostGestures.Scale(Scaled().gameObject, Vector2.Distance(a - d, b + d) / Vector2.Distance(a, b));
     }
 
     private static void Drag(float dx, float dy)

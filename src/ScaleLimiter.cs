@@ -14,7 +14,8 @@ public class ScaleLimiter : MonoBehaviour {
     {
         transform.localScale = new Vector3(
     Mathf.Clamp(transform.localScale.x, _minLimit.x, _maxLimit.x),
-    Mathf.Clamp(transform.localScale.y, _minLimit.y, _maxLimit.y));
+    Mathf.Clamp(transform.localScale.y, _minLimit.y, _maxLimit.y),
+    Mathf.Clamp(transform.localScale.z, _minLimit.z, _maxLimit.z));
         
     }
 }

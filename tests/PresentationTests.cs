@@ -115,9 +115,10 @@ public class PresentationTests
             Assert.Equal("zoom 7.2 at 2.5,4.7 scale 1 BoardGrass Background0 ExtraSquare0", view);
             Assert.Equal(0.31f, GameObject.Find("CameraUI").GetComponent<Camera>().nearClipPlane, 4);
 
-            Assert.StartsWith("zoom 9.2 at 2.5,4.7 scale 1.3 ", View(game.Do("pinch in", "wait 0.5", "show")));
-            Assert.StartsWith("zoom 9.2 at 2.5,4.7 scale 1.6 ", View(game.Do("pinch in", "wait 0.5", "show")));
-            Assert.StartsWith("zoom 7.2 ", View(game.Do("pinch out", "wait 0.5", "show")));
+            Assert.StartsWith("zoom 9.2 at 2.5,4.7 scale 0.9 ", View(game.Do("pinch in", "wait 0.5", "show")));
+            Assert.StartsWith("zoom 9.2 at 2.5,4.7 scale 0.8 ", View(game.Do("pinch in", "wait 0.5", "show")));
+            Assert.StartsWith("zoom 7.2 at 2.5,4.7 scale 0.9 ", View(game.Do("pinch out", "wait 0.5", "show")));
+            Assert.Equal(1f, GameObject.Find("Tiles").transform.localScale.z);
             Assert.StartsWith("zoom 5.2 ", View(game.Do("pinch out", "wait 0.5", "pinch out", "wait 0.5", "show")));
             Assert.StartsWith("zoom 7.2 ", View(game.Do("key Space", "wait 0.5", "show")));
         }

@@ -93,6 +93,8 @@ namespace TouchScript.Gestures
 
     public class ScaleGesture : Gesture
     {
+        /// <summary>The scale of this step of the pinch: below 1 pinching in, above 1 pinching out.</summary>
+        public float LocalDeltaScale { get; internal set; }
     }
 }
 

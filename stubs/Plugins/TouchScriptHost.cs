@@ -60,8 +60,8 @@ namespace TouchScript
                     Recognize(g);
         }
 
-        /// <summary>A pinch: each ScaleGesture begins, changes and ends.</summary>
-        public static void Scale(GameObject target)
+        /// <summary>A pinch: each ScaleGesture begins, changes by deltaScale and ends.</summary>
+        public static void Scale(GameObject target, float deltaScale)
         {
             foreach (ScaleGesture g in target.GetComponents<ScaleGesture>())
             {
@@ -69,6 +69,7 @@ namespace TouchScript
                 if (!g.ReceivesTouches)
                     continue;
                 g.SetState(Gesture.GestureState.Began);
+                g.LocalDeltaScale = deltaScale;
                 if (g.ReceivesTouches)
                     g.SetState(Gesture.GestureState.Changed);
                 if (g.ReceivesTouches)

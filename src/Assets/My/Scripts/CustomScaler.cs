@@ -56,7 +56,8 @@ public class CustomScaler : MonoBehaviour
 
     void ScaleEvent(object sender, GestureStateChangeEventArgs e)
     {
-        transform.localScale += _incrScale;
+        if (e.State == Gesture.GestureState.Changed)
+            transform.localScale += _incrScale * (scaleGesture.LocalDeltaScale < 1f ? -1f : 1f);
 
 
     }
