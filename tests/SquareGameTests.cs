@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -69,7 +70,18 @@ public class SquareGameTests
             Assert.Contains("Level5: Hexagon Chest **\n", map);
             Assert.Contains("TotalStarsWorld1: 2/35", map);
             Assert.Contains("TotalCoinsLevelSelect: 0", map);
+
+            // Leaving and reopening the map adds no second star handler to a level.
+            game.Do("key Escape", "wait 1", "click OpenWorld1");
+            int handlers = StarHandlers();
+            game.Do("key Escape", "wait 1", "click OpenWorld1");
+            Assert.Equal(handlers, StarHandlers());
         }
+    }
+
+    private static int StarHandlers()
+    {
+        return ((System.Delegate)typeof(LevelSelect).GetField("LevelSelectOpen", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).GetInvocationList().Length;
     }
 
     [Fact]

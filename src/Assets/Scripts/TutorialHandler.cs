@@ -88,11 +88,9 @@ public class TutorialHandler : MonoBehaviour
         Main.FlagsLevel -= TutorialFlags;
         Main.ArtifactLevel -= TutorialArtifact;
         Main.RevealLevel -= TutorialReveal;
+        Main.QuickLevel -= TutorialQuick;
+        Main.DailyLevel -= TutorialDaily;
 
-        if (CustomUnitySingletonPersistent<PersistenceManager>.Instance.GameData.TutorialDone)
-        {
-            return;
-        }
         Main.EndGameWin -= ActivateLevel;
         Main.Level_1_Phase_1 -= HighlightEmpty;
         Main.Level_1_Phase_2 -= HighlightMine;

@@ -25,6 +25,7 @@ public class StarContainer : MonoBehaviour
 
     private void OnDisable()
     {
+        LevelSelect.LevelSelectOpen -= ActivateStars;
     }
 
     private void OnApplicationQuit()
