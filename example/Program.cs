@@ -97,7 +97,7 @@ public static class Player
                 Pinch(w[1] == "in" ? -200f : 200f);
                 break;
             case "drag":
-                Drag(float.Parse(w[1]), float.Parse(w[2]));
+                Drag(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture));
                 break;
             case "slide":
                 Control<Slider>(w[1]).value = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture);

@@ -108,6 +108,7 @@ public class PinchCamera : MonoBehaviour
         }
         currentZoomIndex++;
         Zoom(currentZoomIndex);
+        zooming = Input.touchCount == 2;
     }
 
     IEnumerator ZoomIn()
@@ -123,6 +124,7 @@ public class PinchCamera : MonoBehaviour
         }
         currentZoomIndex--;
         Zoom(currentZoomIndex);
+        zooming = Input.touchCount == 2;
     }
 
     private float NextZoom()

@@ -26,7 +26,7 @@ public class HandleLevelSelect : MonoBehaviour
 
     public void StateChange()
     {
-        if (PanelOpen)
+        if (LevelSelect.activeSelf)
         {
             LevelSelect.SetActive(false);
             PanelOpen = false;

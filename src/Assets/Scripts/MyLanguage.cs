@@ -78,7 +78,7 @@ public class MyLanguage {
 		} else if (Application.systemLanguage.ToString ().Equals (PossibleLanguages.Portuguese.ToString ())) {	
 			result = "Explore o nível e encontre todos os ARTEFATOS para completá-lo.";
 		} else if (Application.systemLanguage.ToString().Equals(PossibleLanguages.Turkish.ToString())) {	
-			result = "Tabloyu araştır ve seviyeyi tamamlamak için tüm TARİHİ "; 
+			result = "Tabloyu araştır ve seviyeyi tamamlamak için tüm TARİHİ ESERLERİ bul! "; 
 		} else if (Application.systemLanguage.ToString().Equals(PossibleLanguages.Polish.ToString())) {	
 			result = "Znajdź wszystkie ARTEFAKTY, aby ukończyć poziom! "; 
 		} else if (Application.systemLanguage.ToString().Equals(PossibleLanguages.Dutch.ToString())) {	
@@ -222,7 +222,7 @@ public class MyLanguage {
 		} else if (Application.systemLanguage.ToString ().Equals (PossibleLanguages.Spanish.ToString ())) {	
 			result = "En este modo de juego SOLO puedes colocar BANDERAS."; 
 		} else if (Application.systemLanguage.ToString ().Equals (PossibleLanguages.Portuguese.ToString ())) {	
-			result = "Neste modo de jogo, você pode APENAS.";
+			result = "Neste modo de jogo, você pode APENAS colocar BANDEIRAS.";
 		} else if (Application.systemLanguage.ToString().Equals(PossibleLanguages.Turkish.ToString())) {	
 			result = "Bu oyun modunda YALNIZCA BAYRAK yerleştirebilirsin. "; 
 		} else if (Application.systemLanguage.ToString().Equals(PossibleLanguages.Polish.ToString())) {	

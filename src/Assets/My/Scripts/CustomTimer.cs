@@ -71,7 +71,7 @@ public class CustomTimer : MonoBehaviour
         }
         else
         {
-            Invoke("EnableDaily", 86400.0f);
+            Invoke("EnableDaily", 86400.0f - (float) TimeDifference.TotalSeconds);
         }
     }
 

@@ -12,7 +12,7 @@ public class CPanel : MonoBehaviour
 
 	public void SetActive(bool _status)
 	{
-		if (gameObject.activeSelf == _status)
+		if (gameObject.activeSelf == _status && (currentClip == string.Empty || currentClip != hide))
 			return;
 
 		currentClip = string.Empty;

@@ -99,8 +99,8 @@ public class ShopElement : MonoBehaviour
             OnToggle(gameObject, _toggled);
 
 
-        StopCoroutine(HandleAnimation());
-        StartCoroutine(HandleAnimation());
+        StopCoroutine("HandleAnimation");
+        StartCoroutine("HandleAnimation");
     }
 
     private IEnumerator HandleAnimation()
@@ -140,7 +140,7 @@ public class ShopElement : MonoBehaviour
 
     private void AnalyticsBuy(string Powerup, int Count)
     {
-        const string key = "LevelEnd_";
+        const string key = "Purchase_";
         var loose = key + CustomUnitySingleton<Main>.Instance.CurrentLevel;
 
         var parameters =

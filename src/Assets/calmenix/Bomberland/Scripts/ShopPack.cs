@@ -67,7 +67,7 @@ public class ShopPack : MonoBehaviour
 
     private void AnalyticsBuy(string Powerup, int Count)
     {
-        const string key = "LevelEnd_";
+        const string key = "Purchase_";
         var loose = key + CustomUnitySingleton<Main>.Instance.CurrentLevel;
 
         var parameters =
