@@ -97,7 +97,7 @@ public static class Player
                 Pinch(w[1] == "in" ? -200f : 200f);
                 break;
             case "drag":
-                Drag(float.Parse(w[1]), float.Parse(w[2]));
+                Drag(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture));
                 break;
             case "slide":
                 Control<Slider>(w[1]).value = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture);
@@ -199,7 +199,7 @@ public static class Player
         Host.Frame();
         Host.SetTouches();
         if (Board()[0, 0] != null)
-            HostGestures.Scale(Scaled().gameObject);
+            HostGestures.Scale(Scaled().gameObject, Vector2.Distance(a - d, b + d) / Vector2.Distance(a, b));
     }
 
     private static void Drag(float dx, float dy)
