@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -85,6 +86,15 @@ public class SquareGameTests
             Assert.Equal('R', Board.Char(0, 0));
             Assert.Equal(' ', Board.Char(5, 10));
             Assert.Contains("Amount: 9/9", screen);
+
+            // The level list fetched from the levels address is the one played, not only the one listed.
+            XDocument levels = XDocument.Load(Path.Combine(game.Data, "Levels.xml"));
+            levels.Root.Element("Level16").Element("BombsCount").Value = "4";
+            levels.Save(Path.Combine(game.Data, "Fetched.xml"));
+            Host.Unload();
+            Program.Launch(game.Data, new System.Uri(Path.Combine(game.Data, "Fetched.xml")).AbsoluteUri);
+            Assert.Contains("Amount: 4/4", game.Do("click OpenWorld1", "click Level16", "show"));
+            Assert.Equal(4, Board.Tiles.Count(t => t.Mine));
         }
     }
 

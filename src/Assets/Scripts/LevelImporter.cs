@@ -138,13 +138,11 @@ public class LevelImporter : MonoBehaviour
         
         if (Application.platform == RuntimePlatform.Android)
         {
-            var textAsset = (TextAsset) Resources.Load("Levels", typeof(TextAsset));
-            doc = XDocument.Parse(textAsset.text);
+            doc = XDocument.Parse(File.ReadAllText(Application.persistentDataPath + "/Levels.xml"));
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            var textAsset = (TextAsset) Resources.Load("Levels", typeof(TextAsset));
-            doc = XDocument.Parse(textAsset.text);
+            doc = XDocument.Parse(File.ReadAllText(Application.persistentDataPath + "/Levels.xml"));
         }
         else if (Application.platform == RuntimePlatform.WindowsEditor)
         {
@@ -155,9 +153,11 @@ public class LevelImporter : MonoBehaviour
             var textAsset = (TextAsset) Resources.Load("Levels", typeof(TextAsset));
             doc = XDocument.Parse(textAsset.text);
         }
-
-        var textAsset1 = (TextAsset) Resources.Load("Levels", typeof(TextAsset));
-        doc = XDocument.Parse(textAsset1.text);
+        else
+        {
+            var textAsset1 = (TextAsset) Resources.Load("Levels", typeof(TextAsset));
+            doc = XDocument.Parse(textAsset1.text);
+        }
 
         var addLevel = new Level();
 
