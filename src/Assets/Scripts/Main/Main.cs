@@ -373,7 +373,7 @@ public class Main : CustomUnitySingleton<Main>
         }
         else
         {
-            StartCoroutine(asyncPrepareForEnd());
+            StartCoroutine("asyncPrepareForEnd");
         }
     }
 
@@ -471,6 +471,7 @@ public class Main : CustomUnitySingleton<Main>
         DestroyBoard();
 
         CancelInvoke("TryDeactivateCollectPhase");
+        StopCoroutine("asyncPrepareForEnd");
     }
 
     public void RestartGame()
