@@ -245,6 +245,8 @@ public class BoardsAndModesTests
             int covered = Tiles.All.Count(Tiles.Covered);
             Assert.Contains("Amount: 1/4", game.Do(Tiles.Do("hold", first), "show"));
             Assert.True(Tiles.All.Count(Tiles.Covered) < covered);
+            Assert.Contains("Amount: 0/4", game.Do(Tiles.Do("hold", first), "show"));
+            game.Do(Tiles.Do("hold", first));
             foreach (Component mine in Mines.Where(m => !Tiles.Is(m, "Flag")).Take(3))
                 game.Do(Tiles.Do("hold", mine));
             Assert.True(game.Main.CollectPhase);

@@ -372,6 +372,7 @@ public class ElementOctagon : MonoBehaviour
 			Flag = false;
 			GetComponent<Animator>().enabled = true;
 			Main.Instance.RemainingMines++;
+			Main.Instance.RevealedFlags--;
 			UpdateUI();
 			GetComponent<Animator>().Play("DisabledFlag");
 		}
