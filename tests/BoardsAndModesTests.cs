@@ -410,4 +410,20 @@ public class BoardsAndModesTests
             Assert.DoesNotContain(Mines, m => !Tiles.Covered(m));
         }
     }
+
+    [Theory]
+    [InlineData(12)]
+    [InlineData(13)]
+    [InlineData(14)]
+    [InlineData(15)]
+    public void In_the_flags_mode_headstart_scores_each_tile_it_reveals_once(int level)
+    {
+        using (Game game = Level(level))
+        {
+            List<Component> covered = Tiles.All.Where(Tiles.Covered).ToList();
+            int score = ScoringSystem.TotalScore;
+            game.Do("click HeadStartButton");
+            Assert.Equal(score + covered.Where(t => !Tiles.Covered(t)).Sum(t => Tiles.Adjacent(t) * 100 + 100), ScoringSystem.TotalScore);
+        }
+    }
 }

@@ -214,7 +214,7 @@ namespace OctaGrid
 				int position = allpositions[i];
 				int currentline = position / CustomUnitySingleton<Main>.Instance.BoardLenght;
 				int currentcollumn = position - currentline * CustomUnitySingleton<Main>.Instance.BoardLenght;
-				if (Elements[currentcollumn, currentline].Mine || Elements[currentcollumn, currentline].Rock || Elements[currentcollumn, currentline].Chest || Elements[currentcollumn, currentline].Disabled || Elements[currentcollumn, currentline].Empty) continue;
+				if (Elements[currentcollumn, currentline].Mine || Elements[currentcollumn, currentline].Rock || Elements[currentcollumn, currentline].Chest || Elements[currentcollumn, currentline].Disabled || Elements[currentcollumn, currentline].Empty || Elements[currentcollumn, currentline].Clicked) continue;
 				if (Elements[currentcollumn, currentline].Mine)
 				{
 					Elements[currentcollumn, currentline].FlagGO();

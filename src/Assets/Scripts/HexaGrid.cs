@@ -407,7 +407,7 @@ namespace HexaGrid
                 int row = index / Main.Instance.BoardLenght;
                 int col = index - row * Main.Instance.BoardLenght;
 
-                if (Elements[col, row].Mine || Elements[col, row].Rock || Elements[col, row].Chest || Elements[col, row].Disabled || Elements[col, row].Empty)
+                if (Elements[col, row].Mine || Elements[col, row].Rock || Elements[col, row].Chest || Elements[col, row].Disabled || Elements[col, row].Empty || Elements[col, row].Clicked)
                 {
 
                 }

@@ -382,7 +382,7 @@ namespace ClassicGrid
 				int y = index / CustomUnitySingleton <Main> .Instance.BoardLenght;
 				int x = index - y * CustomUnitySingleton <Main> .Instance.BoardLenght;
 
-				if (Elements [x, y].Mine || Elements [x, y].Rock || Elements [x, y].Chest || Elements [x, y].Disabled || Elements [x, y].Empty)
+				if (Elements [x, y].Mine || Elements [x, y].Rock || Elements [x, y].Chest || Elements [x, y].Disabled || Elements [x, y].Empty || Elements [x, y].Clicked)
 					continue;
 
 				if (Elements [x, y].Mine)

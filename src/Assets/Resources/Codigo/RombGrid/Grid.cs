@@ -308,7 +308,7 @@ namespace RombGrid
                 int y = index / Main.Instance.BoardLenght;
                 int x = index - (y * Main.Instance.BoardLenght);
 
-                if (Elements[x,y].Mine || Elements[x, y].Rock || Elements[x, y].Chest || Elements[x, y].Disabled || Elements[x, y].Empty)
+                if (Elements[x,y].Mine || Elements[x, y].Rock || Elements[x, y].Chest || Elements[x, y].Disabled || Elements[x, y].Empty || Elements[x, y].Clicked)
                 {
                     continue;
                 }
