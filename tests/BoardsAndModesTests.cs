@@ -1,5 +1,9 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -136,7 +140,47 @@ public class BoardsAndModesTests
                 game.Do(Tiles.Do("hold", mine));
             game.Do(Tiles.Do("double", number));
             Assert.DoesNotContain(Tiles.Around(number), n => Tiles.Covered(n) && !Tiles.Is(n, "Mine"));
+
+            // A chord that uncovers the last safe tile ends the level once, though tiles are left in its loop.
+            var chord = (from n in Tiles.All where !Tiles.Is(n, "Mine") && Tiles.Adjacent(n) > 0
+                         let loop = Chorded(n)
+                         from c in loop
+                         where c != n && Tiles.Covered(c) && !Tiles.Is(c, "Mine") && !Tiles.Around(c).Any(a => !Tiles.Is(a, "Mine") && Tiles.Adjacent(a) == 0)
+                             && loop.Skip(loop.IndexOf(c) + 1).Any(a => !Tiles.Is(a, "Mine"))
+                         select new { n, c }).First();
+            foreach (Component tile in Tiles.All.Where(t => t != chord.c && !Tiles.Is(t, "Mine")).ToList())
+                if (Tiles.Covered(tile))
+                    game.Do(Tiles.Do("tap", tile));
+            foreach (Component mine in Tiles.Around(chord.n).Where(m => Tiles.Is(m, "Mine") && !Tiles.Is(m, "Flag")))
+                game.Do(Tiles.Do("hold", mine));
+            Assert.Single(Regex.Matches(Log(game, Tiles.Do("double", chord.n), "wait 6"), "Analytics: End Game"));
         }
+    }
+
+    /// <summary>What the game writes to its log (Debug, standard error) while the player does that.</summary>
+    private static string Log(Game game, params string[] commands)
+    {
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            game.Do(commands);
+        }
+        finally
+        {
+            Console.SetError(error);
+        }
+        return log.ToString();
+    }
+
+    /// <summary>The tiles a chord on this one goes through, in its grid's order.</summary>
+    private static List<Component> Chorded(Component tile)
+    {
+        System.Reflection.MethodInfo around = tile.GetType().GetMethod("TilesArround");
+        if (around == null)
+            return Tiles.Around(tile).OrderBy(t => Tiles.Index(t).x).ThenBy(t => Tiles.Index(t).y).ToList();
+        return ((IEnumerable)around.Invoke(tile, null)).Cast<Component>().Where(Tiles.All.Contains).ToList();
     }
 
     [Theory]

@@ -154,6 +154,7 @@ namespace OctaGrid
 				if (IsFinished())
 				{
 					CollectPhase();
+					return;
 				}
 			}
 		}

@@ -317,6 +317,7 @@ namespace HexaGrid
                     if (IsFinished())
                     {
                         CollectPhase();
+                        return;
                     }
                 }
             }

@@ -298,7 +298,10 @@ namespace ClassicGrid
 					FloodFill (j, k, new bool[Width, Height]);
 
 					if (IsFinished ())
+					{
 						CollectPhase ();
+						return;
+					}
 				}
 			}
 		}

@@ -230,6 +230,7 @@ namespace RombGrid
                     continue;
                 }                
                 CollectPhase();
+                return;
             }
             
         }
