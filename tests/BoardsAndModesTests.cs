@@ -313,6 +313,40 @@ public class BoardsAndModesTests
         }
     }
 
+    /// <summary>Holds mines in turn, those amid covered tiles first, until a covered tile without a flag fits; answers that tile.</summary>
+    private static Component Flag(Game game, Func<Component, bool> fits)
+    {
+        foreach (Component mine in Mines.OrderByDescending(m => Tiles.Around(m).Count(Tiles.Covered)))
+        {
+            game.Do(Tiles.Do("hold", mine));
+            Component tile = Tiles.All.FirstOrDefault(t => Tiles.Covered(t) && !Tiles.Is(t, "Flag") && fits(t));
+            if (tile != null)
+                return tile;
+        }
+        return null;
+    }
+
+    [Theory]
+    [InlineData(12, 5)]
+    [InlineData(12, 3)]
+    [InlineData(12, 4)]
+    [InlineData(13, 5)]
+    [InlineData(14, 5)]
+    [InlineData(15, 5)]
+    public void In_the_flags_mode_a_power_up_counts_a_mine_flagged_before_once(int level, int button)
+    {
+        using (Game game = Level(level, powerups: 1))
+        {
+            Func<Component, List<Component>> hit = t => button == 5 ? Tiles.Around(t).Append(t).ToList()
+                : Tiles.All.Where(n => (button == 3 ? Tiles.Index(n).x == Tiles.Index(t).x : Tiles.Index(n).y == Tiles.Index(t).y) && Vector2.Distance(Tiles.Index(n), Tiles.Index(t)) <= 4).ToList();
+            game.Do("click PlayButton");
+            Component tile = Flag(game, t => hit(t).Any(n => Tiles.Is(n, "Flag")) && game.Main.RevealedFlags + hit(t).Count(n => Tiles.Is(n, "Mine") && !Tiles.Is(n, "Flag")) < 4);
+            game.Do("click Button (" + button + ")", Tiles.Do("tap", tile), "wait 1");
+            Assert.False(game.Main.CollectPhase);
+            Assert.Equal(Mines.Count(m => Tiles.Is(m, "Flag")), game.Main.RevealedFlags);
+        }
+    }
+
     [Theory]
     [InlineData(20)]
     [InlineData(21)]

@@ -684,9 +684,10 @@ public class Element:MonoBehaviour
 
         if(Grid.Elements[i,j].Mine==true)
         {
+            bool flagged = Grid.Elements[i,j].Flag;
             Grid.Elements[i,j].FlagGO();
             Grid.Elements[i,j].ResetTexture();
-            if (Main.Instance.GameModeFlags == true) 
+            if ((Main.Instance.GameModeFlags == true)&&(flagged == false)) 
             {
                     Main.Instance.RevealedFlags++;
                     if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber) 
@@ -740,9 +741,10 @@ public class Element:MonoBehaviour
 					    
         if(Grid.Elements[i,(int)Index.y].Mine==true)
         {
+            bool flagged = Grid.Elements[i,(int)Index.y].Flag;
             Grid.Elements[i,(int)Index.y].FlagGO();
             Grid.Elements[i,(int)Index.y].ResetTexture();
-            if (Main.Instance.GameModeFlags == true) 
+            if ((Main.Instance.GameModeFlags == true)&&(flagged == false)) 
             {
                     Main.Instance.RevealedFlags++;
                     if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber) 
@@ -795,9 +797,10 @@ public class Element:MonoBehaviour
         AudioAssistant.Main.Shot("ExplosionGood",false);
         if(Grid.Elements[(int)Index.x,i].Mine==true)
         {
+            bool flagged = Grid.Elements[(int)Index.x,i].Flag;
             Grid.Elements[(int)Index.x,i].FlagGO();
             Grid.Elements[(int)Index.x,i].ResetTexture();
-            if (Main.Instance.GameModeFlags == true) 
+            if ((Main.Instance.GameModeFlags == true)&&(flagged == false)) 
             {
                     Main.Instance.RevealedFlags++;
                     if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber) 

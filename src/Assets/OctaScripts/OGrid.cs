@@ -376,9 +376,10 @@ namespace OctaGrid
 				if (tile.Chest) continue;
 				if (tile.Mine)
 				{
+					bool flagged = tile.Flag;
 					tile.FlagGO();
 					tile.ResetTexture();
-						if (CustomUnitySingleton<Main>.Instance.GameModeFlags)
+						if (CustomUnitySingleton<Main>.Instance.GameModeFlags && !flagged)
 						{
 							CustomUnitySingleton<Main>.Instance.RevealedFlags++;
 							if (CustomUnitySingleton<Main>.Instance.RevealedFlags == CustomUnitySingleton<Main>.Instance.FlagNumber)
@@ -408,9 +409,10 @@ namespace OctaGrid
 				if (Elements[xaux, y].Chest) continue;
 				if (Elements[xaux, y].Mine)
 				{
+					bool flagged = Elements[xaux, y].Flag;
 					Elements[xaux, y].FlagGO();
 					Elements[xaux, y].ResetTexture();
-					if (CustomUnitySingleton<Main>.Instance.GameModeFlags)
+					if (CustomUnitySingleton<Main>.Instance.GameModeFlags && !flagged)
 					{
 						CustomUnitySingleton<Main>.Instance.RevealedFlags++;
 						if (CustomUnitySingleton<Main>.Instance.RevealedFlags == CustomUnitySingleton<Main>.Instance.FlagNumber)
@@ -439,9 +441,10 @@ namespace OctaGrid
 				if (Elements[x, yaux].Chest) continue;
 				if (Elements[x, yaux].Mine)
 				{
+					bool flagged = Elements[x, yaux].Flag;
 					Elements[x, yaux].FlagGO();
 					Elements[x, yaux].ResetTexture();
-					if (CustomUnitySingleton<Main>.Instance.GameModeFlags)
+					if (CustomUnitySingleton<Main>.Instance.GameModeFlags && !flagged)
 					{
 						CustomUnitySingleton<Main>.Instance.RevealedFlags++;
 						if (CustomUnitySingleton<Main>.Instance.RevealedFlags == CustomUnitySingleton<Main>.Instance.FlagNumber)

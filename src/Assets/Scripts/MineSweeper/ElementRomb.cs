@@ -469,10 +469,11 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 		if (!RombGrid.Grid.Elements[i,j].Mine)
 			yield break;
 
+		bool flagged = RombGrid.Grid.Elements[i,j].Flag;
 		RombGrid.Grid.Elements[i,j].FlagGO();
 		RombGrid.Grid.Elements[i,j].ResetTexture();
 		
-		if (!Main.Instance.GameModeFlags)
+		if (!Main.Instance.GameModeFlags || flagged)
 			yield break;
 		Main.Instance.RevealedFlags++;
 		if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber)
@@ -522,10 +523,11 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 		if (!RombGrid.Grid.Elements[i,(int) Index.y].Mine)
 			yield break;
 
+		bool flagged = RombGrid.Grid.Elements[i,(int) Index.y].Flag;
 		RombGrid.Grid.Elements[i,(int) Index.y].FlagGO();
 		RombGrid.Grid.Elements[i,(int) Index.y].ResetTexture();
 		
-		if (!Main.Instance.GameModeFlags)
+		if (!Main.Instance.GameModeFlags || flagged)
 			yield break;
 		Main.Instance.RevealedFlags++;
 		if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber)
@@ -576,10 +578,11 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 		if (!RombGrid.Grid.Elements[(int) Index.x,i].Mine)
 			yield break;
 
+		bool flagged = RombGrid.Grid.Elements[(int) Index.x,i].Flag;
 		RombGrid.Grid.Elements[(int) Index.x,i].FlagGO();
 		RombGrid.Grid.Elements[(int) Index.x,i].ResetTexture();
 		
-		if (!Main.Instance.GameModeFlags)
+		if (!Main.Instance.GameModeFlags || flagged)
 			yield break;
 
 		Main.Instance.RevealedFlags++;

@@ -548,10 +548,11 @@ public class ElementHex : MonoBehaviour
         if (!HexaGrid.Grid.Elements[i, j].Mine)
             yield break;
 
+        bool flagged = HexaGrid.Grid.Elements[i, j].Flag;
         HexaGrid.Grid.Elements[i, j].FlagGO();
         HexaGrid.Grid.Elements[i, j].ResetTexture();
 
-        if (!Main.Instance.GameModeFlags)
+        if (!Main.Instance.GameModeFlags || flagged)
             yield break;
 
         Main.Instance.RevealedFlags++;
@@ -608,10 +609,11 @@ public class ElementHex : MonoBehaviour
         if (!HexaGrid.Grid.Elements[i, (int) Index.y].Mine)
             yield break;
 
+        bool flagged = HexaGrid.Grid.Elements[i, (int) Index.y].Flag;
         HexaGrid.Grid.Elements[i, (int) Index.y].FlagGO();
         HexaGrid.Grid.Elements[i, (int) Index.y].ResetTexture();
 
-        if (!Main.Instance.GameModeFlags)
+        if (!Main.Instance.GameModeFlags || flagged)
             yield break;
 
         Main.Instance.RevealedFlags++;
@@ -667,10 +669,11 @@ public class ElementHex : MonoBehaviour
         if (!HexaGrid.Grid.Elements[(int) Index.x, i].Mine)
             yield break;
 
+        bool flagged = HexaGrid.Grid.Elements[(int) Index.x, i].Flag;
         HexaGrid.Grid.Elements[(int) Index.x, i].FlagGO();
         HexaGrid.Grid.Elements[(int) Index.x, i].ResetTexture();
 
-        if (!Main.Instance.GameModeFlags)
+        if (!Main.Instance.GameModeFlags || flagged)
             yield break;
 
         Main.Instance.RevealedFlags++;
