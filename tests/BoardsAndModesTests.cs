@@ -348,6 +348,21 @@ public class BoardsAndModesTests
     }
 
     [Theory]
+    [InlineData(12)]
+    [InlineData(13)]
+    [InlineData(14)]
+    [InlineData(15)]
+    public void In_the_flags_mode_a_power_up_that_finds_the_last_flag_ends_the_level_once(int level)
+    {
+        using (Game game = Level(level, powerups: 1))
+        {
+            game.Do("click PlayButton");
+            Component tile = Flag(game, t => game.Main.RevealedFlags + Tiles.Around(t).Append(t).Count(n => Tiles.Is(n, "Mine") && !Tiles.Is(n, "Flag")) == 4);
+            Assert.Single(Regex.Matches(Log(game, "click Button (5)", Tiles.Do("tap", tile), "wait 6"), "Analytics: End Game"));
+        }
+    }
+
+    [Theory]
     [InlineData(20)]
     [InlineData(21)]
     [InlineData(22)]

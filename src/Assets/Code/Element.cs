@@ -657,6 +657,8 @@ public class Element:MonoBehaviour
 
     IEnumerator SquareDetonate(int i,int j)
     {
+        if(Main.Instance.CollectPhase==true)
+            yield break;
         if(i<0)
             yield break;
         if(j<0)
@@ -717,6 +719,8 @@ public class Element:MonoBehaviour
 	}
     IEnumerator HorizontalDetonator(int i)
     {
+        if(Main.Instance.CollectPhase==true)
+            yield break;
         if(i<0)
             yield break;
         if(i>=Main.Instance.BoardLenght)
@@ -774,6 +778,8 @@ public class Element:MonoBehaviour
 	}
     IEnumerator VerticalDetonator(int i)
     {
+        if(Main.Instance.CollectPhase==true)
+            yield break;
         if(i<0)
             yield break;
         if(i>=Main.Instance.BoardHeight)

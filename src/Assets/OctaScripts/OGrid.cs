@@ -371,6 +371,7 @@ namespace OctaGrid
 		{
 			foreach (ElementOctagon tile in Elements[x, y].TilesArround())
 			{
+				if (CustomUnitySingleton<Main>.Instance.CollectPhase) break;
 				if (tile.Disabled || tile.Rock) continue;
 				FloodFill((int)tile.Index.x, (int)tile.Index.y, new bool[Width, Height]);
 				if (tile.Chest) continue;
@@ -393,7 +394,7 @@ namespace OctaGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 
 			UIManager.UpdateScore();
-			if (IsFinished())
+			if (IsFinished() && !CustomUnitySingleton<Main>.Instance.CollectPhase)
 			{
 				CollectPhase();
 			}
@@ -403,6 +404,7 @@ namespace OctaGrid
 		{
 			for (int xaux = x - 4; xaux <= x + 4; xaux++)
 			{
+				if (CustomUnitySingleton<Main>.Instance.CollectPhase) break;
 				if (xaux < 0 || xaux >= Width) continue;
 				if (Elements[xaux, y].Disabled || Elements[xaux, y].Rock) continue;
 				FloodFill(xaux, y, new bool[Width, Height]);
@@ -426,7 +428,7 @@ namespace OctaGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 
 			UIManager.UpdateScore();
-			if (IsFinished())
+			if (IsFinished() && !CustomUnitySingleton<Main>.Instance.CollectPhase)
 			{
 				CollectPhase();
 			}
@@ -435,6 +437,7 @@ namespace OctaGrid
 		{
 			for (int yaux = y - 4; yaux <= y + 4; yaux++)
 			{
+				if (CustomUnitySingleton<Main>.Instance.CollectPhase) break;
 				if (yaux < 0 || yaux >= Height) continue;
 				if (Elements[x, yaux].Disabled || Elements[x, yaux].Rock) continue;
 				FloodFill(x, yaux, new bool[Width, Height]);
@@ -457,7 +460,7 @@ namespace OctaGrid
 			}
 			ScoringSystem.TotalScore += CurrentPoints;
 			UIManager.UpdateScore();
-			if (IsFinished())
+			if (IsFinished() && !CustomUnitySingleton<Main>.Instance.CollectPhase)
 			{
 				CollectPhase();
 			}

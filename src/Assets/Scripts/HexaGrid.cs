@@ -629,7 +629,7 @@ namespace HexaGrid
 
             UIManager.UpdateScore();
 
-            if (IsFinished())
+            if (IsFinished() && !Main.Instance.CollectPhase)
             {
                 CollectPhase();
             }
@@ -641,7 +641,7 @@ namespace HexaGrid
 
             UIManager.UpdateScore();
 
-            if (IsFinished())
+            if (IsFinished() && !Main.Instance.CollectPhase)
             {
                 CollectPhase();
             }
@@ -653,7 +653,7 @@ namespace HexaGrid
 
             UIManager.UpdateScore();
 
-            if (IsFinished())
+            if (IsFinished() && !Main.Instance.CollectPhase)
             {
                 CollectPhase();
             }

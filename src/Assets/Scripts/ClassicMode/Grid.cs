@@ -607,7 +607,7 @@ namespace ClassicGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 			UIManager.UpdateScore ();
 
-			if (IsFinished ())
+			if (IsFinished () && !CustomUnitySingleton <Main> .Instance.CollectPhase)
 				CollectPhase ();
 		}
 
@@ -616,7 +616,7 @@ namespace ClassicGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 			UIManager.UpdateScore ();
 
-			if (IsFinished ())
+			if (IsFinished () && !CustomUnitySingleton <Main> .Instance.CollectPhase)
 				CollectPhase ();	
 		}
 
@@ -625,7 +625,7 @@ namespace ClassicGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 			UIManager.UpdateScore ();
 
-			if (IsFinished ())
+			if (IsFinished () && !CustomUnitySingleton <Main> .Instance.CollectPhase)
 				CollectPhase ();
 		}
 

@@ -448,6 +448,8 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 
 	IEnumerator SquareDetonate(int i,int j)
 	{
+		if (Main.Instance.CollectPhase)
+			yield break;
 		if (i < 0 || j < 0 || i >= Main.Instance.BoardLenght || j >= Main.Instance.BoardHeight)
 			yield break;
 		if (RombGrid.Grid.Elements[i,j].Disabled || RombGrid.Grid.Elements[i,j].Rock)
@@ -502,6 +504,8 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 
 	IEnumerator HorizontalDetonator(int i)
 	{
+		if (Main.Instance.CollectPhase)
+			yield break;
 		if (i < 0 || i >= Main.Instance.BoardLenght)
 			yield break;
 		if (RombGrid.Grid.Elements[i, (int) Index.y].Disabled || RombGrid.Grid.Elements[i, (int) Index.y].Rock)
@@ -556,6 +560,8 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 
 	IEnumerator VerticalDetonator(int i)
 	{
+		if (Main.Instance.CollectPhase)
+			yield break;
 		if (i < 0 || i >= Main.Instance.BoardHeight)
 			yield break;
 		if (Index.x != RombGrid.Grid.Elements[(int) Index.x, i].Index.x)

@@ -517,6 +517,9 @@ public class ElementHex : MonoBehaviour
 
     private IEnumerator SquareDetonate(int i, int j)
     {
+        if (Main.Instance.CollectPhase)
+            yield break;
+
         if (i < 0 || j < 0 || i >= Main.Instance.BoardLenght || j >= Main.Instance.BoardHeight)
             yield break;
 
@@ -586,6 +589,9 @@ public class ElementHex : MonoBehaviour
 
     private IEnumerator HorizontalDetonator(int i)
     {
+        if (Main.Instance.CollectPhase)
+            yield break;
+
         if (i < 0 || i >= Main.Instance.BoardLenght)
             yield break;
 
@@ -646,6 +652,9 @@ public class ElementHex : MonoBehaviour
 
     private IEnumerator VerticalDetonator(int i)
     {
+        if (Main.Instance.CollectPhase)
+            yield break;
+
         if (i < 0 || i >= Main.Instance.BoardHeight)
             yield break;
 

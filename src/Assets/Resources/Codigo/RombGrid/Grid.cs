@@ -481,7 +481,7 @@ namespace RombGrid
         {
             ScoringSystem.TotalScore += CurrentPoints;
             UIManager.UpdateScore();
-            if (!IsFinished()) {return;}
+            if (!IsFinished() || Main.Instance.CollectPhase) {return;}
             CollectPhase();
         }
 
@@ -489,7 +489,7 @@ namespace RombGrid
         {
             ScoringSystem.TotalScore += CurrentPoints;
             UIManager.UpdateScore();
-            if (!IsFinished()) {return;}
+            if (!IsFinished() || Main.Instance.CollectPhase) {return;}
             CollectPhase();
         }
 
@@ -497,7 +497,7 @@ namespace RombGrid
         {
             ScoringSystem.TotalScore += CurrentPoints;
             UIManager.UpdateScore();
-            if (!IsFinished()) {return;}
+            if (!IsFinished() || Main.Instance.CollectPhase) {return;}
             CollectPhase();
         }
 
