@@ -1,5 +1,9 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -136,7 +140,47 @@ public class BoardsAndModesTests
                 game.Do(Tiles.Do("hold", mine));
             game.Do(Tiles.Do("double", number));
             Assert.DoesNotContain(Tiles.Around(number), n => Tiles.Covered(n) && !Tiles.Is(n, "Mine"));
+
+            // A chord that uncovers the last safe tile ends the level once, though tiles are left in its loop.
+            var chord = (from n in Tiles.All where !Tiles.Is(n, "Mine") && Tiles.Adjacent(n) > 0
+                         let loop = Chorded(n)
+                         from c in loop
+                         where c != n && Tiles.Covered(c) && !Tiles.Is(c, "Mine") && !Tiles.Around(c).Any(a => !Tiles.Is(a, "Mine") && Tiles.Adjacent(a) == 0)
+                             && loop.Skip(loop.IndexOf(c) + 1).Any(a => !Tiles.Is(a, "Mine"))
+                         select new { n, c }).First();
+            foreach (Component tile in Tiles.All.Where(t => t != chord.c && !Tiles.Is(t, "Mine")).ToList())
+                if (Tiles.Covered(tile))
+                    game.Do(Tiles.Do("tap", tile));
+            foreach (Component mine in Tiles.Around(chord.n).Where(m => Tiles.Is(m, "Mine") && !Tiles.Is(m, "Flag")))
+                game.Do(Tiles.Do("hold", mine));
+            Assert.Single(Regex.Matches(Log(game, Tiles.Do("double", chord.n), "wait 6"), "Analytics: End Game"));
         }
+    }
+
+    /// <summary>What the game writes to its log (Debug, standard error) while the player does that.</summary>
+    private static string Log(Game game, params string[] commands)
+    {
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            game.Do(commands);
+        }
+        finally
+        {
+            Console.SetError(error);
+        }
+        return log.ToString();
+    }
+
+    /// <summary>The tiles a chord on this one goes through, in its grid's order.</summary>
+    private static List<Component> Chorded(Component tile)
+    {
+        System.Reflection.MethodInfo around = tile.GetType().GetMethod("TilesArround");
+        if (around == null)
+            return Tiles.Around(tile).OrderBy(t => Tiles.Index(t).x).ThenBy(t => Tiles.Index(t).y).ToList();
+        return ((IEnumerable)around.Invoke(tile, null)).Cast<Component>().Where(Tiles.All.Contains).ToList();
     }
 
     [Theory]
@@ -245,6 +289,8 @@ public class BoardsAndModesTests
             int covered = Tiles.All.Count(Tiles.Covered);
             Assert.Contains("Amount: 1/4", game.Do(Tiles.Do("hold", first), "show"));
             Assert.True(Tiles.All.Count(Tiles.Covered) < covered);
+            Assert.Contains("Amount: 0/4", game.Do(Tiles.Do("hold", first), "show"));
+            game.Do(Tiles.Do("hold", first));
             foreach (Component mine in Mines.Where(m => !Tiles.Is(m, "Flag")).Take(3))
                 game.Do(Tiles.Do("hold", mine));
             Assert.True(game.Main.CollectPhase);
@@ -264,6 +310,55 @@ public class BoardsAndModesTests
             Assert.Equal(0, game.Main.ShieldCount);
             Assert.DoesNotContain("PopupLose", game.Do("wait 2", "show"));
             Assert.Contains("PopupLose", game.Do(Tiles.Do("hold", Safe()), "wait 2", "show"));
+        }
+    }
+
+    /// <summary>Holds mines in turn, those amid covered tiles first, until a covered tile without a flag fits; answers that tile.</summary>
+    private static Component Flag(Game game, Func<Component, bool> fits)
+    {
+        foreach (Component mine in Mines.OrderByDescending(m => Tiles.Around(m).Count(Tiles.Covered)))
+        {
+            game.Do(Tiles.Do("hold", mine));
+            Component tile = Tiles.All.FirstOrDefault(t => Tiles.Covered(t) && !Tiles.Is(t, "Flag") && fits(t));
+            if (tile != null)
+                return tile;
+        }
+        return null;
+    }
+
+    [Theory]
+    [InlineData(12, 5)]
+    [InlineData(12, 3)]
+    [InlineData(12, 4)]
+    [InlineData(13, 5)]
+    [InlineData(14, 5)]
+    [InlineData(15, 5)]
+    public void In_the_flags_mode_a_power_up_counts_a_mine_flagged_before_once(int level, int button)
+    {
+        using (Game game = Level(level, powerups: 1))
+        {
+            Func<Component, List<Component>> hit = t => button == 5 ? Tiles.Around(t).Append(t).ToList()
+                : Tiles.All.Where(n => (button == 3 ? Tiles.Index(n).x == Tiles.Index(t).x : Tiles.Index(n).y == Tiles.Index(t).y) && Vector2.Distance(Tiles.Index(n), Tiles.Index(t)) <= 4).ToList();
+            game.Do("click PlayButton");
+            Component tile = Flag(game, t => hit(t).Any(n => Tiles.Is(n, "Flag")) && game.Main.RevealedFlags + hit(t).Count(n => Tiles.Is(n, "Mine") && !Tiles.Is(n, "Flag")) < 4);
+            game.Do("click Button (" + button + ")", Tiles.Do("tap", tile), "wait 1");
+            Assert.False(game.Main.CollectPhase);
+            Assert.Equal(Mines.Count(m => Tiles.Is(m, "Flag")), game.Main.RevealedFlags);
+        }
+    }
+
+    [Theory]
+    [InlineData(12)]
+    [InlineData(13)]
+    [InlineData(14)]
+    [InlineData(15)]
+    public void In_the_flags_mode_a_power_up_that_finds_the_last_flag_ends_the_level_once(int level)
+    {
+        using (Game game = Level(level, powerups: 1))
+        {
+            game.Do("click PlayButton");
+            Component tile = Flag(game, t => game.Main.RevealedFlags + Tiles.Around(t).Append(t).Count(n => Tiles.Is(n, "Mine") && !Tiles.Is(n, "Flag")) == 4);
+            Assert.Single(Regex.Matches(Log(game, "click Button (5)", Tiles.Do("tap", tile), "wait 6"), "Analytics: End Game"));
         }
     }
 
@@ -406,6 +501,22 @@ public class BoardsAndModesTests
             Assert.Equal(Tiles.Elements.Length * 15 / 100, Tiles.All.Count(t => !Tiles.Covered(t)) - revealed);
             Assert.All(Tiles.All.Where(t => !Tiles.Covered(t)), t => Assert.Equal(Tiles.Shown(t), Tiles.Char(t)));
             Assert.DoesNotContain(Mines, m => !Tiles.Covered(m));
+        }
+    }
+
+    [Theory]
+    [InlineData(12)]
+    [InlineData(13)]
+    [InlineData(14)]
+    [InlineData(15)]
+    public void In_the_flags_mode_headstart_scores_each_tile_it_reveals_once(int level)
+    {
+        using (Game game = Level(level))
+        {
+            List<Component> covered = Tiles.All.Where(Tiles.Covered).ToList();
+            int score = ScoringSystem.TotalScore;
+            game.Do("click HeadStartButton");
+            Assert.Equal(score + covered.Where(t => !Tiles.Covered(t)).Sum(t => Tiles.Adjacent(t) * 100 + 100), ScoringSystem.TotalScore);
         }
     }
 }

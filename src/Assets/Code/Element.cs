@@ -657,6 +657,8 @@ public class Element:MonoBehaviour
 
     IEnumerator SquareDetonate(int i,int j)
     {
+        if(Main.Instance.CollectPhase==true)
+            yield break;
         if(i<0)
             yield break;
         if(j<0)
@@ -684,9 +686,10 @@ public class Element:MonoBehaviour
 
         if(Grid.Elements[i,j].Mine==true)
         {
+            bool flagged = Grid.Elements[i,j].Flag;
             Grid.Elements[i,j].FlagGO();
             Grid.Elements[i,j].ResetTexture();
-            if (Main.Instance.GameModeFlags == true) 
+            if ((Main.Instance.GameModeFlags == true)&&(flagged == false)) 
             {
                     Main.Instance.RevealedFlags++;
                     if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber) 
@@ -716,6 +719,8 @@ public class Element:MonoBehaviour
 	}
     IEnumerator HorizontalDetonator(int i)
     {
+        if(Main.Instance.CollectPhase==true)
+            yield break;
         if(i<0)
             yield break;
         if(i>=Main.Instance.BoardLenght)
@@ -740,9 +745,10 @@ public class Element:MonoBehaviour
 					    
         if(Grid.Elements[i,(int)Index.y].Mine==true)
         {
+            bool flagged = Grid.Elements[i,(int)Index.y].Flag;
             Grid.Elements[i,(int)Index.y].FlagGO();
             Grid.Elements[i,(int)Index.y].ResetTexture();
-            if (Main.Instance.GameModeFlags == true) 
+            if ((Main.Instance.GameModeFlags == true)&&(flagged == false)) 
             {
                     Main.Instance.RevealedFlags++;
                     if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber) 
@@ -772,6 +778,8 @@ public class Element:MonoBehaviour
 	}
     IEnumerator VerticalDetonator(int i)
     {
+        if(Main.Instance.CollectPhase==true)
+            yield break;
         if(i<0)
             yield break;
         if(i>=Main.Instance.BoardHeight)
@@ -795,9 +803,10 @@ public class Element:MonoBehaviour
         AudioAssistant.Main.Shot("ExplosionGood",false);
         if(Grid.Elements[(int)Index.x,i].Mine==true)
         {
+            bool flagged = Grid.Elements[(int)Index.x,i].Flag;
             Grid.Elements[(int)Index.x,i].FlagGO();
             Grid.Elements[(int)Index.x,i].ResetTexture();
-            if (Main.Instance.GameModeFlags == true) 
+            if ((Main.Instance.GameModeFlags == true)&&(flagged == false)) 
             {
                     Main.Instance.RevealedFlags++;
                     if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber) 

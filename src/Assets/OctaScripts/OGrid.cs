@@ -154,6 +154,7 @@ namespace OctaGrid
 				if (IsFinished())
 				{
 					CollectPhase();
+					return;
 				}
 			}
 		}
@@ -214,7 +215,7 @@ namespace OctaGrid
 				int position = allpositions[i];
 				int currentline = position / CustomUnitySingleton<Main>.Instance.BoardLenght;
 				int currentcollumn = position - currentline * CustomUnitySingleton<Main>.Instance.BoardLenght;
-				if (Elements[currentcollumn, currentline].Mine || Elements[currentcollumn, currentline].Rock || Elements[currentcollumn, currentline].Chest || Elements[currentcollumn, currentline].Disabled || Elements[currentcollumn, currentline].Empty) continue;
+				if (Elements[currentcollumn, currentline].Mine || Elements[currentcollumn, currentline].Rock || Elements[currentcollumn, currentline].Chest || Elements[currentcollumn, currentline].Disabled || Elements[currentcollumn, currentline].Empty || Elements[currentcollumn, currentline].Clicked) continue;
 				if (Elements[currentcollumn, currentline].Mine)
 				{
 					Elements[currentcollumn, currentline].FlagGO();
@@ -370,14 +371,16 @@ namespace OctaGrid
 		{
 			foreach (ElementOctagon tile in Elements[x, y].TilesArround())
 			{
+				if (CustomUnitySingleton<Main>.Instance.CollectPhase) break;
 				if (tile.Disabled || tile.Rock) continue;
 				FloodFill((int)tile.Index.x, (int)tile.Index.y, new bool[Width, Height]);
 				if (tile.Chest) continue;
 				if (tile.Mine)
 				{
+					bool flagged = tile.Flag;
 					tile.FlagGO();
 					tile.ResetTexture();
-						if (CustomUnitySingleton<Main>.Instance.GameModeFlags)
+						if (CustomUnitySingleton<Main>.Instance.GameModeFlags && !flagged)
 						{
 							CustomUnitySingleton<Main>.Instance.RevealedFlags++;
 							if (CustomUnitySingleton<Main>.Instance.RevealedFlags == CustomUnitySingleton<Main>.Instance.FlagNumber)
@@ -391,7 +394,7 @@ namespace OctaGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 
 			UIManager.UpdateScore();
-			if (IsFinished())
+			if (IsFinished() && !CustomUnitySingleton<Main>.Instance.CollectPhase)
 			{
 				CollectPhase();
 			}
@@ -401,15 +404,17 @@ namespace OctaGrid
 		{
 			for (int xaux = x - 4; xaux <= x + 4; xaux++)
 			{
+				if (CustomUnitySingleton<Main>.Instance.CollectPhase) break;
 				if (xaux < 0 || xaux >= Width) continue;
 				if (Elements[xaux, y].Disabled || Elements[xaux, y].Rock) continue;
 				FloodFill(xaux, y, new bool[Width, Height]);
 				if (Elements[xaux, y].Chest) continue;
 				if (Elements[xaux, y].Mine)
 				{
+					bool flagged = Elements[xaux, y].Flag;
 					Elements[xaux, y].FlagGO();
 					Elements[xaux, y].ResetTexture();
-					if (CustomUnitySingleton<Main>.Instance.GameModeFlags)
+					if (CustomUnitySingleton<Main>.Instance.GameModeFlags && !flagged)
 					{
 						CustomUnitySingleton<Main>.Instance.RevealedFlags++;
 						if (CustomUnitySingleton<Main>.Instance.RevealedFlags == CustomUnitySingleton<Main>.Instance.FlagNumber)
@@ -423,7 +428,7 @@ namespace OctaGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 
 			UIManager.UpdateScore();
-			if (IsFinished())
+			if (IsFinished() && !CustomUnitySingleton<Main>.Instance.CollectPhase)
 			{
 				CollectPhase();
 			}
@@ -432,15 +437,17 @@ namespace OctaGrid
 		{
 			for (int yaux = y - 4; yaux <= y + 4; yaux++)
 			{
+				if (CustomUnitySingleton<Main>.Instance.CollectPhase) break;
 				if (yaux < 0 || yaux >= Height) continue;
 				if (Elements[x, yaux].Disabled || Elements[x, yaux].Rock) continue;
 				FloodFill(x, yaux, new bool[Width, Height]);
 				if (Elements[x, yaux].Chest) continue;
 				if (Elements[x, yaux].Mine)
 				{
+					bool flagged = Elements[x, yaux].Flag;
 					Elements[x, yaux].FlagGO();
 					Elements[x, yaux].ResetTexture();
-					if (CustomUnitySingleton<Main>.Instance.GameModeFlags)
+					if (CustomUnitySingleton<Main>.Instance.GameModeFlags && !flagged)
 					{
 						CustomUnitySingleton<Main>.Instance.RevealedFlags++;
 						if (CustomUnitySingleton<Main>.Instance.RevealedFlags == CustomUnitySingleton<Main>.Instance.FlagNumber)
@@ -453,7 +460,7 @@ namespace OctaGrid
 			}
 			ScoringSystem.TotalScore += CurrentPoints;
 			UIManager.UpdateScore();
-			if (IsFinished())
+			if (IsFinished() && !CustomUnitySingleton<Main>.Instance.CollectPhase)
 			{
 				CollectPhase();
 			}

@@ -317,6 +317,7 @@ namespace HexaGrid
                     if (IsFinished())
                     {
                         CollectPhase();
+                        return;
                     }
                 }
             }
@@ -407,7 +408,7 @@ namespace HexaGrid
                 int row = index / Main.Instance.BoardLenght;
                 int col = index - row * Main.Instance.BoardLenght;
 
-                if (Elements[col, row].Mine || Elements[col, row].Rock || Elements[col, row].Chest || Elements[col, row].Disabled || Elements[col, row].Empty)
+                if (Elements[col, row].Mine || Elements[col, row].Rock || Elements[col, row].Chest || Elements[col, row].Disabled || Elements[col, row].Empty || Elements[col, row].Clicked)
                 {
 
                 }
@@ -628,7 +629,7 @@ namespace HexaGrid
 
             UIManager.UpdateScore();
 
-            if (IsFinished())
+            if (IsFinished() && !Main.Instance.CollectPhase)
             {
                 CollectPhase();
             }
@@ -640,7 +641,7 @@ namespace HexaGrid
 
             UIManager.UpdateScore();
 
-            if (IsFinished())
+            if (IsFinished() && !Main.Instance.CollectPhase)
             {
                 CollectPhase();
             }
@@ -652,7 +653,7 @@ namespace HexaGrid
 
             UIManager.UpdateScore();
 
-            if (IsFinished())
+            if (IsFinished() && !Main.Instance.CollectPhase)
             {
                 CollectPhase();
             }

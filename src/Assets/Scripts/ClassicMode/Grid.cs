@@ -298,7 +298,10 @@ namespace ClassicGrid
 					FloodFill (j, k, new bool[Width, Height]);
 
 					if (IsFinished ())
+					{
 						CollectPhase ();
+						return;
+					}
 				}
 			}
 		}
@@ -382,7 +385,7 @@ namespace ClassicGrid
 				int y = index / CustomUnitySingleton <Main> .Instance.BoardLenght;
 				int x = index - y * CustomUnitySingleton <Main> .Instance.BoardLenght;
 
-				if (Elements [x, y].Mine || Elements [x, y].Rock || Elements [x, y].Chest || Elements [x, y].Disabled || Elements [x, y].Empty)
+				if (Elements [x, y].Mine || Elements [x, y].Rock || Elements [x, y].Chest || Elements [x, y].Disabled || Elements [x, y].Empty || Elements [x, y].Clicked)
 					continue;
 
 				if (Elements [x, y].Mine)
@@ -604,7 +607,7 @@ namespace ClassicGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 			UIManager.UpdateScore ();
 
-			if (IsFinished ())
+			if (IsFinished () && !CustomUnitySingleton <Main> .Instance.CollectPhase)
 				CollectPhase ();
 		}
 
@@ -613,7 +616,7 @@ namespace ClassicGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 			UIManager.UpdateScore ();
 
-			if (IsFinished ())
+			if (IsFinished () && !CustomUnitySingleton <Main> .Instance.CollectPhase)
 				CollectPhase ();	
 		}
 
@@ -622,7 +625,7 @@ namespace ClassicGrid
 			ScoringSystem.TotalScore += CurrentPoints;
 			UIManager.UpdateScore ();
 
-			if (IsFinished ())
+			if (IsFinished () && !CustomUnitySingleton <Main> .Instance.CollectPhase)
 				CollectPhase ();
 		}
 

@@ -448,6 +448,8 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 
 	IEnumerator SquareDetonate(int i,int j)
 	{
+		if (Main.Instance.CollectPhase)
+			yield break;
 		if (i < 0 || j < 0 || i >= Main.Instance.BoardLenght || j >= Main.Instance.BoardHeight)
 			yield break;
 		if (RombGrid.Grid.Elements[i,j].Disabled || RombGrid.Grid.Elements[i,j].Rock)
@@ -469,10 +471,11 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 		if (!RombGrid.Grid.Elements[i,j].Mine)
 			yield break;
 
+		bool flagged = RombGrid.Grid.Elements[i,j].Flag;
 		RombGrid.Grid.Elements[i,j].FlagGO();
 		RombGrid.Grid.Elements[i,j].ResetTexture();
 		
-		if (!Main.Instance.GameModeFlags)
+		if (!Main.Instance.GameModeFlags || flagged)
 			yield break;
 		Main.Instance.RevealedFlags++;
 		if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber)
@@ -501,6 +504,8 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 
 	IEnumerator HorizontalDetonator(int i)
 	{
+		if (Main.Instance.CollectPhase)
+			yield break;
 		if (i < 0 || i >= Main.Instance.BoardLenght)
 			yield break;
 		if (RombGrid.Grid.Elements[i, (int) Index.y].Disabled || RombGrid.Grid.Elements[i, (int) Index.y].Rock)
@@ -522,10 +527,11 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 		if (!RombGrid.Grid.Elements[i,(int) Index.y].Mine)
 			yield break;
 
+		bool flagged = RombGrid.Grid.Elements[i,(int) Index.y].Flag;
 		RombGrid.Grid.Elements[i,(int) Index.y].FlagGO();
 		RombGrid.Grid.Elements[i,(int) Index.y].ResetTexture();
 		
-		if (!Main.Instance.GameModeFlags)
+		if (!Main.Instance.GameModeFlags || flagged)
 			yield break;
 		Main.Instance.RevealedFlags++;
 		if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber)
@@ -554,6 +560,8 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 
 	IEnumerator VerticalDetonator(int i)
 	{
+		if (Main.Instance.CollectPhase)
+			yield break;
 		if (i < 0 || i >= Main.Instance.BoardHeight)
 			yield break;
 		if (Index.x != RombGrid.Grid.Elements[(int) Index.x, i].Index.x)
@@ -576,10 +584,11 @@ internal  LongPressGesture HoldClick;					//Hold Click event
 		if (!RombGrid.Grid.Elements[(int) Index.x,i].Mine)
 			yield break;
 
+		bool flagged = RombGrid.Grid.Elements[(int) Index.x,i].Flag;
 		RombGrid.Grid.Elements[(int) Index.x,i].FlagGO();
 		RombGrid.Grid.Elements[(int) Index.x,i].ResetTexture();
 		
-		if (!Main.Instance.GameModeFlags)
+		if (!Main.Instance.GameModeFlags || flagged)
 			yield break;
 
 		Main.Instance.RevealedFlags++;

@@ -517,6 +517,9 @@ public class ElementHex : MonoBehaviour
 
     private IEnumerator SquareDetonate(int i, int j)
     {
+        if (Main.Instance.CollectPhase)
+            yield break;
+
         if (i < 0 || j < 0 || i >= Main.Instance.BoardLenght || j >= Main.Instance.BoardHeight)
             yield break;
 
@@ -548,10 +551,11 @@ public class ElementHex : MonoBehaviour
         if (!HexaGrid.Grid.Elements[i, j].Mine)
             yield break;
 
+        bool flagged = HexaGrid.Grid.Elements[i, j].Flag;
         HexaGrid.Grid.Elements[i, j].FlagGO();
         HexaGrid.Grid.Elements[i, j].ResetTexture();
 
-        if (!Main.Instance.GameModeFlags)
+        if (!Main.Instance.GameModeFlags || flagged)
             yield break;
 
         Main.Instance.RevealedFlags++;
@@ -585,6 +589,9 @@ public class ElementHex : MonoBehaviour
 
     private IEnumerator HorizontalDetonator(int i)
     {
+        if (Main.Instance.CollectPhase)
+            yield break;
+
         if (i < 0 || i >= Main.Instance.BoardLenght)
             yield break;
 
@@ -608,10 +615,11 @@ public class ElementHex : MonoBehaviour
         if (!HexaGrid.Grid.Elements[i, (int) Index.y].Mine)
             yield break;
 
+        bool flagged = HexaGrid.Grid.Elements[i, (int) Index.y].Flag;
         HexaGrid.Grid.Elements[i, (int) Index.y].FlagGO();
         HexaGrid.Grid.Elements[i, (int) Index.y].ResetTexture();
 
-        if (!Main.Instance.GameModeFlags)
+        if (!Main.Instance.GameModeFlags || flagged)
             yield break;
 
         Main.Instance.RevealedFlags++;
@@ -644,6 +652,9 @@ public class ElementHex : MonoBehaviour
 
     private IEnumerator VerticalDetonator(int i)
     {
+        if (Main.Instance.CollectPhase)
+            yield break;
+
         if (i < 0 || i >= Main.Instance.BoardHeight)
             yield break;
 
@@ -667,10 +678,11 @@ public class ElementHex : MonoBehaviour
         if (!HexaGrid.Grid.Elements[(int) Index.x, i].Mine)
             yield break;
 
+        bool flagged = HexaGrid.Grid.Elements[(int) Index.x, i].Flag;
         HexaGrid.Grid.Elements[(int) Index.x, i].FlagGO();
         HexaGrid.Grid.Elements[(int) Index.x, i].ResetTexture();
 
-        if (!Main.Instance.GameModeFlags)
+        if (!Main.Instance.GameModeFlags || flagged)
             yield break;
 
         Main.Instance.RevealedFlags++;

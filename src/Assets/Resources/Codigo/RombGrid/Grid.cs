@@ -230,6 +230,7 @@ namespace RombGrid
                     continue;
                 }                
                 CollectPhase();
+                return;
             }
             
         }
@@ -308,7 +309,7 @@ namespace RombGrid
                 int y = index / Main.Instance.BoardLenght;
                 int x = index - (y * Main.Instance.BoardLenght);
 
-                if (Elements[x,y].Mine || Elements[x, y].Rock || Elements[x, y].Chest || Elements[x, y].Disabled || Elements[x, y].Empty)
+                if (Elements[x,y].Mine || Elements[x, y].Rock || Elements[x, y].Chest || Elements[x, y].Disabled || Elements[x, y].Empty || Elements[x, y].Clicked)
                 {
                     continue;
                 }
@@ -480,7 +481,7 @@ namespace RombGrid
         {
             ScoringSystem.TotalScore += CurrentPoints;
             UIManager.UpdateScore();
-            if (!IsFinished()) {return;}
+            if (!IsFinished() || Main.Instance.CollectPhase) {return;}
             CollectPhase();
         }
 
@@ -488,7 +489,7 @@ namespace RombGrid
         {
             ScoringSystem.TotalScore += CurrentPoints;
             UIManager.UpdateScore();
-            if (!IsFinished()) {return;}
+            if (!IsFinished() || Main.Instance.CollectPhase) {return;}
             CollectPhase();
         }
 
@@ -496,7 +497,7 @@ namespace RombGrid
         {
             ScoringSystem.TotalScore += CurrentPoints;
             UIManager.UpdateScore();
-            if (!IsFinished()) {return;}
+            if (!IsFinished() || Main.Instance.CollectPhase) {return;}
             CollectPhase();
         }
 
