@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -153,25 +152,8 @@ public class BoardsAndModesTests
                     game.Do(Tiles.Do("tap", tile));
             foreach (Component mine in Tiles.Around(chord.n).Where(m => Tiles.Is(m, "Mine") && !Tiles.Is(m, "Flag")))
                 game.Do(Tiles.Do("hold", mine));
-            Assert.Single(Regex.Matches(Log(game, Tiles.Do("double", chord.n), "wait 6"), "Analytics: End Game"));
+            Assert.Single(Regex.Matches(Game.Log(() => game.Do(Tiles.Do("double", chord.n), "wait 6")), "Analytics: End Game"));
         }
-    }
-
-    /// <summary>What the game writes to its log (Debug, standard error) while the player does that.</summary>
-    private static string Log(Game game, params string[] commands)
-    {
-        TextWriter error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetError(log);
-        try
-        {
-            game.Do(commands);
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
-        return log.ToString();
     }
 
     /// <summary>The tiles a chord on this one goes through, in its grid's order.</summary>
@@ -358,7 +340,7 @@ public class BoardsAndModesTests
         {
             game.Do("click PlayButton");
             Component tile = Flag(game, t => game.Main.RevealedFlags + Tiles.Around(t).Append(t).Count(n => Tiles.Is(n, "Mine") && !Tiles.Is(n, "Flag")) == 4);
-            Assert.Single(Regex.Matches(Log(game, "click Button (5)", Tiles.Do("tap", tile), "wait 6"), "Analytics: End Game"));
+            Assert.Single(Regex.Matches(Game.Log(() => game.Do("click Button (5)", Tiles.Do("tap", tile), "wait 6")), "Analytics: End Game"));
         }
     }
 

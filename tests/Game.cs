@@ -66,4 +66,21 @@ public sealed class Game : IDisposable
         Directory.Delete(Data, true);
         Assert.Empty(thrown);
     }
+
+    /// <summary>What the game writes to its log (Debug, standard error) while it does that.</summary>
+    public static string Log(Action action)
+    {
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetError(error);
+        }
+        return log.ToString();
+    }
 }

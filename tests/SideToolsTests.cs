@@ -138,7 +138,7 @@ public class SideToolsTests
         using (Game game = new Game())
         {
             MyScoreAndAchievments scores = CustomUnitySingletonPersistent<MyScoreAndAchievments>.Instance;
-            string log = Log(() =>
+            string log = Game.Log(() =>
             {
                 scores.Connect();
                 scores.SubmitScoreToLeaderboard(5000, "Score");
@@ -169,9 +169,9 @@ public class SideToolsTests
             game.Do("click MoreGamesButton");
             Assert.Equal("https://play.google.com/store/apps/dev?id=DEVELOPER_ID", Host.LastOpenedUrl);
 
-            Assert.Contains("Rate-us popup: Please Rate our App", Log(() => RateThisApp.Instance.RateApp()));
+            Assert.Contains("Rate-us popup: Please Rate our App", Game.Log(() => RateThisApp.Instance.RateApp()));
             PlayerPrefs.SetInt("Rated", 1);
-            Assert.Equal("", Log(() => RateThisApp.Instance.RateApp()));
+            Assert.Equal("", Game.Log(() => RateThisApp.Instance.RateApp()));
         }
     }
 
@@ -184,11 +184,11 @@ public class SideToolsTests
             game.Do("click OpenWorld1", "click Level2");
             Assert.False(GameObject.Find("HeadStartButton").transform.Find("IconVideo").gameObject.activeSelf);
             game.Do("click PlayButton", Board.Tap(Board.Tiles.First(t => !t.Mine)));
-            Assert.Contains("Ad placement MSU_Fullscreen_Adventure_Fail: no ad available", Log(() => game.Do(Board.Tap(Board.Tiles.First(t => t.Mine)), "wait 2")));
+            Assert.Contains("Ad placement MSU_Fullscreen_Adventure_Fail: no ad available", Game.Log(() => game.Do(Board.Tap(Board.Tiles.First(t => t.Mine)), "wait 2")));
 
             game.Do("click MenuButton", "key Escape", "wait 0.5", "click QuickEasy", "click QuickGameNext", "click PlayButton");
             Tiles.RevealSafe(game);
-            Assert.Contains("Ad placement MSU_Fullscreen_QuickPlay_Win: no ad available", Log(() => game.Do("wait 9")));
+            Assert.Contains("Ad placement MSU_Fullscreen_QuickPlay_Win: no ad available", Game.Log(() => game.Do("wait 9")));
             Assert.Contains("PopupWinQuick", game.Do("show"));
         }
     }
@@ -202,22 +202,5 @@ public class SideToolsTests
             container.WorkSheetData.Add(namesAndData[i + 1]);
         }
         return container;
-    }
-
-    /// <summary>What the game writes to its log (Debug, standard error) while it does that.</summary>
-    private static string Log(Action action)
-    {
-        TextWriter error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetError(log);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
-        return log.ToString();
     }
 }
