@@ -13,7 +13,7 @@ public class ToggleGroup : MonoBehaviour
 
     public virtual void InitializeGroup()
     {
-        HandleInitializationProperies();
+        HandleInitializationProperties();
     }
 
     public virtual void StartListener()
@@ -26,12 +26,12 @@ public class ToggleGroup : MonoBehaviour
         RemoveEventListener();
     }
 
-    protected void StoreToggables<T>(T[] go) where T : IToggable
+    protected void StoreToggables<T>(T[] items) where T : IToggable
     {
-        toggables = new IToggable[go.Length];
-        for (int i = 0; i < go.Length; i++)
+        toggables = new IToggable[items.Length];
+        for (int i = 0; i < items.Length; i++)
         {
-            toggables[i] = (IToggable)go[i];
+            toggables[i] = items[i];
             toggables[i].Id = i;
         }
     }
@@ -74,7 +74,7 @@ public class ToggleGroup : MonoBehaviour
         activeToggable = null;
     }
 
-    private void HandleInitializationProperies()
+    private void HandleInitializationProperties()
     {
         if (!withNullSelection)
         {
