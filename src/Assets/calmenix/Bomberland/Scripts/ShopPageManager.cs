@@ -75,8 +75,8 @@ public class ShopPageManager : MonoBehaviour
 
     public void DisablePages()
     {
-        foreach (var go in _pages)
-            go.gameObject.SetActive(false);
+        foreach (var page in _pages)
+            page.gameObject.SetActive(false);
     }
 
     public void SetPage(int page)
