@@ -25,7 +25,7 @@ public class ShopCategoryButton : MonoBehaviour, IToggable
     #region Private Methods
     void Awake()
     {
-        _spriteRenderer = GetComponent<Image>();
+        _image = GetComponent<Image>();
     }
 
     public void Toggle()
@@ -76,12 +76,12 @@ public class ShopCategoryButton : MonoBehaviour, IToggable
 
     private void ChangeButtonSprite()
     {
-        if (_spriteRenderer == null)
+        if (_image == null)
         {
-            _spriteRenderer = GetComponent<Image>();
+            _image = GetComponent<Image>();
         }
 
-        _spriteRenderer.sprite = IsOn ? ButtonSprites[1] : ButtonSprites[0];
+        _image.sprite = IsOn ? ButtonSprites[1] : ButtonSprites[0];
 
         ActiveArrow.SetActive(IsOn ? true : false);
     }
@@ -89,6 +89,6 @@ public class ShopCategoryButton : MonoBehaviour, IToggable
 
     #region Private Fields
 
-    private Image _spriteRenderer;
+    private Image _image;
     #endregion Private Fields
 }
