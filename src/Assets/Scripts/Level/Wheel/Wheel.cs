@@ -35,7 +35,7 @@ public class Wheel : MonoBehaviour
     private bool _isSpinning;
     private bool _trackSwipe;
     private int Score;
-    public float LastJumpButtonTime { get; set; }
+    public float LastSwipeTime { get; set; }
     public Vector2 CurrentSwipe { get; set; }
     public Vector2 SecondPressPos { get; set; }
     public Vector2 FirstPressPos { get; set; }
@@ -63,7 +63,7 @@ public class Wheel : MonoBehaviour
 
                 if (CurrentSwipe.magnitude > minSwipeDistance)
                 {
-                    LastJumpButtonTime = Time.time;
+                    LastSwipeTime = Time.time;
                     _trackSwipe = false;
                     StartSpin();
                 }
@@ -112,7 +112,7 @@ public class Wheel : MonoBehaviour
         _canSpin = false;
     }
 
-    private void ChoseForce()
+    private void ChooseForce()
     {
         _index = Random.Range(0, _forcelist.Count);
         _force = _forcelist[_index];
@@ -247,7 +247,7 @@ public class Wheel : MonoBehaviour
     public void StartSpin()
     {
         SpinButton.SetActive(false);
-        ChoseForce();
+        ChooseForce();
         _body.AddTorque(_force, ForceMode2D.Impulse);
         PlaySpinBlur();
         _isSpinning = true;
