@@ -141,13 +141,13 @@ public class ShopElement : MonoBehaviour
     private void AnalyticsBuy(string Powerup, int Count)
     {
         const string key = "Purchase_";
-        var loose = key + CustomUnitySingleton<Main>.Instance.CurrentLevel;
+        var eventName = key + CustomUnitySingleton<Main>.Instance.CurrentLevel;
 
         var parameters =
             new System.Collections.Generic.Dictionary
                 <string, object> { { "Powerup", Powerup }, { "Powerup Count", Count } };
 
-        Analytics.CustomEvent(loose, parameters);
+        Analytics.CustomEvent(eventName, parameters);
     }
 
     public void BuyShield(int count)
