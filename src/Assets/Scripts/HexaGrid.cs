@@ -386,25 +386,25 @@ namespace HexaGrid
         {
             HeadStartRevealed = 0;
 
-            int[] bombPositions = new int[Main.Instance.BoardHeight * Main.Instance.BoardLenght];
+            int[] positions = new int[Main.Instance.BoardHeight * Main.Instance.BoardLenght];
 
-            for (int i = 0; i < bombPositions.Length; i++)
+            for (int i = 0; i < positions.Length; i++)
             {
-                bombPositions[i] = i;
+                positions[i] = i;
             }
 
-            for (int i = 0; i < bombPositions.Length; i++)
+            for (int i = 0; i < positions.Length; i++)
             {
-                int temp = bombPositions[i];
-                int randomIndex = UnityEngine.Random.Range(i, bombPositions.Length);
-                bombPositions[i] = bombPositions[randomIndex];
-                bombPositions[randomIndex] = temp;
+                int temp = positions[i];
+                int randomIndex = UnityEngine.Random.Range(i, positions.Length);
+                positions[i] = positions[randomIndex];
+                positions[randomIndex] = temp;
             }
 
 
-            for (int i = 0; i < bombPositions.Length && HeadStartRevealed < Main.Instance.ToRevealHeadStart; i++)
+            for (int i = 0; i < positions.Length && HeadStartRevealed < Main.Instance.ToRevealHeadStart; i++)
             {
-                int index = bombPositions[i];
+                int index = positions[i];
                 int row = index / Main.Instance.BoardLenght;
                 int col = index - row * Main.Instance.BoardLenght;
 
