@@ -148,104 +148,104 @@ namespace HexaGrid
 
         public static int AdjacentMines(int x, int y)
         {
-            int num = 0;
+            int count = 0;
 
             if (MineAt(x, y + 1))
             {
-                num++;
+                count++;
             }
 
             if (MineAt(x + 1, y))
             {
-                num++;
+                count++;
             }
 
             if (MineAt(x, y - 1))
             {
-                num++;
+                count++;
             }
 
             if (MineAt(x - 1, y))
             {
-                num++;
+                count++;
             }
 
             if (x % 2 != 1)
             {
                 if (MineAt(x + 1, y - 1))
                 {
-                    num++;
+                    count++;
                 }
 
                 if (MineAt(x - 1, y - 1))
                 {
-                    num++;
+                    count++;
                 }
             }
             else
             {
                 if (MineAt(x - 1, y + 1))
                 {
-                    num++;
+                    count++;
                 }
 
                 if (MineAt(x + 1, y + 1))
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
 
         public static int AdjacentFlags(int x, int y)
         {
-            int num = 0;
+            int count = 0;
 
             if (FlagAt(x, y + 1))
             {
-                num++;
+                count++;
             }
 
             if (FlagAt(x + 1, y))
             {
-                num++;
+                count++;
             }
 
             if (FlagAt(x, y - 1))
             {
-                num++;
+                count++;
             }
 
             if (FlagAt(x - 1, y))
             {
-                num++;
+                count++;
             }
 
             if (x % 2 != 1)
             {
                 if (FlagAt(x + 1, y - 1))
                 {
-                    num++;
+                    count++;
                 }
 
                 if (FlagAt(x - 1, y - 1))
                 {
-                    num++;
+                    count++;
                 }
             }
             else
             {
                 if (FlagAt(x - 1, y + 1))
                 {
-                    num++;
+                    count++;
                 }
 
                 if (FlagAt(x + 1, y + 1))
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
 
         public static void Clear9(int x, int y)
