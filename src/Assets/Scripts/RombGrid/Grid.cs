@@ -449,11 +449,11 @@ namespace RombGrid
 
         public static void ReasignMine()
         {
-            foreach (ElementRomb i in Elements)
+            foreach (ElementRomb element in Elements)
             {
-                if (i.Mine || i.GetComponent<SpriteRenderer>().sprite != i.DefaultTexture || i.Rock || i.Empty || i.Artifact || i.Chest || !i.gameObject.activeInHierarchy)
+                if (element.Mine || element.GetComponent<SpriteRenderer>().sprite != element.DefaultTexture || element.Rock || element.Empty || element.Artifact || element.Chest || !element.gameObject.activeInHierarchy)
                 {continue;}
-                i.Mine = true;
+                element.Mine = true;
                 return;
             }
         }
@@ -515,9 +515,9 @@ namespace RombGrid
         {
             while (true)
             {
-                int ran = Random.Range(0, Width*Height);
-                int y = ran / Main.Instance.BoardLenght;
-                int x = ran - (y * Main.Instance.BoardLenght);
+                int randomIndex = Random.Range(0, Width*Height);
+                int y = randomIndex / Main.Instance.BoardLenght;
+                int x = randomIndex - (y * Main.Instance.BoardLenght);
                 if (x == 0 || x >= Width - 2 || y == 0 || y >= Height - 2) { continue; } 
                 Elements[x,y].Chest = true;
                 SurroundChest(x,y);
