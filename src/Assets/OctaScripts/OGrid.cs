@@ -17,11 +17,11 @@ namespace OctaGrid
 		
 		public static void UncoverMines()
 		{
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				if (Element.Mine)
+				if (element.Mine)
 				{
-					Element.LoadTexture(0);
+					element.LoadTexture(0);
 				}
 			}
 		}
@@ -45,9 +45,9 @@ namespace OctaGrid
 		}
 		public static void EndGame()
 		{
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				Element.DisableTapEvent();
+				element.DisableTapEvent();
 			}
 			CustomUnitySingleton<Main>.Instance.GameMode = string.Empty;
 			CustomUnitySingleton<Main>.Instance.LoseGame();
@@ -61,25 +61,25 @@ namespace OctaGrid
 			}
 
 			CustomUnitySingleton<Main>.Instance.ActivateCollectPhase();
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				if (Element.Disabled) continue;
-				if (Element.Mine) continue;
-				Element.LoadTexture(AdjacentMines((int)Element.Index.x, (int)Element.Index.y));
-				Element.DisableTapEvent();
+				if (element.Disabled) continue;
+				if (element.Mine) continue;
+				element.LoadTexture(AdjacentMines((int)element.Index.x, (int)element.Index.y));
+				element.DisableTapEvent();
 			}
 
 			DefuseMines();
 		}
 		public static void DefuseMines()
 		{
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				if (!Element.Mine) continue;
-				Element.RemoveFlag();
-				Element.GetComponent<SpriteRenderer>().sprite = Element.EmptyTextures[0];
-				Element.Coin.SetActive(true);
-				Element.EnableTapEvents();
+				if (!element.Mine) continue;
+				element.RemoveFlag();
+				element.GetComponent<SpriteRenderer>().sprite = element.EmptyTextures[0];
+				element.Coin.SetActive(true);
+				element.EnableTapEvents();
 			}
 		}
 		//Get number of adjecent mines
@@ -186,9 +186,9 @@ namespace OctaGrid
 		}
 		public static bool IsFinished()
 		{
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				if (Element.IsCovered() && !Element.Mine) return false;
+				if (element.IsCovered() && !element.Mine) return false;
 			}
 			return true;
 		}
@@ -297,11 +297,11 @@ namespace OctaGrid
 		public static void FloodFillEmpty()
 		{
 			
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				if (Element.Empty)
+				if (element.Empty)
 				{
-					FloodFill((int)Element.Index.x, (int)Element.Index.y, new bool[Width, Height]);
+					FloodFill((int)element.Index.x, (int)element.Index.y, new bool[Width, Height]);
 
 				}
 			}
@@ -337,21 +337,21 @@ namespace OctaGrid
 
 		public static void RevealEmpty()
 		{
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				if (Element.Empty)
+				if (element.Empty)
 				{
-					Element.LoadTexture(AdjacentMines((int)Element.Index.x, (int)Element.Index.y));
+					element.LoadTexture(AdjacentMines((int)element.Index.x, (int)element.Index.y));
 				}
 			}
 
 		}
 		public static void ReasignMine()
 		{
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				if (Element.Mine || Element.GetComponent<SpriteRenderer>().sprite != Element.DefaultTexture || Element.Rock || Element.Empty || Element.Artifact || Element.Chest || !Element.gameObject.activeInHierarchy) continue;
-				Element.Mine = true;
+				if (element.Mine || element.GetComponent<SpriteRenderer>().sprite != element.DefaultTexture || element.Rock || element.Empty || element.Artifact || element.Chest || !element.gameObject.activeInHierarchy) continue;
+				element.Mine = true;
 				return;
 			}
 		}
@@ -468,10 +468,10 @@ namespace OctaGrid
 
 		public static void EndCollectPhase()
 		{
-			foreach (ElementOctagon Element in Elements)
+			foreach (ElementOctagon element in Elements)
 			{
-				Element.DisableTapEvent();
-				Element.Coin.SetActive(false);
+				element.DisableTapEvent();
+				element.Coin.SetActive(false);
 			}
 		}
 
