@@ -92,14 +92,14 @@ public class LevelFactory : MonoBehaviour {
         }
         if (!File.Exists("Levels.xml"))
         {
-            using (XmlWriter hur = XmlWriter.Create("Levels.xml"))
+            using (XmlWriter writer = XmlWriter.Create("Levels.xml"))
             {
-                hur.WriteStartDocument();
-                hur.WriteStartElement("LevelEditor");
-                hur.WriteEndElement();
-                hur.WriteEndDocument();
-                hur.Flush();
-                hur.Close();
+                writer.WriteStartDocument();
+                writer.WriteStartElement("LevelEditor");
+                writer.WriteEndElement();
+                writer.WriteEndDocument();
+                writer.Flush();
+                writer.Close();
             }
         }
         XDocument LevelsSave = XDocument.Load("Levels.xml");
