@@ -155,15 +155,15 @@ public class LevelImporter : MonoBehaviour
         }
         else
         {
-            var textAsset1 = (TextAsset) Resources.Load("Levels", typeof(TextAsset));
-            doc = XDocument.Parse(textAsset1.text);
+            var textAsset = (TextAsset) Resources.Load("Levels", typeof(TextAsset));
+            doc = XDocument.Parse(textAsset.text);
         }
 
         var addLevel = new Level();
 
         try
         {
-            var steh = doc.Descendants("Level" + level);
+            doc.Descendants("Level" + level);
         }
         catch (XmlException)
         {
@@ -171,7 +171,7 @@ public class LevelImporter : MonoBehaviour
             return;
         }
 
-        var levelNo = from x in doc.Descendants("Level" + level)
+        var levelInfo = from x in doc.Descendants("Level" + level)
             select new
             {
                 Width = (int) x.Element("BoardWidth"),
@@ -190,27 +190,27 @@ public class LevelImporter : MonoBehaviour
             };
 
 
-        if (!levelNo.Any())
+        if (!levelInfo.Any())
         {
             Debug.Log("Invalid Level!");
             return;
         }
 
-        foreach (var levelIndex in levelNo)
+        foreach (var info in levelInfo)
         {
-            addLevel.Height = levelIndex.Height;
-            addLevel.Width = levelIndex.Width;
-            addLevel.BombCount = levelIndex.Bombs;
-            addLevel.GameMode = levelIndex.GameMode;
-            addLevel.EmptyCount = levelIndex.EmptyTilesCount;
-            addLevel.ArtifactCount = levelIndex.ArtifactNumber;
-            addLevel.FlagCount = levelIndex.FlagNumber;
-            addLevel.LivesCount = levelIndex.LivesNumber;
-            addLevel.LevelType = levelIndex.LevelType;
-            addLevel.StarsNumber = levelIndex.StarNumber;
-            addLevel.ScoreThreshold.Add(levelIndex.Score1);
-            addLevel.ScoreThreshold.Add(levelIndex.Score2);
-            addLevel.ScoreThreshold.Add(levelIndex.Score3);
+            addLevel.Height = info.Height;
+            addLevel.Width = info.Width;
+            addLevel.BombCount = info.Bombs;
+            addLevel.GameMode = info.GameMode;
+            addLevel.EmptyCount = info.EmptyTilesCount;
+            addLevel.ArtifactCount = info.ArtifactNumber;
+            addLevel.FlagCount = info.FlagNumber;
+            addLevel.LivesCount = info.LivesNumber;
+            addLevel.LevelType = info.LevelType;
+            addLevel.StarsNumber = info.StarNumber;
+            addLevel.ScoreThreshold.Add(info.Score1);
+            addLevel.ScoreThreshold.Add(info.Score2);
+            addLevel.ScoreThreshold.Add(info.Score3);
         }
 
         addLevel.Board = new char[addLevel.Width, addLevel.Height];
