@@ -36,11 +36,11 @@ public class ScoringSystem
                     FloodFill((int)item.Index.x, (int)item.Index.y, VisitedGrid);
                 }
 
-                foreach (ElementHex t in HexaGrid.Grid.Elements)
+                foreach (ElementHex tile in HexaGrid.Grid.Elements)
                 {
-                    if (t.Mine)
+                    if (tile.Mine)
                         continue;
-                    if (VisitedGrid[(int)t.Index.x, (int)t.Index.y]) continue;
+                    if (VisitedGrid[(int)tile.Index.x, (int)tile.Index.y]) continue;
                     _minMovesNumber++;
                 }
 
@@ -60,11 +60,11 @@ public class ScoringSystem
                     FloodFill((int)item.Index.x, (int)item.Index.y, VisitedGrid);
                 }
 
-                foreach (ElementRomb t in RombGrid.Grid.Elements)
+                foreach (ElementRomb tile in RombGrid.Grid.Elements)
                 {
-                    if (t.Mine) continue;
+                    if (tile.Mine) continue;
 
-                    if (VisitedGrid[(int)t.Index.x, (int)t.Index.y]) continue;
+                    if (VisitedGrid[(int)tile.Index.x, (int)tile.Index.y]) continue;
 
                     _minMovesNumber++;
 
@@ -84,11 +84,11 @@ public class ScoringSystem
                     FloodFill((int)element.Index.x, (int)element.Index.y, VisitedGrid);
                 }
 
-                foreach (ElementOctagon t in OctaGrid.Grid.Elements)
+                foreach (ElementOctagon tile in OctaGrid.Grid.Elements)
                 {
-                    if (t.Mine) continue;
+                    if (tile.Mine) continue;
 
-                    if (VisitedGrid[(int)t.Index.x, (int)t.Index.y]) continue;
+                    if (VisitedGrid[(int)tile.Index.x, (int)tile.Index.y]) continue;
 
                     _minMovesNumber++;
                 }
@@ -107,10 +107,10 @@ public class ScoringSystem
                     FloodFill((int)item.Index.x, (int)item.Index.y, VisitedGrid);
                 }
 
-                foreach (Element t in ClassicGrid.Grid.Elements)
+                foreach (Element tile in ClassicGrid.Grid.Elements)
                 {
-                    if (t.Mine) continue;
-                    if (VisitedGrid[(int)t.Index.x, (int)t.Index.y]) continue;
+                    if (tile.Mine) continue;
+                    if (VisitedGrid[(int)tile.Index.x, (int)tile.Index.y]) continue;
 
                     _minMovesNumber++;
                 }
