@@ -148,104 +148,104 @@ namespace HexaGrid
 
         public static int AdjacentMines(int x, int y)
         {
-            int num = 0;
+            int count = 0;
 
             if (MineAt(x, y + 1))
             {
-                num++;
+                count++;
             }
 
             if (MineAt(x + 1, y))
             {
-                num++;
+                count++;
             }
 
             if (MineAt(x, y - 1))
             {
-                num++;
+                count++;
             }
 
             if (MineAt(x - 1, y))
             {
-                num++;
+                count++;
             }
 
             if (x % 2 != 1)
             {
                 if (MineAt(x + 1, y - 1))
                 {
-                    num++;
+                    count++;
                 }
 
                 if (MineAt(x - 1, y - 1))
                 {
-                    num++;
+                    count++;
                 }
             }
             else
             {
                 if (MineAt(x - 1, y + 1))
                 {
-                    num++;
+                    count++;
                 }
 
                 if (MineAt(x + 1, y + 1))
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
 
         public static int AdjacentFlags(int x, int y)
         {
-            int num = 0;
+            int count = 0;
 
             if (FlagAt(x, y + 1))
             {
-                num++;
+                count++;
             }
 
             if (FlagAt(x + 1, y))
             {
-                num++;
+                count++;
             }
 
             if (FlagAt(x, y - 1))
             {
-                num++;
+                count++;
             }
 
             if (FlagAt(x - 1, y))
             {
-                num++;
+                count++;
             }
 
             if (x % 2 != 1)
             {
                 if (FlagAt(x + 1, y - 1))
                 {
-                    num++;
+                    count++;
                 }
 
                 if (FlagAt(x - 1, y - 1))
                 {
-                    num++;
+                    count++;
                 }
             }
             else
             {
                 if (FlagAt(x - 1, y + 1))
                 {
-                    num++;
+                    count++;
                 }
 
                 if (FlagAt(x + 1, y + 1))
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
 
         public static void Clear9(int x, int y)
@@ -386,25 +386,25 @@ namespace HexaGrid
         {
             HeadStartRevealed = 0;
 
-            int[] bombPositions = new int[Main.Instance.BoardHeight * Main.Instance.BoardLenght];
+            int[] positions = new int[Main.Instance.BoardHeight * Main.Instance.BoardLenght];
 
-            for (int i = 0; i < bombPositions.Length; i++)
+            for (int i = 0; i < positions.Length; i++)
             {
-                bombPositions[i] = i;
+                positions[i] = i;
             }
 
-            for (int i = 0; i < bombPositions.Length; i++)
+            for (int i = 0; i < positions.Length; i++)
             {
-                int temp = bombPositions[i];
-                int randomIndex = UnityEngine.Random.Range(i, bombPositions.Length);
-                bombPositions[i] = bombPositions[randomIndex];
-                bombPositions[randomIndex] = temp;
+                int temp = positions[i];
+                int randomIndex = UnityEngine.Random.Range(i, positions.Length);
+                positions[i] = positions[randomIndex];
+                positions[randomIndex] = temp;
             }
 
 
-            for (int i = 0; i < bombPositions.Length && HeadStartRevealed < Main.Instance.ToRevealHeadStart; i++)
+            for (int i = 0; i < positions.Length && HeadStartRevealed < Main.Instance.ToRevealHeadStart; i++)
             {
-                int index = bombPositions[i];
+                int index = positions[i];
                 int row = index / Main.Instance.BoardLenght;
                 int col = index - row * Main.Instance.BoardLenght;
 
