@@ -299,7 +299,7 @@ public class TutorialHandler : MonoBehaviour
         Shadow.SetActive(true);
         HandTapGame.SetActive(false);
         CustomUnitySingleton<Main>.Instance.TutorialBool = false;
-        bool go = false;
+        bool mineFound = false;
         foreach (var item in ClassicGrid.Grid.Elements)
         {
             if (item.Mine)
@@ -309,7 +309,7 @@ public class TutorialHandler : MonoBehaviour
                 HandHold.SetActive(true);
                 HandHold.transform.localPosition = new Vector3(item.transform.localPosition.x - 10f, item.transform.localPosition.y - 0.5f, -2.5f);
                 HandTapGame.transform.localPosition = HandHold.transform.localPosition;
-                go = true;
+                mineFound = true;
             }
         }
 
@@ -476,7 +476,7 @@ public class TutorialHandler : MonoBehaviour
             item.DisableTapEvent();
         }
 
-        ClassicGrid.Grid.Elements[0, 5].transform.position = new Vector3(ClassicGrid.Grid.Elements[0, 5].transform.position.x, ClassicGrid.Grid.Elements[0, 5].transform.position.y, +0f);
+        ClassicGrid.Grid.Elements[0, 5].transform.position = new Vector3(ClassicGrid.Grid.Elements[0, 5].transform.position.x, ClassicGrid.Grid.Elements[0, 5].transform.position.y, 0f);
         Shadow.SetActive(false);
         HandsUI[3].SetActive(true);
         PowerupsList[3].SetActive(true);
@@ -494,7 +494,7 @@ public class TutorialHandler : MonoBehaviour
             item.DisableTapEvent();
         }
 
-        ClassicGrid.Grid.Elements[3, 8].transform.position = new Vector3(ClassicGrid.Grid.Elements[3, 8].transform.position.x, ClassicGrid.Grid.Elements[3, 8].transform.position.y, +0f);
+        ClassicGrid.Grid.Elements[3, 8].transform.position = new Vector3(ClassicGrid.Grid.Elements[3, 8].transform.position.x, ClassicGrid.Grid.Elements[3, 8].transform.position.y, 0f);
         Shadow.SetActive(false);
         HandsUI[4].SetActive(true);
         PowerupsList[4].SetActive(true);
@@ -512,7 +512,7 @@ public class TutorialHandler : MonoBehaviour
         }
 
         CustomUnitySingleton<Main>.Instance.CanSelectPowerupTutorial = new bool[] { false, false, false, false, false };
-        ClassicGrid.Grid.Elements[0, 5].transform.position = new Vector3(ClassicGrid.Grid.Elements[0, 5].transform.position.x, ClassicGrid.Grid.Elements[0, 5].transform.position.y, +-2f);
+        ClassicGrid.Grid.Elements[0, 5].transform.position = new Vector3(ClassicGrid.Grid.Elements[0, 5].transform.position.x, ClassicGrid.Grid.Elements[0, 5].transform.position.y, -2f);
 
         Shadow.SetActive(true);
         HandsUI[2].SetActive(false);
@@ -529,7 +529,7 @@ public class TutorialHandler : MonoBehaviour
         }
 
         CustomUnitySingleton<Main>.Instance.CanSelectPowerupTutorial = new bool[] { false, false, false, false, false };
-        ClassicGrid.Grid.Elements[3, 8].transform.position = new Vector3(ClassicGrid.Grid.Elements[3, 8].transform.position.x, ClassicGrid.Grid.Elements[3, 8].transform.position.y, +-2f);
+        ClassicGrid.Grid.Elements[3, 8].transform.position = new Vector3(ClassicGrid.Grid.Elements[3, 8].transform.position.x, ClassicGrid.Grid.Elements[3, 8].transform.position.y, -2f);
 
         Shadow.SetActive(true);
         HandsUI[3].SetActive(false);
@@ -546,7 +546,7 @@ public class TutorialHandler : MonoBehaviour
         }
 
         CustomUnitySingleton<Main>.Instance.CanSelectPowerupTutorial = new bool[] { false, false, false, false, false };
-        ClassicGrid.Grid.Elements[5, 5].transform.position = new Vector3(ClassicGrid.Grid.Elements[5, 5].transform.position.x, ClassicGrid.Grid.Elements[5, 5].transform.position.y, +-2f);
+        ClassicGrid.Grid.Elements[5, 5].transform.position = new Vector3(ClassicGrid.Grid.Elements[5, 5].transform.position.x, ClassicGrid.Grid.Elements[5, 5].transform.position.y, -2f);
 
         Shadow.SetActive(true);
         HandsUI[4].SetActive(false);
@@ -557,7 +557,7 @@ public class TutorialHandler : MonoBehaviour
 
     public void FinishLevel3()
     {
-        ClassicGrid.Grid.Elements[5, 5].transform.position = new Vector3(ClassicGrid.Grid.Elements[5, 5].transform.position.x, ClassicGrid.Grid.Elements[5, 5].transform.position.y, +0f);
+        ClassicGrid.Grid.Elements[5, 5].transform.position = new Vector3(ClassicGrid.Grid.Elements[5, 5].transform.position.x, ClassicGrid.Grid.Elements[5, 5].transform.position.y, 0f);
         Shadow.SetActive(false);
         TutorialGrill.SetActive(true);
         AudioAssistant.Main.Shot("SpeechBubble", false);
