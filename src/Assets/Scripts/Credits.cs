@@ -13,7 +13,6 @@ public class Credits : MonoBehaviour
 
     string RulesTextMethod()
     {
-        string RulesText = MyLanguage.Rules();
-        return RulesText;
+        return MyLanguage.Rules();
     }
 }
