@@ -14,10 +14,10 @@ public class ZoomState
 public class CustomScaler : MonoBehaviour
 {
     ScaleGesture scaleGesture;
-    SimpleScaleGesture omg2;
+    SimpleScaleGesture simpleScaleGesture;
     ZoomState _currentState;
     readonly Vector3 _incrScale = new Vector3(0.1f,0.1f,0);
-    IEnumerable<ZoomState> ZoomState
+    IEnumerable<ZoomState> ZoomStates
     {
         get
         {
@@ -43,7 +43,7 @@ public class CustomScaler : MonoBehaviour
 
     void OnEnable()
     {
-        _currentState = ZoomState.ElementAt(1);
+        _currentState = ZoomStates.ElementAt(1);
         scaleGesture = GetComponent<ScaleGesture>();
         scaleGesture.StateChanged += ScaleEvent;
 
