@@ -16,7 +16,7 @@ public class PinchCamera : MonoBehaviour
     #endregion Public Fields and Properties
     #region Public Methods
 
-    public delegate void CameraZoom(int position);
+    public delegate void CameraZoom(int zoomIndex);
 
     public static event CameraZoom Zoom;
 

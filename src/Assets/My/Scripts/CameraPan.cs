@@ -40,7 +40,7 @@ public class CameraPan : MonoBehaviour
         _maxLimit.y = _maxLimit.y * (Main.Instance.MainCamera.GetComponent<Camera>().orthographicSize / 7.2f);
     }
 
-    void AddMargins (int pos)
+    void AddMargins (int zoomIndex)
     {
         
         UpdateLimit();
