@@ -101,7 +101,7 @@ public class CameraPan : MonoBehaviour
 
     private Vector3 _lastPosition;
     private Vector3 _initPoint;
-    bool Checked;
+    bool Panning;
     private bool SubstractMargin;
     private Vector3 MarginPoint;
 
@@ -123,26 +123,24 @@ public class CameraPan : MonoBehaviour
         if (Input.GetMouseButtonDown(0)) {
             _lastPosition = Input.mousePosition;
             _initPoint = _lastPosition;
-            Checked = false;
+            Panning = false;
         }
 
         
         if (Input.GetMouseButton(0))
         {
-            Vector3 buf;
-            buf = new Vector3();
-            buf += Input.mousePosition - _lastPosition;
+            Vector3 delta = Input.mousePosition - _lastPosition;
 
             if (Math.Abs((Vector3.Magnitude(Input.mousePosition - _lastPosition))) > 50)
             {
-                Checked = true;
+                Panning = true;
                 MarginPoint = _initPoint - Input.mousePosition;
             }
-            if (Checked)
+            if (Panning)
             {
-                if (buf!=Vector3.zero)
+                if (delta!=Vector3.zero)
                 {
-                    transform.Translate(buf.x * MouseSensitivity, buf.y * MouseSensitivity,0);
+                    transform.Translate(delta.x * MouseSensitivity, delta.y * MouseSensitivity,0);
                     transform.position = new Vector3(Mathf.Clamp(transform.position.x, _minLimit.x, _maxLimit.x),
                         Mathf.Clamp(transform.position.y, _minLimit.y, _maxLimit.y), -10);
                 }
