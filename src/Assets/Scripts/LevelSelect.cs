@@ -109,8 +109,7 @@ public class LevelSelect : MonoBehaviour
 
     void UpdateStarsText()
     {
-        int totalCount = 0;
-        totalCount = PersistenceManager.Instance.PlayerProgress.LevelsProgress.Sum();
+        int totalCount = PersistenceManager.Instance.PlayerProgress.LevelsProgress.Sum();
 
         TotalStarsWorld1.text = "<color=#FEF0AFFF>" + totalCount + "</color>" + "<color=#DE5D01FF>/</color>" + "<color=#FEF0AFFF>" + 35 + "</color>";
         TotalStarsWorld2.text = "<color=#FEF0AFFF>" + totalCount + "</color>" + "<color=#DE5D01FF>/</color>" + "<color=#FEF0AFFF>" + 70 + "</color>";
