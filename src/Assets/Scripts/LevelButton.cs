@@ -33,18 +33,18 @@ public class LevelButton : MonoBehaviour
 
     void Start()
     {
-        foreach (Transform level in transform)
+        foreach (Transform child in transform)
         {
-            switch (level.name)
+            switch (child.name)
             {
                 case "LevelType":
-                    _parentLevelType = level.gameObject;
+                    _parentLevelType = child.gameObject;
                     break;
                 case "LevelMode":
-                    _parentLevelMode = level.gameObject;
+                    _parentLevelMode = child.gameObject;
                     break;
                 case "StarsContainer":
-                    _starsContainer = level.gameObject;
+                    _starsContainer = child.gameObject;
                     break;
                 default:
                     break;
