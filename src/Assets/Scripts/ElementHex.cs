@@ -249,10 +249,10 @@ public class ElementHex : MonoBehaviour
     {
         var elements = HexaGrid.Grid.Elements;
         int width = elements.GetLength(0);
-        int heigth = elements.GetLength(1);
+        int height = elements.GetLength(1);
         for (var i = 0; i < width; i++)
         {
-            for (var j = 0; j < heigth; j++)
+            for (var j = 0; j < height; j++)
             {
                 var elem = elements[i, j];
                 if (elem.Mine)
