@@ -136,7 +136,7 @@ public class ElementOctagon : MonoBehaviour
 
 	private void tappedHandler(object sender, System.EventArgs eventArgs)
 	{
-		if (EventSystem.current.IsPointerOverGameObject() || !CustomUnitySingleton<Main>.Instance.CanClick)
+		if (EventSystem.current.IsPointerOverGameObject() || !Main.Instance.CanClick)
 		{
 			return;
 		}
@@ -170,7 +170,7 @@ public class ElementOctagon : MonoBehaviour
 		{
 			return;
 		}
-		if (CustomUnitySingleton<Main>.Instance.CollectPhase)
+		if (Main.Instance.CollectPhase)
 		{
 			if (Collected)
 			{
@@ -178,7 +178,7 @@ public class ElementOctagon : MonoBehaviour
 			}
 			Collected = true;
 			Coin.SetActive(false);
-			CustomUnitySingleton<Main>.Instance.IncrementCoins();
+			Main.Instance.IncrementCoins();
 			ScoringSystem.TotalScore += 1000;
 			UIManager.UpdateScore();
 		}
@@ -188,43 +188,43 @@ public class ElementOctagon : MonoBehaviour
 			{
 				return;
 			}
-			if (CustomUnitySingleton<Main>.Instance.Radar)
+			if (Main.Instance.Radar)
 			{
 				Grid.Show9((int)Index.x, (int)Index.y);
-				CustomUnitySingleton<Main>.Instance.DisableRadar();
+				Main.Instance.DisableRadar();
 				return;
 			}
-			if (CustomUnitySingleton<Main>.Instance.Square)
+			if (Main.Instance.Square)
 			{
-				CustomUnitySingleton<Main>.Instance.MovesNumber++;
+				Main.Instance.MovesNumber++;
 				Grid.Sqare9((int)Index.x, (int)Index.y);
 				ScoringSystem.TotalScore += Grid.CurrentPoints;
-				CustomUnitySingleton<Main>.Instance.DisableSquare();
+				Main.Instance.DisableSquare();
 				return;
 			}
-			if (CustomUnitySingleton<Main>.Instance.Horizontal)
+			if (Main.Instance.Horizontal)
 			{
-				CustomUnitySingleton<Main>.Instance.MovesNumber++;
+				Main.Instance.MovesNumber++;
 				Grid.HorizontalLine((int)Index.x, (int)Index.y);
 				ScoringSystem.TotalScore += Grid.CurrentPoints;
-				CustomUnitySingleton<Main>.Instance.DisableHorizontal();
+				Main.Instance.DisableHorizontal();
 				return;
 			}
-			if (CustomUnitySingleton<Main>.Instance.Vertical)
+			if (Main.Instance.Vertical)
 			{
-				CustomUnitySingleton<Main>.Instance.MovesNumber++;
+				Main.Instance.MovesNumber++;
 				Grid.VerticalLine((int)Index.x, (int)Index.y);
 				ScoringSystem.TotalScore += Grid.CurrentPoints;
-				CustomUnitySingleton<Main>.Instance.DisableVertical();
+				Main.Instance.DisableVertical();
 				return;
 			}
-			if (CustomUnitySingleton<Main>.Instance.GameModeFlags && !CustomUnitySingleton<Main>.Instance.CollectPhase)
+			if (Main.Instance.GameModeFlags && !Main.Instance.CollectPhase)
 			{
 				return;
 			}
-			if (CustomUnitySingleton<Main>.Instance.FirstClick)
+			if (Main.Instance.FirstClick)
 			{
-				CustomUnitySingleton<Main>.Instance.FirstClick = false;
+				Main.Instance.FirstClick = false;
 				if (Mine)
 				{
 					Grid.ReasignMine();
@@ -233,16 +233,16 @@ public class ElementOctagon : MonoBehaviour
 			}
 			if (Mine)
 			{
-				if (CustomUnitySingleton<Main>.Instance.GameModeReveal && CustomUnitySingleton<Main>.Instance.CurrentLives > 1)
+				if (Main.Instance.GameModeReveal && Main.Instance.CurrentLives > 1)
 				{
 					Main.Instance.CurrentLives--;
 					UpdateUI();
 					LoadTexture(0);
 					DisableTapEvent();
 				}
-				else if (CustomUnitySingleton<Main>.Instance.Shield)
+				else if (Main.Instance.Shield)
 				{
-					CustomUnitySingleton<Main>.Instance.DisableShield();
+					Main.Instance.DisableShield();
 					FlagGO();
 				}
 				else
@@ -254,7 +254,7 @@ public class ElementOctagon : MonoBehaviour
 			}
 			if (!Clicked)
 			{
-				CustomUnitySingleton<Main>.Instance.MovesNumber++;
+				Main.Instance.MovesNumber++;
 				EnableDoubleTap();
 			}
 			LoadTexture(Grid.AdjacentMines((int)Index.x, (int)Index.y));
@@ -262,7 +262,7 @@ public class ElementOctagon : MonoBehaviour
 			Grid.FloodFill((int)Index.x, (int)Index.y, new bool[Grid.Width, Grid.Height]);
 			ScoringSystem.TotalScore += Grid.CurrentPoints;
 			UIManager.UpdateScore();
-			if (Grid.IsFinished() && !CustomUnitySingleton<Main>.Instance.GameModeArtifact)
+			if (Grid.IsFinished() && !Main.Instance.GameModeArtifact)
 			{
 				Grid.CollectPhase();
 			}
@@ -287,7 +287,7 @@ public class ElementOctagon : MonoBehaviour
 
 	private void DoubleTap()
 	{
-		if (CustomUnitySingleton<Main>.Instance.GameModeFlags || CustomUnitySingleton<Main>.Instance.CollectPhase || Flag || GetComponent<SpriteRenderer>().sprite == DefaultTexture)
+		if (Main.Instance.GameModeFlags || Main.Instance.CollectPhase || Flag || GetComponent<SpriteRenderer>().sprite == DefaultTexture)
 		{
 			return;
 		}
@@ -325,7 +325,7 @@ public class ElementOctagon : MonoBehaviour
 		}
 		if (Artifact)
 		{
-			if (GetComponent<SpriteRenderer>().sprite != ArtifactTexture && !CustomUnitySingleton<Main>.Instance.Radar)
+			if (GetComponent<SpriteRenderer>().sprite != ArtifactTexture && !Main.Instance.Radar)
 			{
 				RevealArtifact();
 				UpdateUI();
@@ -354,7 +354,7 @@ public class ElementOctagon : MonoBehaviour
 
 	private void longPressStateChangedHandler(object sender, GestureStateChangeEventArgs e)
 	{
-		if (CustomUnitySingleton<Main>.Instance.CanClick && e.State == Gesture.GestureState.Recognized)
+		if (Main.Instance.CanClick && e.State == Gesture.GestureState.Recognized)
 		{
 			AddFlag();
 		}
@@ -362,7 +362,7 @@ public class ElementOctagon : MonoBehaviour
 
 	public void AddFlag()
 	{
-		if (CustomUnitySingleton<Main>.Instance.GameModeReveal)
+		if (Main.Instance.GameModeReveal)
 		{
 			return;
 		}
@@ -387,19 +387,19 @@ public class ElementOctagon : MonoBehaviour
 			GetComponent<Animator>().Play("Flag");
 			Main.Instance.RemainingMines--;
 			UpdateUI();
-			if (!CustomUnitySingleton<Main>.Instance.GameModeFlags)
+			if (!Main.Instance.GameModeFlags)
 			{
 				return;
 			}
 			if (!Flag || Mine)
 			{
-				CustomUnitySingleton<Main>.Instance.RevealedFlags++;
+				Main.Instance.RevealedFlags++;
 				UpdateUI();
 				Grid.ClearArroundFlag((int)Index.x, (int)Index.y);
-				if (CustomUnitySingleton<Main>.Instance.RevealedFlags == CustomUnitySingleton<Main>.Instance.FlagNumber)
+				if (Main.Instance.RevealedFlags == Main.Instance.FlagNumber)
 				{
 					Grid.CollectPhase();
-					CustomUnitySingleton<Main>.Instance.RevealedFlags = 0;
+					Main.Instance.RevealedFlags = 0;
 				}
 			}
 			else
