@@ -65,8 +65,7 @@ public class ElementHex : MonoBehaviour
 
     public void DisableTapEvent()
     {
-        var taps = GetComponents<TapGesture>();
-        foreach (var t in taps)
+        foreach (var t in GetComponents<TapGesture>())
         {
             t.Tapped -= tappedHandler;
         }
@@ -78,8 +77,7 @@ public class ElementHex : MonoBehaviour
 
     public void EnableTapEvents()
     {
-        var taps = GetComponents<TapGesture>();
-        foreach (var t in taps)
+        foreach (var t in GetComponents<TapGesture>())
         {
             if (t.NumberOfTapsRequired == 1)
             {

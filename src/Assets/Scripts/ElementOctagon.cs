@@ -79,8 +79,7 @@ public class ElementOctagon : MonoBehaviour
 
 	public void DisableTapEvent()
 	{
-		TapGesture[] components = GetComponents<TapGesture>();
-		foreach (TapGesture tapGesture in components)
+		foreach (TapGesture tapGesture in GetComponents<TapGesture>())
 		{
 			tapGesture.Tapped -= tappedHandler;
 		}
@@ -113,8 +112,7 @@ public class ElementOctagon : MonoBehaviour
 
 	public void EnableTapEvents()
 	{
-		TapGesture[] components = GetComponents<TapGesture>();
-		foreach (TapGesture tapGesture in components)
+		foreach (TapGesture tapGesture in GetComponents<TapGesture>())
 		{
 			if (tapGesture.NumberOfTapsRequired == 1)
 			{
