@@ -89,25 +89,25 @@ public class ElementOctagon : MonoBehaviour
 
 	public List<ElementOctagon> TilesArround()
 	{
-		List<ElementOctagon> list = new List<ElementOctagon>();
-		list.Add(Grid.Elements[(int)Index.x, (int)Index.y]);
+		List<ElementOctagon> tiles = new List<ElementOctagon>();
+		tiles.Add(Grid.Elements[(int)Index.x, (int)Index.y]);
 		if (Index.x > 0f)
 		{
-			list.Add(Grid.Elements[(int)Index.x - 1, (int)Index.y]);
+			tiles.Add(Grid.Elements[(int)Index.x - 1, (int)Index.y]);
 		}
 		if (Index.x + 1f < Grid.Width)
 		{
-			list.Add(Grid.Elements[(int)Index.x + 1, (int)Index.y]);
+			tiles.Add(Grid.Elements[(int)Index.x + 1, (int)Index.y]);
 		}
 		if (Index.y > 0f)
 		{
-			list.Add(Grid.Elements[(int)Index.x, (int)Index.y - 1]);
+			tiles.Add(Grid.Elements[(int)Index.x, (int)Index.y - 1]);
 		}
 		if (Index.y + 1f < Grid.Height)
 		{
-			list.Add(Grid.Elements[(int)Index.x, (int)Index.y + 1]);
+			tiles.Add(Grid.Elements[(int)Index.x, (int)Index.y + 1]);
 		}
-		return list;
+		return tiles;
 	}
 
 	public void EnableTapEvents()
