@@ -65,8 +65,7 @@ public class ElementHex : MonoBehaviour
 
     public void DisableTapEvent()
     {
-        var taps = GetComponents<TapGesture>();
-        foreach (var t in taps)
+        foreach (var t in GetComponents<TapGesture>())
         {
             t.Tapped -= tappedHandler;
         }
@@ -78,8 +77,7 @@ public class ElementHex : MonoBehaviour
 
     public void EnableTapEvents()
     {
-        var taps = GetComponents<TapGesture>();
-        foreach (var t in taps)
+        foreach (var t in GetComponents<TapGesture>())
         {
             if (t.NumberOfTapsRequired == 1)
             {
@@ -249,10 +247,10 @@ public class ElementHex : MonoBehaviour
     {
         var elements = HexaGrid.Grid.Elements;
         int width = elements.GetLength(0);
-        int heigth = elements.GetLength(1);
+        int height = elements.GetLength(1);
         for (var i = 0; i < width; i++)
         {
-            for (var j = 0; j < heigth; j++)
+            for (var j = 0; j < height; j++)
             {
                 var elem = elements[i, j];
                 if (elem.Mine)
