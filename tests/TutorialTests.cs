@@ -70,7 +70,7 @@ public class TutorialTests
             game.Do("key Escape", "click HandLevelOne");
             Assert.Null(GameObject.Find("CanvasShadow1"));
             Assert.Contains("TutorialText: " + MyLanguage.TapEmptySquare(), game.Do("show"));
-            Assert.False(game.Main.TutorialBool);
+            Assert.False(game.Main.LevelOnePhase3Shown);
         }
     }
 

@@ -577,9 +577,9 @@ public class Element:MonoBehaviour
 
     private void DelayTutorial()
     {
-        if((Main.Instance.GetTutorial()==true)&&(Main.Instance.CurrentLevel==1)&&(Main.Instance.TutorialBool==false))
+        if((Main.Instance.GetTutorial()==true)&&(Main.Instance.CurrentLevel==1)&&(Main.Instance.LevelOnePhase3Shown==false))
         {
-            Main.Instance.TutorialBool=true;
+            Main.Instance.LevelOnePhase3Shown=true;
             Main.Instance.LevelOnePhase3();
         }
     } 

@@ -298,7 +298,7 @@ public class TutorialHandler : MonoBehaviour
     {
         Shadow.SetActive(true);
         HandTapGame.SetActive(false);
-        CustomUnitySingleton<Main>.Instance.TutorialBool = false;
+        CustomUnitySingleton<Main>.Instance.LevelOnePhase3Shown = false;
         bool mineFound = false;
         foreach (var item in ClassicGrid.Grid.Elements)
         {
@@ -652,7 +652,7 @@ public class TutorialHandler : MonoBehaviour
         Shadow.SetActive(false);
         HandTapGame.SetActive(false);
         HandTapUI.SetActive(false);
-        CustomUnitySingleton<Main>.Instance.TutorialBool = false;
+        CustomUnitySingleton<Main>.Instance.LevelOnePhase3Shown = false;
         CanvasShadow1.SetActive(false);
         TutorialGrill.SetActive(false);
         Misc.GetComponent<RectTransform>().localPosition = new Vector3(0f, 0f, 0f);

@@ -69,7 +69,7 @@ public class Main : CustomUnitySingleton<Main>
     private bool _isTutorial;
     internal int _tutorialLevel;
     internal bool _canBuy = true;
-    internal bool TutorialBool;
+    internal bool LevelOnePhase3Shown;
 
     internal bool CanClick = true;
     internal bool PopupOpened;
