@@ -17,56 +17,56 @@ public class MyLocalisation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		string localisatoin = English;
+		string localisation = English;
 
 
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.French.ToString()))
 		{
-			localisatoin = French;
+			localisation = French;
 		}
 		
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.Italian.ToString()))
 		{
-			localisatoin = Italian;
+			localisation = Italian;
 		}
 
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.German.ToString()))
 		{
-			localisatoin = German;
+			localisation = German;
 		}
 
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.Spanish.ToString()))
 		{
-			localisatoin = Spanish;
+			localisation = Spanish;
 		}
 
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.Portuguese.ToString()))
 		{
-			localisatoin = Portuguese;
+			localisation = Portuguese;
 		}
 
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.Turkish.ToString()))
 		{
-			localisatoin = Turkish;
+			localisation = Turkish;
 		}
 
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.Polish.ToString()))
 		{
-			localisatoin = Polish;
+			localisation = Polish;
 		}
 		
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.Dutch.ToString()))
 		{
-			localisatoin = Dutch;
+			localisation = Dutch;
 		}
 		
 		if(Application.systemLanguage.ToString().Equals(PossibleLanguages.Romanian.ToString()))
 		{
-			localisatoin = Romanian;
+			localisation = Romanian;
 		}
 
 
-		gameObject.GetComponent<Text>().text = localisatoin;
+		gameObject.GetComponent<Text>().text = localisation;
 	
 	}
 	
