@@ -12,7 +12,7 @@ public class ObjectPool : MonoBehaviour
         GameObject obj;
         for (int i = 0; i < PoolSize; i++)
         {
-            obj = (GameObject)Instantiate(ObjectPoolGameObject);
+            obj = Instantiate(ObjectPoolGameObject);
             PoolList.Add(obj);
             obj.transform.parent = transform;
             obj.SetActive(false);
@@ -25,7 +25,7 @@ public class ObjectPool : MonoBehaviour
 		GameObject obj;
 		for (int i = 0; i < PoolSize; i++)
 		{
-			obj = (GameObject)Instantiate(ObjectPoolGameObject);
+			obj = Instantiate(ObjectPoolGameObject);
 			PoolList.Add(obj);
 			obj.transform.parent = transform;
 			obj.SetActive(false);
@@ -44,7 +44,7 @@ public class ObjectPool : MonoBehaviour
             return go;
         }
 
-        GameObject newObj = (GameObject)Instantiate(ObjectPoolGameObject);
+        GameObject newObj = Instantiate(ObjectPoolGameObject);
         PoolList.Add(newObj);
         newObj.transform.parent = transform;
         newObj.transform.position = position;
@@ -62,7 +62,7 @@ public class ObjectPool : MonoBehaviour
             return go;
         }
 
-        GameObject newObj = (GameObject)Instantiate(ObjectPoolGameObject);
+        GameObject newObj = Instantiate(ObjectPoolGameObject);
         PoolList.Add(newObj);
 		newObj.SetActive(true);
         newObj.transform.parent = transform;

@@ -40,7 +40,7 @@ public class ObjectsPool : MonoBehaviour {
 			}
 
 			for (int n = 0; n < bufferAmount; n++) {
-			    GameObject newObj = Instantiate(objectPrefab) as GameObject;
+			    GameObject newObj = Instantiate(objectPrefab);
 				
 				if (OnCreate != null) {
 					OnCreate(newObj);
@@ -74,7 +74,7 @@ public class ObjectsPool : MonoBehaviour {
 				
 				if (!onlyPooled)
 				{
-					GameObject newObj = Instantiate(objectPrefabs[i]) as GameObject;
+					GameObject newObj = Instantiate(objectPrefabs[i]);
 	            
 					if (OnCreate != null) {
 						OnCreate(newObj);
@@ -130,7 +130,7 @@ public class ObjectsPool : MonoBehaviour {
 			
 			if (prefab.name == objectType) {
 				for (int n = 0; n < amount; n++) {
-					GameObject newObj = Instantiate (objectPrefabs [i]) as GameObject;
+					GameObject newObj = Instantiate (objectPrefabs [i]);
 
 					if (OnCreate != null) {
 						OnCreate (newObj);
