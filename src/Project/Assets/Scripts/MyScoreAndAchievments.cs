@@ -101,13 +101,13 @@ public class MyScoreAndAchievments : CustomUnitySingletonPersistent<MyScoreAndAc
         }
     }
 
-    private void OnAchievementsUpdatedGoogle(GP_GamesResult obj)
+    private void OnAchievementsUpdatedGoogle(GP_GamesResult result)
     {        
         // If achievement has been unlocked.
-        if (obj.isSuccess && GetAchievement(obj.achievementId) != null && GetAchievement(obj.achievementId).state == GPAchievementState.STATE_UNLOCKED)
+        if (result.isSuccess && GetAchievement(result.achievementId) != null && GetAchievement(result.achievementId).state == GPAchievementState.STATE_UNLOCKED)
         {
             // Track this achievement.
-            MyAnalytics.Instance.TrackUnlockAchievement(obj.achievementId);
+            MyAnalytics.Instance.TrackUnlockAchievement(result.achievementId);
         }
     }
  
@@ -168,11 +168,11 @@ public class MyScoreAndAchievments : CustomUnitySingletonPersistent<MyScoreAndAc
         }
     }
 
-    private void OnAchievProgressGameCenter(GK_AchievementProgressResult obj)
+    private void OnAchievProgressGameCenter(GK_AchievementProgressResult result)
     {
-        if (obj.IsSucceeded  &&   obj.Achievement.Progress >= 100.0f)
+        if (result.IsSucceeded  &&   result.Achievement.Progress >= 100.0f)
         {
-            MyAnalytics.Instance.TrackUnlockAchievement(obj.Achievement.Id);
+            MyAnalytics.Instance.TrackUnlockAchievement(result.Achievement.Id);
         }
     }
 
